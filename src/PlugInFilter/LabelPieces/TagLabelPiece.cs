@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Trados.Interop.FilterFrameworkComApi;
+using Drarovex.Interop.FilterFrameworkComApi;
 using ExcelFilter.Excel.PlugInFilter.LabelPieces;
 using Office12.Excel.DataContainer.Logical;
 using Office12.Excel.DataContainer.Logical.FormattingWrapper;

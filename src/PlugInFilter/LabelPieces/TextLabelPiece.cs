@@ -1,4 +1,4 @@
-using Trados.Interop.FilterFrameworkComApi;
+using Drarovex.Interop.FilterFrameworkComApi;
 
 namespace Office12.Excel.PlugInFilter.LabelPieces
 {

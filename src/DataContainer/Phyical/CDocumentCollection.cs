@@ -1,0 +1,108 @@
+using System.Collections;
+using Office12.Excel.DataContainer.Phyical.FileSystem;
+using Office12.Excel.Factory;
+
+namespace Office12.Excel.DataContainer.Phyical
+{
+    public class CDocumentCollection : AResource
+    {
+        private Hashtable workSheetCollection;
+        private Hashtable macroSheetCollection;
+        private Hashtable tableCollection;
+        private CStyle style;
+        private CWorkBook workBook;
+        private CShareString shareString;
+        private Hashtable comment;
+        private CThemes theme;
+        private Hashtable drawing;
+        private Hashtable diagramDataCollection;
+        private Hashtable olEobject;
+        private Hashtable chartObjectCollection;
+        private Hashtable sheetNameReferencedHyperLinkList;
+        private Hashtable sheetNameReferenceList;
+
+        public Hashtable WorkSheetCollection
+        {
+            get { return workSheetCollection; }
+            set { workSheetCollection = value; }
+        }
+
+        public Hashtable MacroSheetCollection
+        {
+            get { return macroSheetCollection; }
+            set { macroSheetCollection = value; }
+        }
+
+        public Hashtable TableCollection
+        {
+            get { return tableCollection; }
+            set { tableCollection = value; }
+        }
+
+        public CStyle Style
+        {
+            get { return style; }
+            set { style = value; }
+        }
+
+        public CWorkBook WorkBook
+        {
+            get { return workBook; }
+            set { workBook = value; }
+        }
+
+        public CShareString ShareString
+        {
+            get { return shareString; }
+            set { shareString = value; }
+        }
+
+        public Hashtable Comment
+        {
+            get { return comment; }
+            set { comment = value; }
+        }
+
+        public CThemes Theme
+        {
+            get { return theme; }
+            set { theme = value; }
+        }
+
+        public Hashtable Drawing
+        {
+            get { return drawing; }
+            set { drawing = value; }
+        }
+
+        public Hashtable DiagramDataCollection
+        {
+            get { return diagramDataCollection; }
+            set { diagramDataCollection = value; }
+        }
+
+        public Hashtable OLEobject
+        {
+            get { return olEobject; }
+            set { olEobject = value; }
+        }
+
+        public Hashtable ChartObjectCollection
+        {
+            get { return chartObjectCollection; }
+            set { chartObjectCollection = value; }
+        }
+
+        public Hashtable SheetNameReferencedHyperLinkList
+        {
+            get { return sheetNameReferencedHyperLinkList; }
+            set { sheetNameReferencedHyperLinkList = value; }
+        }
+
+        public Hashtable SheetNameReferenceList
+        {
+            get { return sheetNameReferenceList; }
+            set { sheetNameReferenceList = value; }
+        }
+    }
+}

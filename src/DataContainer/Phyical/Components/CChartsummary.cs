@@ -1,0 +1,6 @@
+namespace Office12.Excel.DataContainer.Phyical.Components
+{
+    public class CChartsummary : AComponents
+    {
+    }
+}

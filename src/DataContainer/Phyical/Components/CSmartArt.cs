@@ -1,0 +1,22 @@
+using System.Collections;
+
+namespace Office12.Excel.DataContainer.Phyical.Components
+{
+    public class CSmartArt : AShape
+    {
+        private string rdm;
+        private ArrayList smartArtData;
+
+        public string Rdm
+        {
+            get { return rdm; }
+            set { rdm = value; }
+        }
+
+        public ArrayList SmartArtData
+        {
+            get { return smartArtData; }
+            set { smartArtData = value; }
+        }
+    }
+}

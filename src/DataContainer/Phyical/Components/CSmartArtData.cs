@@ -1,0 +1,22 @@
+using System.Collections;
+
+namespace Office12.Excel.DataContainer.Phyical.Components
+{
+    public class CSmartArtData : AComponents
+    {
+        private string modelId;
+        private ArrayList containerStream;
+
+        public string ModelId
+        {
+            get { return modelId; }
+            set { modelId = value; }
+        }
+
+        public ArrayList ContainerStream
+        {
+            get { return containerStream; }
+            set { containerStream = value; }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Office12.Excel.DataContainer.Phyical.FileSystem
+{
+    public class CDrawing : AFileSystem
+    {
+    }
+}

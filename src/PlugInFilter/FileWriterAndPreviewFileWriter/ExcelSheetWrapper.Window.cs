@@ -1,0 +1,21 @@
+using ExcelInterop = Drarovex.Interop.Excel;
+
+namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
+{
+    public partial class ExcelSheetWrapper
+    {
+        /// <summary>
+        /// Opens the file in Excel and shows the named sheet; the kind (worksheet, chartsheet or
+        /// macrosheet) needs no other handling, since every kind is in the workbook's sheet list.
+        /// </summary>
+        private void ActivateWindow(string filePath, string sheetName, string sheetType)
+        {
+            m_excelWorkbook = m_excelApp.Workbooks.Open(filePath);
+            m_excelWorkbook.Activate();
+            if (!string.IsNullOrEmpty(sheetName))
+            {
+                m_excelWorkbook.Sheets[sheetName].Activate();
+            }
+        }
+    }
+}
