@@ -1,6 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
+using System.Text;
+using System.Xml;
+using System.Xml.XPath;
+using Office12.Excel.Common;
+using Office12.Excel.DataContainer.Phyical;
+using Office12.Excel.DataContainer.Phyical.Components;
+using Office12.Excel.DataContainer.Phyical.FileSystem;
+using Office12.Excel.DataContainer.Phyical.Formatting;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer
@@ -18,6 +28,9 @@ namespace Office12.Excel.DataContainer
         private AResource current;
         private string fileName;
         private string strSheetname;
+        private List<int[]> hiddenColumns = new List<int[]>();
+        private Dictionary<string, CCell> cellIndex;
+        private static Dictionary<string, Type> resourceTypes = new Dictionary<string, Type>();
 
         public AFilterFactory Factory
         {
@@ -157,5 +170,697 @@ namespace Office12.Excel.DataContainer
                 table[key] = current;
             }
         }
+
+        #region Forward calls
+
+        /// <summary>
+        /// Creates a part object of that class and makes it current: a root Hashtable of that
+        /// name keeps it under StrSheetname, any other root member is set to it.
+        /// </summary>
+        public void createPart(string tableName, string className)
+        {
+            AResource part = CreateResource(className);
+            part.Parent = root;
+            PropertyInfo property = GetProperty(root, tableName);
+            if (property.PropertyType == typeof(Hashtable))
+            {
+                root.setContextTable(tableName, null);
+                root.getContextTable()[strSheetname] = part;
+            }
+            else
+            {
+                property.SetValue(root, part, null);
+            }
+            hiddenColumns.Clear();
+            current = part;
+        }
+
+        /// <summary>
+        /// Creates an object of that class (through the factory, or by class name) as a child of
+        /// the current object and makes it current.
+        /// </summary>
+        public void createChild(string className)
+        {
+            AResource child = CreateResource(className);
+            child.Parent = current;
+            current = child;
+        }
+
+        /// <summary>
+        /// Makes the current object's context of that name current (setContext with no value:
+        /// by default the same-named member, created when empty).
+        /// </summary>
+        public void moveToContext(string contextName)
+        {
+            current.setContext(contextName, null);
+            AResource child = current.getContext();
+            if (child == null)
+            {
+                throw new InvalidOperationException(current.GetType().Name + " has no context " + contextName);
+            }
+            child.Parent = current;
+            current = child;
+        }
+
+        /// <summary>
+        /// Sets a member of the current object, converting the text to the member's type
+        /// (an empty number is 0; "1", "true" and "on" are true).
+        /// </summary>
+        public void setProperty(string name, string value)
+        {
+            PropertyInfo property = GetProperty(current, name);
+            property.SetValue(current, ConvertValue(value, property.PropertyType), null);
+        }
+
+        /// <summary>
+        /// Sets a CCharFormatting member of the current object from an rPr or font element; an
+        /// empty node-set leaves it null.
+        /// </summary>
+        public void setFormatting(string name, XPathNodeIterator nodes)
+        {
+            if (nodes.MoveNext())
+            {
+                GetProperty(current, name).SetValue(current, ReadCharFormatting(nodes.Current), null);
+            }
+        }
+
+        /// <summary>
+        /// Sets a string member of the current object to the XML of the element.
+        /// </summary>
+        public void setOuterXml(string name, XPathNodeIterator nodes)
+        {
+            if (!nodes.MoveNext())
+            {
+                return;
+            }
+            StringBuilder xml = new StringBuilder();
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.OmitXmlDeclaration = true;
+            settings.ConformanceLevel = ConformanceLevel.Fragment;
+            using (XmlWriter writer = XmlWriter.Create(xml, settings))
+            {
+                writer.WriteNode(nodes.Current.Clone(), true);
+            }
+            GetProperty(current, name).SetValue(current, xml.ToString(), null);
+        }
+
+        /// <summary>
+        /// Adds the current object to its parent's list of that name and moves to the parent.
+        /// </summary>
+        public void addToList(string listName)
+        {
+            AResource parent = current.Parent;
+            parent.setContextList(listName, null);
+            parent.getContextList().Add(current);
+            current = parent;
+        }
+
+        /// <summary>
+        /// Adds the current object to its parent's table of that name under the key and moves to
+        /// the parent.
+        /// </summary>
+        public void addToTable(string tableName, string key)
+        {
+            AResource parent = current.Parent;
+            parent.setContextTable(tableName, null);
+            parent.getContextTable()[key] = current;
+            current = parent;
+        }
+
+        public void moveToParent()
+        {
+            if (current != null && current.Parent != null)
+            {
+                current = current.Parent;
+            }
+        }
+
+        /// <summary>
+        /// The text in XML-escaped form (Utility.ConvertHTMLEntityToXMLEntity).
+        /// </summary>
+        public string escape(string text)
+        {
+            return Utility.ConvertHTMLEntityToXMLEntity(text);
+        }
+
+        /// <summary>
+        /// Marks the columns min..max (1-based) of the sheet being read as hidden.
+        /// </summary>
+        public void hideColumns(string min, string max)
+        {
+            int first;
+            int last;
+            if (int.TryParse(min, out first))
+            {
+                hiddenColumns.Add(new int[] { first, int.TryParse(max, out last) ? last : first });
+            }
+        }
+
+        /// <summary>
+        /// Tells whether the column of the cell reference ("C7") was marked hidden.
+        /// </summary>
+        public bool isColumnHidden(string cellRef)
+        {
+            int column = GetColumnNumber(cellRef);
+            foreach (int[] range in hiddenColumns)
+            {
+                if (column >= range[0] && column <= range[1])
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Points the header cells of the current table (first row of its range) at the table
+        /// column in the same position, on the worksheet whose relations target this table part.
+        /// </summary>
+        public void linkTableHeader(string reference, string headerRowCount)
+        {
+            CTable table = current as CTable;
+            CDocumentCollection document = root as CDocumentCollection;
+            if (table == null || headerRowCount == "0" || string.IsNullOrEmpty(reference) || document.WorkSheetCollection == null)
+            {
+                return;
+            }
+            string[] corners = reference.Split(':');
+            int firstColumn = GetColumnNumber(corners[0]);
+            int lastColumn = GetColumnNumber(corners[corners.Length - 1]);
+            string headerRow = GetRowNumber(corners[0]);
+            ArrayList columns = GetTableColumnsInOrder(table);
+            foreach (CWorkSheet sheet in document.WorkSheetCollection.Values)
+            {
+                if (!HasRelationTo(sheet, strSheetname) || sheet.RowCollection == null)
+                {
+                    continue;
+                }
+                foreach (CRow row in sheet.RowCollection)
+                {
+                    foreach (CCell cell in row.CellCollection ?? new ArrayList())
+                    {
+                        int column = GetColumnNumber(cell.CellId);
+                        if (GetRowNumber(cell.CellId) == headerRow && column >= firstColumn && column <= lastColumn
+                            && column - firstColumn < columns.Count)
+                        {
+                            cell.RefTableColumn = (CTableColumn)columns[column - firstColumn];
+                            cell.RefTableColumn.RelatedCellId = cell.CellId;
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region Backward calls
+
+        /// <summary>
+        /// Makes current the part object that createPart made for the part named FileName, or
+        /// the root (whose RelationsTable is null) when there is none.
+        /// </summary>
+        public void moveToPart(string tableName)
+        {
+            object value = GetProperty(root, tableName).GetValue(root, null);
+            Hashtable table = value as Hashtable;
+            if (table != null)
+            {
+                value = fileName == null ? null : table[fileName];
+            }
+            current = value as AResource ?? root;
+            cellIndex = null;
+        }
+
+        /// <summary>
+        /// The current workbook's (unescaped) name of the sheet with that r:id, or the original.
+        /// </summary>
+        public string sheetName(string rId, string original)
+        {
+            CWorkBook workBook = current as CWorkBook;
+            if (workBook != null && workBook.SheetSummaryList != null)
+            {
+                foreach (CWorkSheetSummary summary in workBook.SheetSummaryList)
+                {
+                    if (summary.RId == rId && summary.SheetName != null)
+                    {
+                        return Utility.ConvertXMLEntityToHTMLEntity(summary.SheetName);
+                    }
+                }
+            }
+            return original;
+        }
+
+        /// <summary>
+        /// The XML-escaped text of the defined name with that name and scope, or the original
+        /// text escaped.
+        /// </summary>
+        public string definedNameText(string name, string localSheetId, string original)
+        {
+            CWorkBook workBook = current as CWorkBook;
+            if (workBook != null && workBook.SheetName != null)
+            {
+                foreach (CDefinedName definedName in workBook.SheetName)
+                {
+                    if (definedName.Name == name && (definedName.LocalSheetId ?? "") == localSheetId)
+                    {
+                        return definedName.GetXmlString();
+                    }
+                }
+            }
+            return Utility.ConvertHTMLEntityToXMLEntity(original);
+        }
+
+        /// <summary>
+        /// The shared-string index of the current sheet's cell, or the original.
+        /// </summary>
+        public string cellString(string cellRef, string original)
+        {
+            CCell cell = GetCell(cellRef);
+            return cell == null || cell.StringId == null ? original : cell.StringId;
+        }
+
+        /// <summary>
+        /// The style index of the current sheet's cell, or the original ("" when none).
+        /// </summary>
+        public string cellStyle(string cellRef, string original)
+        {
+            CCell cell = GetCell(cellRef);
+            if (cell == null || (original == "" && cell.StyleId == 0))
+            {
+                return original;
+            }
+            return cell.StyleId.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The current object's GetXmlString(), or "" when it has none.
+        /// </summary>
+        public string getXmlString()
+        {
+            MethodInfo method = current == null ? null : current.GetType().GetMethod("GetXmlString", Type.EmptyTypes);
+            return method == null ? "" : (string)method.Invoke(current, null) ?? "";
+        }
+
+        /// <summary>
+        /// The number of entries in the current object's list of that name.
+        /// </summary>
+        public string listCount(string listName)
+        {
+            ICollection list = GetProperty(current, listName).GetValue(current, null) as ICollection;
+            return (list == null ? 0 : list.Count).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The font name of the styles' font at that index, or the original.
+        /// </summary>
+        public string fontName(double index, string original)
+        {
+            CCharFormatting format = GetFont(index);
+            return format == null || format.FontName == null ? original : format.FontName;
+        }
+
+        /// <summary>
+        /// False when the font at that index was renamed and lost its family, so its family and
+        /// scheme elements are dropped.
+        /// </summary>
+        public bool keepFontFamily(double index, string originalName)
+        {
+            CCharFormatting format = GetFont(index);
+            return format == null || format.FontName == null || format.FontName == originalName || format.FontFamily != null;
+        }
+
+        /// <summary>
+        /// The number of cell formats: the original count or more when formats were added.
+        /// </summary>
+        public string cellXfCount(double originalCount)
+        {
+            ArrayList cellEffects = GetCellEffects();
+            return Math.Max((int)originalCount, cellEffects == null ? 0 : cellEffects.Count).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The xf elements of the cell formats added beyond the original count.
+        /// </summary>
+        public string addedCellXfs(double originalCount)
+        {
+            StringBuilder xml = new StringBuilder();
+            ArrayList cellEffects = GetCellEffects();
+            for (int i = (int)originalCount; cellEffects != null && i < cellEffects.Count; i++)
+            {
+                xml.Append(((CCellEffects)cellEffects[i]).GetXmlString());
+            }
+            return xml.ToString();
+        }
+
+        /// <summary>
+        /// The name of the current table's column with that id, or the original.
+        /// </summary>
+        public string tableColumnName(string id, string original)
+        {
+            CTable table = current as CTable;
+            if (table != null && table.TableColumns != null)
+            {
+                foreach (CTableColumn column in table.TableColumns.Values)
+                {
+                    if (column.Id == id && column.Name != null)
+                    {
+                        return column.Name;
+                    }
+                }
+            }
+            return original;
+        }
+
+        /// <summary>
+        /// One Relationship element for each relation of the current object, sorted by Id.
+        /// </summary>
+        public string relationsXml()
+        {
+            StringBuilder xml = new StringBuilder();
+            if (current == null || current.RelationsTable == null)
+            {
+                return "";
+            }
+            List<CRelation> relations = new List<CRelation>();
+            foreach (object value in current.RelationsTable.Values)
+            {
+                if (value is CRelation)
+                {
+                    relations.Add((CRelation)value);
+                }
+            }
+            relations.Sort(CompareRelationIds);
+            foreach (CRelation relation in relations)
+            {
+                xml.Append("<Relationship Id=\"" + EscapeAttribute(relation.Id) + "\" Type=\"" + EscapeAttribute(relation.Type)
+                    + "\" Target=\"" + EscapeAttribute(relation.Target) + "\"");
+                if ("External".Equals(relation.TargetMode))
+                {
+                    xml.Append(" TargetMode=\"External\"");
+                }
+                xml.Append("/>");
+            }
+            return xml.ToString();
+        }
+
+        #endregion
+
+        #region Helpers
+
+        private AResource CreateResource(string className)
+        {
+            Type type;
+            if (!resourceTypes.TryGetValue(className, out type))
+            {
+                try
+                {
+                    return factory.getAbstractResource(className);
+                }
+                catch (Exception)
+                {
+                    type = FindResourceType(className);
+                    resourceTypes[className] = type;
+                }
+            }
+            return (AResource)Activator.CreateInstance(type);
+        }
+
+        private static Type FindResourceType(string className)
+        {
+            foreach (Type type in typeof(AResource).Assembly.GetTypes())
+            {
+                if (type.Name == className && typeof(AResource).IsAssignableFrom(type) && !type.IsAbstract)
+                {
+                    return type;
+                }
+            }
+            throw new InvalidOperationException("Physical resource type not found: " + className);
+        }
+
+        private static PropertyInfo GetProperty(AResource resource, string name)
+        {
+            PropertyInfo property = resource == null ? null : resource.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (property == null)
+            {
+                throw new InvalidOperationException((resource == null ? "null" : resource.GetType().Name) + " has no member " + name);
+            }
+            return property;
+        }
+
+        private static object ConvertValue(string value, Type type)
+        {
+            if (type == typeof(string) || type == typeof(object))
+            {
+                return value;
+            }
+            if (type == typeof(bool))
+            {
+                return value == "1" || value == "true" || value == "on";
+            }
+            if (string.IsNullOrEmpty(value))
+            {
+                return Activator.CreateInstance(type);
+            }
+            return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A CCharFormatting from an rPr (rFont) or font (name) element; a theme colour takes
+        /// its value from the theme's colour at that index.
+        /// </summary>
+        private CCharFormatting ReadCharFormatting(XPathNavigator node)
+        {
+            CCharFormatting format = new CCharFormatting();
+            XPathNavigator child = node.Clone();
+            if (!child.MoveToFirstChild())
+            {
+                return format;
+            }
+            do
+            {
+                if (child.NodeType != XPathNodeType.Element)
+                {
+                    continue;
+                }
+                string value = child.GetAttribute("val", "");
+                switch (child.LocalName)
+                {
+                    case "rFont":
+                    case "name":
+                        format.FontName = value;
+                        break;
+                    case "sz":
+                        format.FontSize = value;
+                        break;
+                    case "b":
+                        format.IsBold = GetToggle(value);
+                        break;
+                    case "i":
+                        format.IsItalic = GetToggle(value);
+                        break;
+                    case "strike":
+                        format.Strike = GetToggle(value);
+                        break;
+                    case "u":
+                        format.UnderLine = value == "" ? "single" : value;
+                        break;
+                    case "vertAlign":
+                        format.BaseLine = value;
+                        break;
+                    case "charset":
+                        format.CharSet = value;
+                        break;
+                    case "family":
+                        format.FontFamily = value;
+                        break;
+                    case "scheme":
+                        format.FontScheme = value;
+                        break;
+                    case "color":
+                        ReadColor(child, format);
+                        break;
+                }
+            }
+            while (child.MoveToNext());
+            return format;
+        }
+
+        private void ReadColor(XPathNavigator color, CCharFormatting format)
+        {
+            string theme = color.GetAttribute("theme", "");
+            string rgb = color.GetAttribute("rgb", "");
+            string indexed = color.GetAttribute("indexed", "");
+            string tint = color.GetAttribute("tint", "");
+            if (rgb != "")
+            {
+                format.FontColor = rgb;
+            }
+            else if (theme != "")
+            {
+                format.SetThemeColor(theme, GetThemeColor(theme));
+            }
+            int indexedValue;
+            if (int.TryParse(indexed, out indexedValue))
+            {
+                format.IndexedFontColor = indexedValue;
+            }
+            if (tint != "")
+            {
+                format.FontTintColor = tint;
+            }
+        }
+
+        private string GetThemeColor(string index)
+        {
+            CDocumentCollection document = root as CDocumentCollection;
+            int position;
+            if (document == null || document.Theme == null || document.Theme.ThemesCollection == null
+                || document.Theme.ThemesCollection.ColorCollection == null || !int.TryParse(index, out position))
+            {
+                return null;
+            }
+            ArrayList colors = document.Theme.ThemesCollection.ColorCollection;
+            // Theme indexes 0-3 name lt1, dk1, lt2, dk2, which the scheme lists as dk1, lt1, dk2, lt2.
+            position = position < 4 ? position ^ 1 : position;
+            return position >= 0 && position < colors.Count ? ((CColor)colors[position]).RGBValue : null;
+        }
+
+        private static string GetToggle(string value)
+        {
+            return value == "0" || value == "false" ? "off" : "1";
+        }
+
+        /// <summary>
+        /// The 1-based column of a cell reference: "A1" is 1, "AB3" is 28.
+        /// </summary>
+        private static int GetColumnNumber(string cellRef)
+        {
+            int column = 0;
+            foreach (char c in (cellRef ?? "").ToUpperInvariant())
+            {
+                if (c < 'A' || c > 'Z')
+                {
+                    break;
+                }
+                column = column * 26 + (c - 'A' + 1);
+            }
+            return column;
+        }
+
+        private static string GetRowNumber(string cellRef)
+        {
+            return (cellRef ?? "").TrimStart('$').TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz".ToCharArray()).Replace("$", "");
+        }
+
+        /// <summary>
+        /// The table's columns in document order (ColumnIds), whatever TableColumns is keyed by.
+        /// </summary>
+        private static ArrayList GetTableColumnsInOrder(CTable table)
+        {
+            ArrayList columns = new ArrayList();
+            if (table.ColumnIds == null || table.TableColumns == null)
+            {
+                return columns;
+            }
+            foreach (string id in table.ColumnIds)
+            {
+                foreach (CTableColumn column in table.TableColumns.Values)
+                {
+                    if (column.Id == id)
+                    {
+                        columns.Add(column);
+                        break;
+                    }
+                }
+            }
+            return columns;
+        }
+
+        private static bool HasRelationTo(AResource part, string partFileName)
+        {
+            if (part.RelationsTable == null)
+            {
+                return false;
+            }
+            foreach (object value in part.RelationsTable.Values)
+            {
+                CRelation relation = value as CRelation;
+                if (relation != null && relation.Target != null
+                    && ("/" + relation.Target.Replace('\\', '/')).EndsWith("/" + partFileName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The current sheet's cell with that reference, through an index built on first use.
+        /// </summary>
+        private CCell GetCell(string cellRef)
+        {
+            if (cellIndex == null)
+            {
+                cellIndex = new Dictionary<string, CCell>();
+                ArrayList rows = current is CWorkSheet ? ((CWorkSheet)current).RowCollection
+                    : current is CMacroSheet ? ((CMacroSheet)current).RowCollection : null;
+                foreach (CRow row in rows ?? new ArrayList())
+                {
+                    foreach (CCell cell in row.CellCollection ?? new ArrayList())
+                    {
+                        if (cell.CellId != null)
+                        {
+                            cellIndex[cell.CellId] = cell;
+                        }
+                    }
+                }
+            }
+            CCell found;
+            return cellRef != null && cellIndex.TryGetValue(cellRef, out found) ? found : null;
+        }
+
+        private CCharFormatting GetFont(double index)
+        {
+            CStyle style = current as CStyle;
+            if (style == null || style.StyleCollection == null || style.StyleCollection.StyleFormat == null
+                || index < 0 || index >= style.StyleCollection.StyleFormat.Count)
+            {
+                return null;
+            }
+            return ((CStyleFormat)style.StyleCollection.StyleFormat[(int)index]).CharFormat;
+        }
+
+        private ArrayList GetCellEffects()
+        {
+            CStyle style = current as CStyle;
+            return style == null || style.StyleCollection == null ? null : style.StyleCollection.CellEffects;
+        }
+
+        /// <summary>
+        /// Orders "rId2" before "rId10": by the text before the trailing digits, then by number.
+        /// </summary>
+        private static int CompareRelationIds(CRelation first, CRelation second)
+        {
+            string a = first.Id ?? "";
+            string b = second.Id ?? "";
+            string prefixA = a.TrimEnd("0123456789".ToCharArray());
+            string prefixB = b.TrimEnd("0123456789".ToCharArray());
+            int result = string.CompareOrdinal(prefixA, prefixB);
+            if (result != 0)
+            {
+                return result;
+            }
+            string digitsA = a.Substring(prefixA.Length).TrimStart('0');
+            string digitsB = b.Substring(prefixB.Length).TrimStart('0');
+            result = digitsA.Length.CompareTo(digitsB.Length);
+            return result != 0 ? result : string.CompareOrdinal(a, b);
+        }
+
+        private static string EscapeAttribute(string value)
+        {
+            return (value ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+        }
+
+        #endregion
     }
 }

@@ -20,7 +20,11 @@ namespace Office12.Excel.Factory
         private bool mIsRoot;
         private Hashtable relationsTable;
 
-        public Hashtable RelationsTable
+        /// <summary>
+        /// The part's relationships (CRelation by Id), attached by the controller after the part's
+        /// forward transform.
+        /// </summary>
+        public virtual Hashtable RelationsTable
         {
             get { return relationsTable; }
             set { relationsTable = value; }

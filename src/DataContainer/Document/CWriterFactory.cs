@@ -12,8 +12,16 @@ namespace Office12.Excel.DataContainer.Document
         {
             switch (elementName)
             {
+                case "worksheet":
+                    return new CWorkSheetIterator();
                 case "macrosheet":
                     return new CMacroSheetIterator();
+                case "name":
+                    return new CSheetNameIterator();
+                case "cell":
+                    return new CCellIterator();
+                case "previewtag":
+                    return new CPreviewTagIterator();
             }
             throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
         }

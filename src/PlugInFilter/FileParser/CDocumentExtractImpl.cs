@@ -5,6 +5,7 @@ using Office12.Excel.DataContainer.Phyical;
 using Office12.Excel.Factory;
 using Office12.Excel.FilterControllerFramework;
 using Office12.Excel.Parser;
+using Office12.Excel.PhysicalToLogical;
 
 namespace Office12.Excel.PlugInFilter.FileParser
 {
@@ -32,9 +33,7 @@ namespace Office12.Excel.PlugInFilter.FileParser
             controller = new OfficeController();
             controller.Intialize(fileName);
             controller.ServiceForward();
-            wrapperCollection = new CDocumentCollectionWrapper();
-            wrapperCollection.DocumentCollection = (CDocumentCollection)controller.PhysicalCollection;
-            wrapperCollection.SettingWrapperObj = settingWrapper;
+            wrapperCollection = new CPhysicalToLogicalVisitor().BuildWrapperCollection((CDocumentCollection)controller.PhysicalCollection, settingWrapper);
         }
 
         public AResourceWrapper getWrapper()

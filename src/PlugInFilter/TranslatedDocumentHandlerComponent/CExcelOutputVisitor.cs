@@ -1,30 +1,76 @@
 using System.Collections;
+using ExcelFilter.Excel.PlugInFilter.LabelPieces;
 using Office12.Excel.BuildOutputVisitor;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Logical;
+using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
+using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
+using Office12.Excel.DataContainer.Logical.Sheet;
+using Office12.Excel.Factory;
+using Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter;
+using Office12.Excel.PlugInFilter.LabelPieces;
 
 namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
 {
     /// <summary>
     /// Turns the logical wrappers of a workbook into the pieces of the stream sent to the host.
+    /// Each sheet is an external tag holding its name segment and its objects; each translatable
+    /// text is a segment whose formatting runs are internal `cf` tags and whose line breaks are
+    /// internal `br` tags. The writer iterators read the same form back.
     /// </summary>
     public class CExcelOutputVisitor : IExcelBuildOutputVisitor
     {
         private ArrayList pieces = new ArrayList();
+        private SettingWrapper settingWrapper;
+
+        public CExcelOutputVisitor(SettingWrapper settingWrapper)
+        {
+            this.settingWrapper = settingWrapper;
+        }
 
         public ArrayList Pieces
         {
             get { return pieces; }
         }
 
-        public void VisitWorkSheet(IExcelLogicalMarkup wrapper)
+        public void VisitWrapperCollection(CDocumentCollectionWrapper wrapperCollection)
         {
+            VisitAll(wrapperCollection.WorkSheetCollection);
+            VisitAll(wrapperCollection.ChartSheetCollection);
+            VisitAll(wrapperCollection.MacroSheetCollection);
         }
 
-        public void VisitHeaderFooter(IExcelLogicalMarkup wrapper)
+        public void VisitWorkSheet(IExcelLogicalMarkup wrapper)
         {
+            CWorkSheetWrapper workSheetWrapper = (CWorkSheetWrapper)wrapper;
+            AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddSheetName(workSheetWrapper);
+            VisitAll(workSheetWrapper.CellShapeCollection);
+            AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        public void VisitMacroSheet(IExcelLogicalMarkup wrapper)
+        {
+            CMacroSheetWrapper macroSheetWrapper = (CMacroSheetWrapper)wrapper;
+            AddTag("macrosheet", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddSheetName(macroSheetWrapper);
+            VisitAll(macroSheetWrapper.CellCollection);
+            VisitAll(macroSheetWrapper.ShapeCollection);
+            AddTag("macrosheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         public void VisitCell(IExcelLogicalMarkup wrapper)
+        {
+            CCellWrapper cellWrapper = (CCellWrapper)wrapper;
+            AddTag("cell", " ref=\"" + cellWrapper.LocationId + "\"", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            if (cellWrapper.CellContent != null)
+            {
+                AddRuns(((CParaWrapper)cellWrapper.CellContent).Run);
+            }
+            AddTag("cell", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        public void VisitHeaderFooter(IExcelLogicalMarkup wrapper)
         {
         }
 
@@ -76,8 +122,94 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
         {
         }
 
-        public void VisitMacroSheet(IExcelLogicalMarkup wrapper)
+        private void VisitAll(ArrayList wrappers)
         {
+            if (wrappers == null)
+            {
+                return;
+            }
+            foreach (AResourceWrapper wrapper in wrappers)
+            {
+                wrapper.Accept(this);
+            }
+        }
+
+        /// <summary>
+        /// The sheet name is kept in XML-escaped form; the host gets it as plain text.
+        /// </summary>
+        private void AddSheetName(ASheet sheet)
+        {
+            AddTag("name", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddText(Utility.ConvertXMLEntityToHTMLEntity(sheet.SheetName));
+            AddTag("name", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        /// <summary>
+        /// A formatting wrapper opens a `cf` tag that holds the texts after it, up to the next
+        /// formatting wrapper or the end of the paragraph; an empty one opens none.
+        /// </summary>
+        private void AddRuns(ArrayList runs)
+        {
+            bool isFormattingOpen = false;
+            foreach (ACharWrapper run in runs)
+            {
+                CCharPropertyWrapper charProperty = run as CCharPropertyWrapper;
+                CContentWrapper content = run as CContentWrapper;
+                if (charProperty != null)
+                {
+                    if (isFormattingOpen)
+                    {
+                        AddTag(WriterConst.NODE_CHAR, "", TagConst.TagType.TAG_INTERNAL_CLOSE);
+                    }
+                    string attributes = AttributeReader.Write(charProperty.CellStyle);
+                    isFormattingOpen = attributes.Length > 0;
+                    if (isFormattingOpen)
+                    {
+                        AddTag(WriterConst.NODE_CHAR, attributes, TagConst.TagType.TAG_INTERNAL_OPEN).ApplyFormatting(charProperty.CellStyle, settingWrapper);
+                    }
+                }
+                else if (content != null && content.Content == "\r\n")
+                {
+                    AddTag(WriterConst.BR_CHAR, "", TagConst.TagType.TAG_INTERNAL_STANDALONE);
+                }
+                else if (content != null)
+                {
+                    AddText(content.Content);
+                }
+            }
+            if (isFormattingOpen)
+            {
+                AddTag(WriterConst.NODE_CHAR, "", TagConst.TagType.TAG_INTERNAL_CLOSE);
+            }
+        }
+
+        private TagLabelPiece AddTag(string name, string attributes, TagConst.TagType tagType)
+        {
+            string content;
+            if (tagType == TagConst.TagType.TAG_EXTERNAL_CLOSE || tagType == TagConst.TagType.TAG_INTERNAL_CLOSE)
+            {
+                content = "</" + name + ">";
+            }
+            else if (tagType == TagConst.TagType.TAG_EXTERNAL_STANDALONE || tagType == TagConst.TagType.TAG_INTERNAL_STANDALONE)
+            {
+                content = "<" + name + attributes + "/>";
+            }
+            else
+            {
+                content = "<" + name + attributes + ">";
+            }
+            TagLabelPiece tag = new TagLabelPiece(content, name, (short)tagType);
+            tag.SetWeight();
+            pieces.Add(tag);
+            return tag;
+        }
+
+        private void AddText(string text)
+        {
+            if (!string.IsNullOrEmpty(text))
+            {
+                pieces.Add(new TextLabelPiece(text));
+            }
         }
     }
 }

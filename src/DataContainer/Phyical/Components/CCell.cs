@@ -6,6 +6,7 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         private string stringId;
         private int styleId;
         private CTableColumn refTableColumn;
+        private string cellId;
 
         public bool IsHidden
         {
@@ -29,6 +30,15 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         {
             get { return refTableColumn; }
             set { refTableColumn = value; }
+        }
+
+        /// <summary>
+        /// The cell reference, e.g. "A1".
+        /// </summary>
+        public string CellId
+        {
+            get { return cellId; }
+            set { cellId = value; }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Text;
+using Office12.Excel.DataContainer.Phyical.Components;
 
 namespace Office12.Excel.DataContainer.Phyical.FileSystem
 {
@@ -10,6 +12,22 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
         {
             get { return stringobjectCollection; }
             set { stringobjectCollection = value; }
+        }
+
+        /// <summary>
+        /// The si elements of every string, in order.
+        /// </summary>
+        public string GetXmlString()
+        {
+            StringBuilder xml = new StringBuilder();
+            if (stringobjectCollection != null)
+            {
+                foreach (CSharedStringobject stringObject in stringobjectCollection)
+                {
+                    xml.Append(stringObject.GetXmlString());
+                }
+            }
+            return xml.ToString();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Text;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer.Phyical.Formatting
@@ -26,6 +27,9 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         private CFontType fontType;
         private bool equalizeCharHeight;
         private int indexedFontColor;
+        private string fontScheme;
+        private string themeColor;
+        private string themeColorValue;
 
         public string Lang
         {
@@ -157,6 +161,171 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         {
             get { return indexedFontColor; }
             set { indexedFontColor = value; }
+        }
+
+        /// <summary>
+        /// The font scheme (scheme/@val: "minor", "major" or "none").
+        /// </summary>
+        public string FontScheme
+        {
+            get { return fontScheme; }
+            set { fontScheme = value; }
+        }
+
+        /// <summary>
+        /// The theme index of a color/@theme read from the source, or null.
+        /// </summary>
+        public string ThemeColor
+        {
+            get { return themeColor; }
+        }
+
+        /// <summary>
+        /// Sets FontColor to the colour that a theme index resolves to and remembers the index, so
+        /// that an unchanged colour is written back as the theme reference.
+        /// </summary>
+        public void SetThemeColor(string index, string value)
+        {
+            themeColor = index;
+            themeColorValue = value;
+            fontColor = value;
+        }
+
+        /// <summary>
+        /// The run properties as SpreadsheetML rPr ("" when nothing is set), children in the order
+        /// rFont, charset, family, b, i, strike, color, sz, u, vertAlign, scheme. A FontColor of
+        /// digits only is a theme index; six hex digits get the alpha "FF".
+        /// </summary>
+        public string GetRunPropertiesXml()
+        {
+            StringBuilder xml = new StringBuilder();
+            AppendValue(xml, "rFont", fontName);
+            AppendValue(xml, "charset", charSet);
+            AppendValue(xml, "family", fontFamily);
+            AppendToggle(xml, "b", isBold);
+            AppendToggle(xml, "i", isItalic);
+            AppendToggle(xml, "strike", strike);
+            AppendColor(xml);
+            AppendValue(xml, "sz", fontSize);
+            if (!string.IsNullOrEmpty(underLine))
+            {
+                string value = GetUnderlineValue(underLine);
+                xml.Append(value == "single" ? "<u/>" : "<u val=\"" + value + "\"/>");
+            }
+            if (baseLine == "superscript" || baseLine == "subscript" || baseLine == "baseline")
+            {
+                AppendValue(xml, "vertAlign", baseLine);
+            }
+            AppendValue(xml, "scheme", fontScheme);
+            return xml.Length == 0 ? "" : "<rPr>" + xml + "</rPr>";
+        }
+
+        private void AppendColor(StringBuilder xml)
+        {
+            string attributes = null;
+            if (themeColor != null && fontColor == themeColorValue)
+            {
+                attributes = " theme=\"" + themeColor + "\"";
+            }
+            else if (!string.IsNullOrEmpty(fontColor))
+            {
+                attributes = GetColorAttribute(fontColor);
+            }
+            if (attributes == null && indexedFontColor > 0)
+            {
+                attributes = " indexed=\"" + indexedFontColor + "\"";
+            }
+            if (attributes == null)
+            {
+                return;
+            }
+            if (!string.IsNullOrEmpty(fontTintColor))
+            {
+                attributes += " tint=\"" + Escape(fontTintColor) + "\"";
+            }
+            xml.Append("<color" + attributes + "/>");
+        }
+
+        /// <summary>
+        /// Up to five digits give a theme reference ("01" is theme 1), six or eight hex digits an
+        /// ARGB value and the system colours windowText and window their RGB value; anything else
+        /// gives null.
+        /// </summary>
+        private static string GetColorAttribute(string color)
+        {
+            if (IsMadeOf(color, "0123456789") && color.Length < 6)
+            {
+                return " theme=\"" + int.Parse(color) + "\"";
+            }
+            if (color == "windowText")
+            {
+                return " rgb=\"FF000000\"";
+            }
+            if (color == "window")
+            {
+                return " rgb=\"FFFFFFFF\"";
+            }
+            if (IsMadeOf(color, "0123456789ABCDEFabcdef") && (color.Length == 6 || color.Length == 8))
+            {
+                return " rgb=\"" + (color.Length == 6 ? "FF" : "") + color.ToUpperInvariant() + "\"";
+            }
+            return null;
+        }
+
+        private static string GetUnderlineValue(string value)
+        {
+            switch (value)
+            {
+                case "double":
+                case "dbl":
+                    return "double";
+                case "singleAccounting":
+                case "doubleAccounting":
+                case "none":
+                    return value;
+                default:
+                    return "single";
+            }
+        }
+
+        /// <summary>
+        /// "1", "on" or "true" write the bare element; "0", "off" or "false" write val="0".
+        /// </summary>
+        private static void AppendToggle(StringBuilder xml, string element, string value)
+        {
+            if (value == "1" || value == "on" || value == "true")
+            {
+                xml.Append("<" + element + "/>");
+            }
+            else if (value == "0" || value == "off" || value == "false")
+            {
+                xml.Append("<" + element + " val=\"0\"/>");
+            }
+        }
+
+        private static void AppendValue(StringBuilder xml, string element, string value)
+        {
+            if (!string.IsNullOrEmpty(value))
+            {
+                xml.Append("<" + element + " val=\"" + Escape(value) + "\"/>");
+            }
+        }
+
+        private static bool IsMadeOf(string value, string characters)
+        {
+            foreach (char c in value)
+            {
+                if (characters.IndexOf(c) < 0)
+                {
+                    return false;
+                }
+            }
+            return value.Length > 0;
+        }
+
+        private static string Escape(string value)
+        {
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Xml.XPath;
 using Office12.Excel.DataContainer.Document;
+using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
@@ -21,6 +23,48 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             {
                 CWriterFactory.GetIterator(children.Current.Name).BuildObj(parentObj, children.Current, factory);
             }
+        }
+
+        /// <summary>
+        /// Reads the text of a segment into runs: each text as content, each `cf` element as the
+        /// formatting of the texts inside it, each `br` as a "\r\n" content. Any other element is
+        /// built by its own iterator under owner.
+        /// </summary>
+        protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner)
+        {
+            XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.All);
+            while (children.MoveNext())
+            {
+                XPathNavigator child = children.Current;
+                if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
+                {
+                    runs.Add(GetContent(child.Value));
+                }
+                else if (child.NodeType != XPathNodeType.Element)
+                {
+                    continue;
+                }
+                else if (child.Name == WriterConst.NODE_CHAR)
+                {
+                    runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
+                    BuildRuns(runs, child, factory, owner);
+                }
+                else if (child.Name == WriterConst.BR_CHAR)
+                {
+                    runs.Add(GetContent("\r\n"));
+                }
+                else
+                {
+                    CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
+                }
+            }
+        }
+
+        private static CContentWrapper GetContent(string content)
+        {
+            CContentWrapper contentWrapper = new CContentWrapper();
+            contentWrapper.Content = content;
+            return contentWrapper;
         }
     }
 }

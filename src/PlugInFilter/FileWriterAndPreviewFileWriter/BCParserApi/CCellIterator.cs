@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Xml.XPath;
+using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
+using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
+using Office12.Excel.DataContainer.Logical.Sheet;
+using Office12.Excel.Factory;
+
+namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
+{
+    /// <summary>
+    /// Rebuilds a cell segment: its text as one paragraph, in the sheet's list of cells.
+    /// </summary>
+    internal class CCellIterator : AWriterIterator
+    {
+        public override void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory)
+        {
+            CCellWrapper cellObj = (CCellWrapper)factory.getWrapper("CCellWrapper");
+            CParaWrapper paraObj = (CParaWrapper)factory.getWrapper("CParaWrapper");
+            paraObj.Run = new ArrayList();
+            BuildRuns(paraObj.Run, navObj, factory, cellObj);
+            cellObj.CellContent = paraObj;
+            if (parentObj is CMacroSheetWrapper)
+            {
+                CMacroSheetWrapper macroSheetObj = (CMacroSheetWrapper)parentObj;
+                macroSheetObj.CellCollection = Add(macroSheetObj.CellCollection, cellObj);
+            }
+            else if (parentObj is CWorkSheetWrapper)
+            {
+                CWorkSheetWrapper workSheetObj = (CWorkSheetWrapper)parentObj;
+                workSheetObj.CellShapeCollection = Add(workSheetObj.CellShapeCollection, cellObj);
+            }
+            else
+            {
+                throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
+            }
+        }
+
+        private static ArrayList Add(ArrayList list, AResourceWrapper item)
+        {
+            if (list == null)
+            {
+                list = new ArrayList();
+            }
+            list.Add(item);
+            return list;
+        }
+    }
+}
