@@ -2,7 +2,9 @@
 // stores the stream of tags and texts in a file a translator can edit, and replays a stored stream
 // into the filter's writer.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Drarovex.Interop.FilterFrameworkComApi;
 using Office12.Excel.PlugInFilter.FileParser;
@@ -13,7 +15,13 @@ namespace ExampleHost
     public class Program
     {
         private const string Usage = "usage: ExampleHost extract SOURCE.xlsx STREAM [SETTINGS] [LCID]\n" +
-                                     "       ExampleHost merge SOURCE.xlsx STREAM TARGET.xlsx [SETTINGS] [LCID]";
+                                     "       ExampleHost merge SOURCE.xlsx STREAM TARGET.xlsx [SETTINGS] [LCID]\n" +
+                                     "       ExampleHost preview SOURCE.xlsx STREAM [SETTINGS] [LCID] [--dual] [--source]";
+
+        /// <summary>
+        /// The folder of the preview targets; WriterImpl deletes the old previews in it.
+        /// </summary>
+        public static readonly string PreviewFolder = Path.Combine(Path.GetTempPath(), "xlsxpreview");
 
         public static int Main(string[] args)
         {
@@ -27,6 +35,15 @@ namespace ExampleHost
                 if (args.Length >= 4 && args[0] == "merge")
                 {
                     Merge(args[1], args[2], args[3], Settings(args, 4), Lcid(args, 5));
+                    return 0;
+                }
+                List<string> rest = new List<string>(args);
+                bool dual = rest.Remove("--dual");
+                bool sourcePreview = rest.Remove("--source");
+                if (rest.Count >= 3 && rest[0] == "preview")
+                {
+                    string[] positional = rest.ToArray();
+                    Preview(positional[1], positional[2], Settings(positional, 3), Lcid(positional, 4), dual, sourcePreview, 1);
                     return 0;
                 }
                 Console.Error.WriteLine(Usage);
@@ -51,6 +68,33 @@ namespace ExampleHost
         {
             WriterImpl writer = new WriterImpl(Path.GetFullPath(target), settings, lcid, 0, "", null, false);
             StreamFile.Replay(stream, Path.GetFullPath(source), writer);
+        }
+
+        /// <summary>
+        /// Replays STREAM into WriterImpl with preview on, as the host does: the temporary target is
+        /// "~...drarovex.preview.xlsx" in PreviewFolder, the "Cursor Position" custom info goes before
+        /// the tags of sheet cursorSheet (1 = the first), and TidyUp deletes the target at the end.
+        /// A source preview is written in the stream's own language, which is how WriterImpl tells it
+        /// from a target preview.
+        /// </summary>
+        public static void Preview(string source, string stream, string settings, int lcid, bool dual, bool sourcePreview, int cursorSheet)
+        {
+            Directory.CreateDirectory(PreviewFolder);
+            string target = Path.Combine(PreviewFolder, "~" + Guid.NewGuid().ToString("N") + ".drarovex.preview.xlsx");
+            if (sourcePreview)
+            {
+                lcid = int.Parse(File.ReadLines(stream, Encoding.UTF8).First().Split('\t')[1]);
+            }
+            WriterImpl writer = new WriterImpl(target, settings, lcid, 0, "", null, true);
+            writer.SetIsDual(dual);
+            try
+            {
+                StreamFile.Replay(stream, Path.GetFullPath(source), writer, cursorSheet);
+            }
+            finally
+            {
+                writer.TidyUp();
+            }
         }
 
         private static string Settings(string[] args, int index)
@@ -107,8 +151,12 @@ namespace ExampleHost
             writer.Dispose();
         }
 
-        public static void Replay(string path, string source, WriterImpl writer)
+        /// <summary>
+        /// Sends the "Cursor Position" custom info before the tags of sheet cursorSheet (0: none).
+        /// </summary>
+        public static void Replay(string path, string source, WriterImpl writer, int cursorSheet = 0)
         {
+            int sheets = 0;
             foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
             {
                 string[] fields = line.Split('\t');
@@ -126,6 +174,12 @@ namespace ExampleHost
                     tag.EndEdge = (ffTagEdge)Enum.Parse(typeof(ffTagEdge), fields[2]);
                     tag.TagHandling = (ffTagHandling)Enum.Parse(typeof(ffTagHandling), fields[3]);
                     tag.TagContent = string.Join("\t", fields, 4, fields.Length - 4);
+                    if ((tag.TagContent == "<worksheet>" || tag.TagContent == "<chartsheet>" || tag.TagContent == "<macrosheet>") && ++sheets == cursorSheet)
+                    {
+                        CustomInfoPropertiesClass info = new CustomInfoPropertiesClass();
+                        info.Category = "Cursor Position";
+                        writer.CustomInfo(info);
+                    }
                     writer.Tag(tag);
                 }
                 else if (fields[0] == "TEXT")

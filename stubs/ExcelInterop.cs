@@ -50,6 +50,9 @@ namespace Drarovex.Interop.Excel
         private readonly WindowImpl window = new WindowImpl();
         private readonly WorkbooksImpl workbooks = new WorkbooksImpl();
 
+        /// <summary>The sheets shown, as printed ("Excel: showing sheet NAME of FILE").</summary>
+        public static readonly List<string> Shown = new List<string>();
+
         public string Version { get { return "12.0"; } }
         public bool DisplayAlerts { get; set; }
         public bool Visible { get; set; }
@@ -155,7 +158,8 @@ namespace Drarovex.Interop.Excel
 
             public void Activate()
             {
-                Console.Out.WriteLine("Excel: showing sheet {0} of {1}", name, file);
+                Shown.Add(string.Format("Excel: showing sheet {0} of {1}", name, file));
+                Console.Out.WriteLine(Shown[Shown.Count - 1]);
             }
         }
     }

@@ -76,8 +76,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 if (m_SettingsList.ContainsKey("Logging"))
                     isLoggingRequired = m_SettingsList["Logging"].ToString() == "On" ? true : false;
 
+                // An empty LogPath reads as "Default"; the log then goes to TEMP.
                 if (m_SettingsList.ContainsKey("LogPath"))
-                    logFilePath = m_SettingsList["LogPath"].ToString();
+                    logFilePath = "Default".Equals(m_SettingsList["LogPath"]) ? "" : m_SettingsList["LogPath"].ToString();
             }
             
         }
@@ -255,7 +256,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
 
             //check whether the file is read only or not
-            if (mSrcFileName == mTgtFileName)
+            if (File.Exists(mTgtFileName))
             {
                 FileAttributes attributes = System.IO.File.GetAttributes(mTgtFileName);
                 if ((attributes & FileAttributes.ReadOnly) != 0)
