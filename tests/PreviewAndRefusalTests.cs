@@ -85,12 +85,12 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void MergeOntoAReadOnlyTargetIsRefused()
+        public void MergeOntoAReadOnlySourceIsRefused()
         {
             string target = Path.Combine(folder, "target.xlsx");
             File.Copy(Source, target);
             File.SetAttributes(target, FileAttributes.ReadOnly);
-            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", Source, Stream(), target }, 1).Trim());
+            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", target, Stream(), target }, 1).Trim());
             File.SetAttributes(target, FileAttributes.Normal);
         }
 

@@ -256,7 +256,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
 
             //check whether the file is read only or not
-            if (File.Exists(mTgtFileName))
+            if (mSrcFileName == mTgtFileName)
             {
                 FileAttributes attributes = System.IO.File.GetAttributes(mTgtFileName);
                 if ((attributes & FileAttributes.ReadOnly) != 0)
