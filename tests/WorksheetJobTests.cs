@@ -12,10 +12,11 @@ namespace ExcelFilter.Tests
     /// sheets "Sales" (A1 "Name" heads table T1, A3 rich text "Bold"+" plain", row 4 hidden with
     /// "Hidden text") and "Notes" (A1 "Second sheet"), defined name MyRange = Notes!$A$1.
     /// </summary>
+    [Collection("Jobs")]
     public class WorksheetJobTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxjob" + Guid.NewGuid().ToString("N"));
-        private static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
+        internal static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
         public WorksheetJobTests()
         {
@@ -27,12 +28,12 @@ namespace ExcelFilter.Tests
             Directory.Delete(folder, true);
         }
 
-        private static string Source(string name)
+        internal static string Source(string name)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
         }
 
-        private string Extract(string source, string settings)
+        internal string Extract(string source, string settings)
         {
             string stream = Path.Combine(folder, "stream.txt");
             Program.Extract(source, stream, settings, 1036);
@@ -42,7 +43,7 @@ namespace ExcelFilter.Tests
         /// <summary>
         /// Merges the edited stream and returns the target's parts named.
         /// </summary>
-        private string[] Merge(string source, string stream, string settings, params string[] parts)
+        internal string[] Merge(string source, string stream, string settings, params string[] parts)
         {
             string streamFile = Path.Combine(folder, "translated.txt");
             string target = Path.Combine(folder, "target.xlsx");

@@ -862,5 +862,156 @@ namespace Office12.Excel.DataContainer
         }
 
         #endregion
+
+        #region Comments, headers and footers, hyperlinks
+
+        private static readonly string[] HeaderFooterTypes = { FactoryConst.ODD_HEADER_TYPE, FactoryConst.ODD_FOOTER_TYPE,
+            FactoryConst.EVEN_HEADER_TYPE, FactoryConst.EVEN_FOOTER_TYPE, FactoryConst.FIRST_HEADER_TYPE, FactoryConst.FIRST_FOOTER_TYPE };
+        private static readonly string[] HeaderFooterOrders = { FactoryConst.ORDER_ODD_HEADER_STRING, FactoryConst.ORDER_ODD_FOOTER_STRING,
+            FactoryConst.ORDER_EVEN_HEADER_STRING, FactoryConst.ORDER_EVEN_FOOTER_STRING, FactoryConst.ORDER_FIRST_HEADER_STRING, FactoryConst.ORDER_FIRST_FOOTER_STRING };
+
+        /// <summary>
+        /// Adds a hyperlink to the current worksheet: External with its r:id, else Internal. An
+        /// internal link whose location names a sheet of the workbook is listed under that sheet
+        /// in SheetNameReferencedHyperLinkList, keyed as the copy visitor looks it up.
+        /// </summary>
+        public void addHyperlink(string reference, string rId, string location, string display, string tooltip)
+        {
+            CWorkSheet sheet = current as CWorkSheet;
+            if (sheet == null)
+            {
+                return;
+            }
+            CSheetHlink hlink = new CSheetHlink();
+            hlink.Parent = sheet;
+            hlink.CellSpan = reference;
+            hlink.RId = rId == "" ? null : rId;
+            hlink.Location = location == "" ? null : location;
+            hlink.Display = display == "" ? null : display;
+            hlink.ScreenTip = tooltip == "" ? null : tooltip;
+            hlink.Type = hlink.RId == null ? FactoryConst.INTERNAL_TYPE : FactoryConst.HLINK_EXTERNAL_TYPE;
+            sheet.SheetHlinkCollection = sheet.SheetHlinkCollection ?? new ArrayList();
+            sheet.SheetHlinkCollection.Add(hlink);
+            CDocumentCollection document = root as CDocumentCollection;
+            if (hlink.Type != FactoryConst.INTERNAL_TYPE || hlink.Location == null || document.WorkBook == null || document.WorkBook.SheetSummaryList == null)
+            {
+                return;
+            }
+            string sheetName = Utility.GetSheetNameFromAbsoluteReferences(hlink.Location);
+            foreach (CWorkSheetSummary summary in document.WorkBook.SheetSummaryList)
+            {
+                if (summary.SheetName == sheetName)
+                {
+                    string key = Utility.ConvertHTMLEntityToXMLEntity(summary.SheetName);
+                    document.SheetNameReferencedHyperLinkList = document.SheetNameReferencedHyperLinkList ?? new Hashtable();
+                    ArrayList links = document.SheetNameReferencedHyperLinkList[key] as ArrayList ?? new ArrayList();
+                    links.Add(hlink);
+                    document.SheetNameReferencedHyperLinkList[key] = links;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads a header or footer string of that type (oddHeader ... firstFooter) into the
+        /// current sheet's HeaderFooter table, under its FactoryConst ORDER_* prefix.
+        /// </summary>
+        public void addHeaderFooter(string type, string text)
+        {
+            int index = Array.IndexOf(HeaderFooterTypes, type);
+            PropertyInfo property = GetProperty(current, FactoryConst.HEADER_FOOTER_COLL);
+            Hashtable table = property.GetValue(current, null) as Hashtable ?? new Hashtable();
+            if (index >= 0)
+            {
+                table[HeaderFooterOrders[index] + type] = CHeaderFooter.Parse(type, text);
+            }
+            property.SetValue(current, table, null);
+        }
+
+        /// <summary>
+        /// Sets the current comment's author to the author at that index of its comments' list.
+        /// </summary>
+        public void setAuthor(string authorId)
+        {
+            CComments comments = current.Parent as CComments;
+            int index;
+            if (comments != null && comments.AuthorCollection != null && int.TryParse(authorId, out index) && index >= 0
+                && index < comments.AuthorCollection.Count)
+            {
+                ((CCommentCollection)current).Author = ((CAuthor)comments.AuthorCollection[index]).Name;
+            }
+        }
+
+        /// <summary>
+        /// The hyperlink elements of the current worksheet; hyperlink relations that none of them
+        /// refers to any more (the copy visitor gave translated links new ones) are dropped.
+        /// </summary>
+        public string hyperlinksXml()
+        {
+            CWorkSheet sheet = current as CWorkSheet;
+            StringBuilder xml = new StringBuilder();
+            List<string> ids = new List<string>();
+            foreach (CSheetHlink hlink in (sheet == null ? null : sheet.SheetHlinkCollection) ?? new ArrayList())
+            {
+                xml.Append(hlink.GetXmlString());
+                ids.Add(hlink.RId);
+            }
+            List<string> unused = new List<string>();
+            foreach (object value in (sheet == null ? null : sheet.RelationsTable) ?? new Hashtable())
+            {
+                CRelation relation = ((DictionaryEntry)value).Value as CRelation;
+                if (relation != null && relation.Type == FactoryConst.HREF_NS && !ids.Contains(relation.Id))
+                {
+                    unused.Add((string)((DictionaryEntry)value).Key);
+                }
+            }
+            foreach (string id in unused)
+            {
+                sheet.RelationsTable.Remove(id);
+            }
+            return xml.ToString();
+        }
+
+        /// <summary>
+        /// The current sheet's header or footer string of that type rebuilt from its runs, or the
+        /// original; longer than FactoryConst.HEADER_FOOTER_LENGTH it is refused.
+        /// </summary>
+        public string headerFooterText(string type, string original)
+        {
+            int index = Array.IndexOf(HeaderFooterTypes, type);
+            PropertyInfo property = current == null ? null : current.GetType().GetProperty(FactoryConst.HEADER_FOOTER_COLL);
+            Hashtable table = property == null ? null : property.GetValue(current, null) as Hashtable;
+            CHeaderFooter headerFooter = table == null || index < 0 ? null : table[HeaderFooterOrders[index] + type] as CHeaderFooter;
+            if (headerFooter == null)
+            {
+                return original;
+            }
+            CDocumentCollection document = root as CDocumentCollection;
+            ArrayList fonts = document.Style == null || document.Style.StyleCollection == null ? null : document.Style.StyleCollection.StyleFormat;
+            CCharFormatting font = fonts == null || fonts.Count == 0 ? null : ((CStyleFormat)fonts[0]).CharFormat;
+            string text = headerFooter.GetHeaderFooterString(font == null || font.FontSize == null ? "11" : font.FontSize);
+            if (text.Length > FactoryConst.HEADER_FOOTER_LENGTH)
+            {
+                throw new Exception(FactoryConst.HEADER_FOOTER_LENGTH_EXCEPTION);
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// The text element of the current comments part's comment at that cell, or "".
+        /// </summary>
+        public string commentText(string cellRef)
+        {
+            CComments comments = current as CComments;
+            foreach (CCommentCollection comment in (comments == null ? null : comments.CommentCollection) ?? new ArrayList())
+            {
+                if (comment.CellId == cellRef)
+                {
+                    return comment.GetXmlString();
+                }
+            }
+            return "";
+        }
+
+        #endregion
     }
 }

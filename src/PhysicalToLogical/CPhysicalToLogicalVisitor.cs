@@ -52,7 +52,8 @@ namespace Office12.Excel.PhysicalToLogical
                     CMacroSheet macroSheet = (CMacroSheet)document.MacroSheetCollection[summary.FileName];
                     CMacroSheetWrapper macroSheetWrapper = new CMacroSheetWrapper();
                     macroSheetWrapper.MacroSheet = macroSheet;
-                    macroSheetWrapper.CellCollection = GetCellCollection(macroSheet.RowCollection);
+                    macroSheetWrapper.CellCollection = GetCellCollection(macroSheet.RowCollection, null);
+                    SetHeaderFooter(macroSheetWrapper, macroSheet.HeaderFooter);
                     wrapperCollection.MacroSheetCollection = AddToList(wrapperCollection.MacroSheetCollection, SetSheet(macroSheetWrapper, summary));
                 }
                 else if (document.WorkSheetCollection != null && document.WorkSheetCollection.ContainsKey(summary.FileName))
@@ -64,7 +65,15 @@ namespace Office12.Excel.PhysicalToLogical
                     {
                         workSheet.RowCollection = new ArrayList();
                     }
-                    workSheetWrapper.CellShapeCollection = GetCellCollection(workSheet.RowCollection);
+                    workSheetWrapper.CellShapeCollection = GetCellCollection(workSheet.RowCollection, workSheet);
+                    foreach (CSheetHlink hlink in workSheet.SheetHlinkCollection ?? new ArrayList())
+                    {
+                        if (hlink.CellSpan != null && hlink.CellSpan.Contains(FactoryConst.HLINK_SPAN_DIVIDER) && GetHlink(hlink) != null)
+                        {
+                            workSheetWrapper.SheetHlink = AddToList(workSheetWrapper.SheetHlink, GetHlink(hlink));
+                        }
+                    }
+                    SetHeaderFooter(workSheetWrapper, workSheet.HeaderFooter);
                     wrapperCollection.WorkSheetCollection = AddToList(wrapperCollection.WorkSheetCollection, SetSheet(workSheetWrapper, summary));
                 }
             }
@@ -87,9 +96,11 @@ namespace Office12.Excel.PhysicalToLogical
         }
 
         /// <summary>
-        /// One cell wrapper for each shared-string cell, its text as one paragraph.
+        /// One cell wrapper for each shared-string cell, its text as one paragraph; on a worksheet
+        /// with its one-cell hyperlink and its comment, and an empty cell wrapper for each comment
+        /// on a cell without text.
         /// </summary>
-        private ArrayList GetCellCollection(ArrayList rowCollection)
+        private ArrayList GetCellCollection(ArrayList rowCollection, CWorkSheet sheet)
         {
             ArrayList cellCollection = null;
             if (rowCollection == null || documentCollection.ShareString == null || documentCollection.ShareString.StringobjectCollection == null)
@@ -97,15 +108,14 @@ namespace Office12.Excel.PhysicalToLogical
                 return null;
             }
             ArrayList strings = documentCollection.ShareString.StringobjectCollection;
+            CComments comments = GetComments(sheet);
+            ArrayList cellIds = new ArrayList();
             foreach (CRow row in rowCollection)
             {
-                if ((row.IsHidden && !processHidden) || row.CellCollection == null)
+                foreach (CCell cell in row.CellCollection ?? new ArrayList())
                 {
-                    continue;
-                }
-                foreach (CCell cell in row.CellCollection)
-                {
-                    if (cell.IsHidden && !processHidden)
+                    cellIds.Add(cell.CellId);
+                    if ((row.IsHidden || cell.IsHidden) && !processHidden)
                     {
                         continue;
                     }
@@ -114,6 +124,22 @@ namespace Office12.Excel.PhysicalToLogical
                     cellWrapper.LocationId = cell.CellId;
                     CSharedStringobject stringObject = (CSharedStringobject)strings[Convert.ToInt32(cell.StringId)];
                     cellWrapper.CellContent = GetParagraph(stringObject.ContentStreamCollection);
+                    foreach (CSheetHlink hlink in (sheet == null ? null : sheet.SheetHlinkCollection) ?? new ArrayList())
+                    {
+                        cellWrapper.SheetHlink = hlink.CellSpan == cell.CellId ? GetHlink(hlink) : cellWrapper.SheetHlink;
+                    }
+                    cellWrapper.CommentWrapper = GetComment(comments, cell.CellId);
+                    cellCollection = AddToList(cellCollection, cellWrapper);
+                }
+            }
+            foreach (CCommentCollection comment in (comments == null ? null : comments.CommentCollection) ?? new ArrayList())
+            {
+                if (!cellIds.Contains(comment.CellId))
+                {
+                    CCellWrapper cellWrapper = new CCellWrapper();
+                    cellWrapper.IsEmpty = true;
+                    cellWrapper.LocationId = comment.CellId;
+                    cellWrapper.CommentWrapper = GetComment(comments, comment.CellId);
                     cellCollection = AddToList(cellCollection, cellWrapper);
                 }
             }
@@ -121,8 +147,93 @@ namespace Office12.Excel.PhysicalToLogical
         }
 
         /// <summary>
+        /// The comments part that the worksheet's relations name, or null.
+        /// </summary>
+        private CComments GetComments(CWorkSheet sheet)
+        {
+            if (sheet == null || sheet.RelationsTable == null || documentCollection.Comment == null)
+            {
+                return null;
+            }
+            foreach (CRelation relation in sheet.RelationsTable.Values)
+            {
+                if (relation.Type == FactoryConst.COMMENTS_TYPE && relation.Target != null)
+                {
+                    return documentCollection.Comment[relation.Target.Substring(relation.Target.LastIndexOf('/') + 1)] as CComments;
+                }
+            }
+            return null;
+        }
+
+        private static CCommentWrapper GetComment(CComments comments, string cellId)
+        {
+            foreach (CCommentCollection comment in (comments == null ? null : comments.CommentCollection) ?? new ArrayList())
+            {
+                if (comment.CellId == cellId)
+                {
+                    CCommentWrapper commentWrapper = new CCommentWrapper();
+                    commentWrapper.Author = comment.Author;
+                    commentWrapper.ContentStreamCollection = GetParagraph(comment.ContentStream);
+                    return commentWrapper;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The hyperlink's wrapper: an external link's target (from the sheet's relations) and its
+        /// screen tip as contents; null when it has neither (the link is kept as it is).
+        /// </summary>
+        private static CHlinkPropertyWrapper GetHlink(CSheetHlink hlink)
+        {
+            CHlinkPropertyWrapper hlinkWrapper = new CHlinkPropertyWrapper();
+            hlinkWrapper.CellSpan = hlink.CellSpan;
+            hlinkWrapper.RId = hlink.RId;
+            hlinkWrapper.Type = hlink.Type;
+            hlinkWrapper.Target = FactoryConst.INTERNAL_TYPE.Equals(hlink.Type) ? null : GetContent(hlink.Target);
+            hlinkWrapper.ScreenTip = GetContent(hlink.ScreenTip);
+            return hlinkWrapper.Target == null && hlinkWrapper.ScreenTip == null ? null : hlinkWrapper;
+        }
+
+        /// <summary>
+        /// The sheet's headers and footers in the order of their keys (FactoryConst ORDER_*), each
+        /// with its sections' runs.
+        /// </summary>
+        private static void SetHeaderFooter(CWorkSheetWrapper sheetWrapper, Hashtable headerFooterTable)
+        {
+            if (headerFooterTable == null)
+            {
+                return;
+            }
+            ArrayList keys = new ArrayList(headerFooterTable.Keys);
+            keys.Sort(StringComparer.Ordinal);
+            foreach (string key in keys)
+            {
+                CHeaderFooter headerFooter = (CHeaderFooter)headerFooterTable[key];
+                CHeaderFooterWrapper headerFooterWrapper = new CHeaderFooterWrapper();
+                headerFooterWrapper.Type = headerFooter.Type;
+                headerFooterWrapper.HFSummaryCollection = new ArrayList();
+                foreach (CHeaderFooterSummay summary in headerFooter.HFDetailCollection)
+                {
+                    CHeaderFooterSummayWrapper summaryWrapper = new CHeaderFooterSummayWrapper();
+                    summaryWrapper.HeaderFooterSummay = summary;
+                    summaryWrapper.ContentStreamCollection = GetParagraph(summary.ContentStreamCollection).Run;
+                    headerFooterWrapper.HFSummaryCollection.Add(summaryWrapper);
+                }
+                if (headerFooter.Type.EndsWith(FactoryConst.HEADER_TYPE))
+                {
+                    sheetWrapper.HeaderCollection = AddToList(sheetWrapper.HeaderCollection, headerFooterWrapper);
+                }
+                else
+                {
+                    sheetWrapper.FooterCollection = AddToList(sheetWrapper.FooterCollection, headerFooterWrapper);
+                }
+            }
+        }
+
+        /// <summary>
         /// The runs of a stream as one paragraph: the formatting of a run, then its text, with
-        /// each line break as its own "\r\n" content.
+        /// each line break as its own "\r\n" content, or its field (CInsert) as an inset.
         /// </summary>
         private static CParaWrapper GetParagraph(CContainerStream stream)
         {
@@ -133,17 +244,27 @@ namespace Office12.Excel.PhysicalToLogical
                 return paraWrapper;
             }
             bool isFormatted = false;
+            CCharFormatting lastFormatting = null;
             foreach (ACharRun charRun in stream.CharRuns)
             {
                 if (charRun.CharProperty == null)
                 {
                     continue;
                 }
-                if (charRun.CharProperty.CharFormatting != null || isFormatted)
+                if ((charRun.CharProperty.CharFormatting != null || isFormatted) && (charRun.CharProperty.CharFormatting != lastFormatting || !isFormatted))
                 {
-                    // An unformatted run after a formatted one gets an empty formatting, which ends the other's.
+                    lastFormatting = charRun.CharProperty.CharFormatting;
+                    // An unformatted run after a formatted one gets an empty formatting, which ends the
+                    // other's; runs that share a formatting object share one formatting wrapper.
                     paraWrapper.Run.Add(GetCharProperty(charRun.CharProperty.CharFormatting));
                     isFormatted = true;
+                }
+                if (charRun is CInsert)
+                {
+                    CInsetPropertyWrapper insetWrapper = new CInsetPropertyWrapper();
+                    insetWrapper.Content = charRun.CharProperty.Content;
+                    paraWrapper.Run.Add(insetWrapper);
+                    continue;
                 }
                 string[] lines = (charRun.CharProperty.Content ?? "").Replace("\r\n", "\n").Split('\n');
                 for (int i = 0; i < lines.Length; i++)

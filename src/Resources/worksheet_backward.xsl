@@ -1,6 +1,6 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- Worksheet or macro sheet: identity, with each shared-string cell's string index and style
-     from the model. -->
+<!-- Worksheet or macro sheet: identity, with each shared-string cell's string index and style,
+     the hyperlinks and the header and footer strings from the model. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
     xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main" exclude-result-prefixes="dm s">
   <xsl:output method="xml" encoding="UTF-8" standalone="yes"/>
@@ -39,6 +39,17 @@
       </xsl:if>
       <xsl:apply-templates select="node()"/>
     </xsl:copy>
+  </xsl:template>
+
+  <xsl:template match="s:worksheet/s:hyperlinks">
+    <xsl:copy>
+      <xsl:copy-of select="@*"/>
+      <xsl:value-of select="dm:hyperlinksXml()" disable-output-escaping="yes"/>
+    </xsl:copy>
+  </xsl:template>
+
+  <xsl:template match="s:headerFooter/*/text()">
+    <xsl:value-of select="dm:headerFooterText(local-name(..), string(.))"/>
   </xsl:template>
 
   <xsl:template match="s:c[@t = 's']/s:v/text()">

@@ -1,8 +1,9 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Worksheet or macro sheet: rows with their shared-string cells (reference, string index,
-     style, hidden by row or column). -->
+     style, hidden by row or column), hyperlinks, headers and footers. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
-    xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main">
+    xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main"
+    xmlns:r="http://schemas.openxmlformats.org/officeDocument/2006/relationships">
   <xsl:template match="/">
     <xsl:choose>
       <xsl:when test="local-name(*) = 'macrosheet'">
@@ -14,6 +15,16 @@
     </xsl:choose>
     <xsl:apply-templates select="*/s:cols/s:col[@hidden = '1' or @hidden = 'true']"/>
     <xsl:apply-templates select="*/s:sheetData/s:row[s:c[@t = 's']]"/>
+    <xsl:apply-templates select="*/s:hyperlinks/s:hyperlink"/>
+    <xsl:apply-templates select="*/s:headerFooter/*[. != '']"/>
+  </xsl:template>
+
+  <xsl:template match="s:hyperlink">
+    <xsl:value-of select="dm:addHyperlink(string(@ref), string(@r:id), string(@location), string(@display), string(@tooltip))"/>
+  </xsl:template>
+
+  <xsl:template match="s:headerFooter/*">
+    <xsl:value-of select="dm:addHeaderFooter(local-name(), string(.))"/>
   </xsl:template>
 
   <xsl:template match="s:col">

@@ -22,6 +22,21 @@ namespace Office12.Excel.DataContainer.Document
                     return new CCellIterator();
                 case "previewtag":
                     return new CPreviewTagIterator();
+                case WriterConst.HLINKBLOCK:
+                    return new CHlinkBlockIterator();
+                case WriterConst.HYPERLINK:
+                    return new CHyperlinkIterator();
+                case "comment":
+                    return new CCommentIterator();
+                case WriterConst.NODE_FILED:
+                    return new CFieldIterator();
+                case WriterConst.NODE_LEFTHEADER:
+                case WriterConst.NODE_CENTERHEADER:
+                case WriterConst.NODE_RIGHTHEADER:
+                case WriterConst.NODE_LEFTFOOTER:
+                case WriterConst.NODE_CENTERFOOTER:
+                case WriterConst.NODE_RIGHTFOOTER:
+                    return new CHeaderFooterIterator();
             }
             throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
         }

@@ -2500,6 +2500,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             ((CWorkSheetSummary)sheetSummaryCollection[fileName]).SheetName = ((CWorkSheetWrapper)tgtmacroSheetWrapper).SheetName;
             worksheetComments = null;
+            m_target = null;
 
 
             m_relationTable = ((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RelationsTable;

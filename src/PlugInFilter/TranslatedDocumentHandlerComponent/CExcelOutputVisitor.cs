@@ -22,6 +22,7 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
     {
         private ArrayList pieces = new ArrayList();
         private SettingWrapper settingWrapper;
+        private string headerFooterType;
 
         public CExcelOutputVisitor(SettingWrapper settingWrapper)
         {
@@ -45,7 +46,15 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             CWorkSheetWrapper workSheetWrapper = (CWorkSheetWrapper)wrapper;
             AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
             AddSheetName(workSheetWrapper);
+            foreach (CHlinkPropertyWrapper hlink in workSheetWrapper.SheetHlink ?? new ArrayList())
+            {
+                AddTag(WriterConst.HLINKBLOCK, " ref=\"" + hlink.CellSpan + "\"", TagConst.TagType.TAG_EXTERNAL_OPEN);
+                AddHyperlink(hlink);
+                AddTag(WriterConst.HLINKBLOCK, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+            }
             VisitAll(workSheetWrapper.CellShapeCollection);
+            VisitAll(workSheetWrapper.HeaderCollection);
+            VisitAll(workSheetWrapper.FooterCollection);
             AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
@@ -56,26 +65,47 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             AddSheetName(macroSheetWrapper);
             VisitAll(macroSheetWrapper.CellCollection);
             VisitAll(macroSheetWrapper.ShapeCollection);
+            VisitAll(macroSheetWrapper.HeaderCollection);
+            VisitAll(macroSheetWrapper.FooterCollection);
             AddTag("macrosheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         public void VisitCell(IExcelLogicalMarkup wrapper)
         {
             CCellWrapper cellWrapper = (CCellWrapper)wrapper;
-            AddTag("cell", " ref=\"" + cellWrapper.LocationId + "\"", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddTag("cell", " ref=\"" + cellWrapper.LocationId + "\"" + (cellWrapper.IsEmpty ? " empty=\"1\"" : ""), TagConst.TagType.TAG_EXTERNAL_OPEN);
             if (cellWrapper.CellContent != null)
             {
                 AddRuns(((CParaWrapper)cellWrapper.CellContent).Run);
+            }
+            if (cellWrapper.SheetHlink != null)
+            {
+                AddHyperlink((CHlinkPropertyWrapper)cellWrapper.SheetHlink);
+            }
+            if (cellWrapper.CommentWrapper != null)
+            {
+                cellWrapper.CommentWrapper.Accept(this);
             }
             AddTag("cell", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         public void VisitHeaderFooter(IExcelLogicalMarkup wrapper)
         {
+            headerFooterType = ((CHeaderFooterWrapper)wrapper).Type;
+            VisitAll(((CHeaderFooterWrapper)wrapper).HFSummaryCollection);
         }
 
+        /// <summary>
+        /// A section as the segment of its place and kind (leftheader ... rightfooter) that names
+        /// its header or footer.
+        /// </summary>
         public void VisitHeaderFooterSummary(IExcelLogicalMarkup wrapper)
         {
+            CHeaderFooterSummayWrapper summaryWrapper = (CHeaderFooterSummayWrapper)wrapper;
+            string name = (summaryWrapper.HeaderFooterSummay.Segment + (headerFooterType.EndsWith(FactoryConst.HEADER_TYPE) ? FactoryConst.HEADER_TYPE : FactoryConst.FOOTER_TYPE)).ToLowerInvariant();
+            AddTag(name, " type=\"" + headerFooterType + "\"", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddRuns(summaryWrapper.ContentStreamCollection);
+            AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         public void VisitOLEObject(IExcelLogicalMarkup wrapper)
@@ -84,6 +114,9 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
 
         public void VisitComment(IExcelLogicalMarkup wrapper)
         {
+            AddTag("comment", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddRuns(((CParaWrapper)((CCommentWrapper)wrapper).ContentStreamCollection).Run);
+            AddTag("comment", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         public void VisitShapeGroup(IExcelLogicalMarkup wrapper)
@@ -145,8 +178,40 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
         }
 
         /// <summary>
+        /// A hyperlink's address (a mail address without its subject), e-mail subject and screen
+        /// tip as segments.
+        /// </summary>
+        private void AddHyperlink(CHlinkPropertyWrapper hlink)
+        {
+            AddTag(WriterConst.HYPERLINK, "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            if (hlink.Target != null && hlink.Target.Content != null)
+            {
+                string address = hlink.Target.Content;
+                int subject = address.StartsWith("mailto:") ? address.IndexOf(FactoryConst.HLINK_EMAIL_SUBJECT) : -1;
+                AddSegment(WriterConst.ADDRESS, subject < 0 ? address : address.Substring(0, subject));
+                if (subject >= 0)
+                {
+                    AddSegment(WriterConst.EMAIL, address.Substring(subject + FactoryConst.HLINK_EMAIL_SUBJECT.Length));
+                }
+            }
+            if (hlink.ScreenTip != null)
+            {
+                AddSegment(WriterConst.SCREENTIP, hlink.ScreenTip.Content);
+            }
+            AddTag(WriterConst.HYPERLINK, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        private void AddSegment(string name, string text)
+        {
+            AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddText(text);
+            AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        /// <summary>
         /// A formatting wrapper opens a `cf` tag that holds the texts after it, up to the next
-        /// formatting wrapper or the end of the paragraph; an empty one opens none.
+        /// formatting wrapper or the end of the paragraph; an empty one opens none. A field is a
+        /// `field` tag whose value is its name in brackets.
         /// </summary>
         private void AddRuns(ArrayList runs)
         {
@@ -155,6 +220,7 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             {
                 CCharPropertyWrapper charProperty = run as CCharPropertyWrapper;
                 CContentWrapper content = run as CContentWrapper;
+                CInsetPropertyWrapper inset = run as CInsetPropertyWrapper;
                 if (charProperty != null)
                 {
                     if (isFormattingOpen)
@@ -167,6 +233,10 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
                     {
                         AddTag(WriterConst.NODE_CHAR, attributes, TagConst.TagType.TAG_INTERNAL_OPEN).ApplyFormatting(charProperty.CellStyle, settingWrapper);
                     }
+                }
+                else if (inset != null)
+                {
+                    AddTag(WriterConst.NODE_FILED, " " + WriterConst.ATTRIB_VALUE + "=\"" + Utility.ConvertHTMLEntityToXMLEntity(WriterConst.BRACK_OPEN + inset.Content + WriterConst.BRACK_CLOSE) + "\"", TagConst.TagType.TAG_INTERNAL_STANDALONE);
                 }
                 else if (content != null && content.Content == "\r\n")
                 {

@@ -39,12 +39,46 @@ namespace Office12.Excel.DataContainer.Logical.ComponentsWrapper
             }
         }
 
+        /// <summary>
+        /// Clears the font name and size that equal the default's, which a header or footer
+        /// string need not name.
+        /// </summary>
         public void RemoveDefaultFormatting(CCharPropertyWrapper defaultCharProp, ArrayList runCollection)
         {
+            if (defaultCharProp == null || defaultCharProp.CellStyle == null)
+            {
+                return;
+            }
+            foreach (object run in runCollection)
+            {
+                CCharPropertyWrapper charProperty = run as CCharPropertyWrapper;
+                if (charProperty != null && charProperty.CellStyle != null)
+                {
+                    if (charProperty.CellStyle.FontName == defaultCharProp.CellStyle.FontName)
+                    {
+                        charProperty.CellStyle.FontName = null;
+                    }
+                    if (charProperty.CellStyle.FontSize == defaultCharProp.CellStyle.FontSize)
+                    {
+                        charProperty.CellStyle.FontSize = 0;
+                    }
+                }
+            }
         }
 
+        /// <summary>
+        /// Drops each formatting that another follows with no text between: only the later one
+        /// holds for the text after them, where merging both would mix the two.
+        /// </summary>
         public void RemoveRepeatedFormatttingInfo(CCharPropertyWrapper defaultCharProp, ArrayList runCollection)
         {
+            for (int i = runCollection.Count - 2; i >= 0; i--)
+            {
+                if (runCollection[i] is CCharPropertyWrapper && runCollection[i + 1] is CCharPropertyWrapper)
+                {
+                    runCollection.RemoveAt(i);
+                }
+            }
         }
     }
 }

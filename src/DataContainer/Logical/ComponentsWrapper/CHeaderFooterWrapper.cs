@@ -7,6 +7,16 @@ namespace Office12.Excel.DataContainer.Logical.ComponentsWrapper
     public class CHeaderFooterWrapper : AComponentsWrapper
     {
         private ArrayList hfSummaryCollection;
+        private string type;
+
+        /// <summary>
+        /// The header or footer it stands for (oddHeader ... firstFooter).
+        /// </summary>
+        public string Type
+        {
+            get { return type; }
+            set { type = value; }
+        }
 
         public ArrayList HFSummaryCollection
         {

@@ -25,5 +25,16 @@ namespace Office12.Excel.DataContainer.Phyical.Components
             get { return contentStream; }
             set { contentStream = value; }
         }
+
+        /// <summary>
+        /// The comment's text element, its runs written as a shared string's are.
+        /// </summary>
+        public override string GetXmlString()
+        {
+            CSharedStringobject text = new CSharedStringobject();
+            text.ContentStreamCollection = contentStream;
+            string xml = text.GetXmlString();
+            return "<text>" + xml.Substring("<si>".Length, xml.Length - "<si></si>".Length) + "</text>";
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
     {
         private ArrayList rowCollection;
         private Hashtable refObjectCollection;
+        private Hashtable headerFooter;
 
         public ArrayList RowCollection
         {
@@ -17,6 +18,12 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
         {
             get { return refObjectCollection; }
             set { refObjectCollection = value; }
+        }
+
+        public Hashtable HeaderFooter
+        {
+            get { return headerFooter; }
+            set { headerFooter = value; }
         }
     }
 }

@@ -27,16 +27,22 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 
         /// <summary>
         /// Reads the text of a segment into runs: each text as content, each `cf` element as the
-        /// formatting of the texts inside it, each `br` as a "\r\n" content. Any other element is
-        /// built by its own iterator under owner.
+        /// formatting of each text, break and field inside it (the copy gives a formatting to the
+        /// next run only), each `br` as a "\r\n" content. Any other element is built by its own
+        /// iterator under owner.
         /// </summary>
-        protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner)
+        protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner, XPathNavigator format = null)
         {
             XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.All);
             while (children.MoveNext())
             {
                 XPathNavigator child = children.Current;
-                if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
+                bool isText = child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace;
+                if (format != null && (isText || (child.NodeType == XPathNodeType.Element && child.Name != WriterConst.NODE_CHAR)))
+                {
+                    runs.Add(factory.getWrapper(format, null, "CCharPropertyWrapper", false));
+                }
+                if (isText)
                 {
                     runs.Add(GetContent(child.Value));
                 }
@@ -46,8 +52,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 }
                 else if (child.Name == WriterConst.NODE_CHAR)
                 {
-                    runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
-                    BuildRuns(runs, child, factory, owner);
+                    BuildRuns(runs, child, factory, owner, child);
                 }
                 else if (child.Name == WriterConst.BR_CHAR)
                 {

@@ -15,6 +15,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         public override void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory)
         {
             CCellWrapper cellObj = (CCellWrapper)factory.getWrapper("CCellWrapper");
+            cellObj.IsEmpty = navObj.GetAttribute("empty", "") == "1";
             CParaWrapper paraObj = (CParaWrapper)factory.getWrapper("CParaWrapper");
             paraObj.Run = new ArrayList();
             BuildRuns(paraObj.Run, navObj, factory, cellObj);
