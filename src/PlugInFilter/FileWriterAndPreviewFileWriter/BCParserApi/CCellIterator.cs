@@ -8,7 +8,8 @@ using Office12.Excel.Factory;
 namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 {
     /// <summary>
-    /// Rebuilds a cell segment: its text as one paragraph, in the sheet's list of cells.
+    /// Rebuilds a cell segment: its text as one paragraph, in the sheet's list of cells; a cell
+    /// marked empty="1" has no text of its own (only its comment).
     /// </summary>
     internal class CCellIterator : AWriterIterator
     {
