@@ -12,6 +12,7 @@ namespace ExcelFilter.Tests
     /// sheets "Sales" (A1 "Name" heads table T1, A3 rich text "Bold"+" plain", row 4 hidden with
     /// "Hidden text") and "Notes" (A1 "Second sheet"), defined name MyRange = Notes!$A$1.
     /// </summary>
+    [Collection("Pipeline")]
     public class WorksheetJobTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxjob" + Guid.NewGuid().ToString("N"));

@@ -862,5 +862,187 @@ namespace Office12.Excel.DataContainer
         }
 
         #endregion
+
+        #region Drawings
+
+        private static XmlNamespaceManager drawingNamespaces;
+
+        /// <summary>
+        /// Sets a CCharFormatting member of the current object from a drawing run's a:rPr, in
+        /// drawing units as they are; an empty node-set leaves it null.
+        /// </summary>
+        public void setShapeFormatting(string name, XPathNodeIterator nodes)
+        {
+            if (!nodes.MoveNext())
+            {
+                return;
+            }
+            XPathNavigator rPr = nodes.Current;
+            CCharFormatting format = new CCharFormatting();
+            format.Lang = GetDrawingValue(rPr, "@lang");
+            format.AltLang = GetDrawingValue(rPr, "@altLang");
+            format.FontSize = GetDrawingValue(rPr, "@sz");
+            format.IsBold = GetDrawingValue(rPr, "@b");
+            format.IsItalic = GetDrawingValue(rPr, "@i");
+            format.UnderLine = GetDrawingValue(rPr, "@u");
+            format.Strike = GetDrawingValue(rPr, "@strike");
+            format.CapsType = GetDrawingValue(rPr, "@cap");
+            format.Spacing = GetDrawingNumber(rPr, "@spc");
+            format.BaseLineOffset = (int)GetDrawingNumber(rPr, "@baseline");
+            format.FontColor = GetDrawingValue(rPr, "a:solidFill/*/@val");
+            format.UnderLineColor = GetDrawingValue(rPr, "a:uFill/a:solidFill/*/@val");
+            format.FontName = GetDrawingValue(rPr, "a:latin/@typeface");
+            if (rPr.SelectSingleNode("a:ea | a:cs", drawingNamespaces) != null)
+            {
+                format.FontType = new CFontType();
+                format.FontType.EATypeFace = GetDrawingValue(rPr, "a:ea/@typeface");
+                format.FontType.CSTypeFace = GetDrawingValue(rPr, "a:cs/@typeface");
+            }
+            GetProperty(current, name).SetValue(current, format, null);
+        }
+
+        /// <summary>
+        /// Sets the current CParaFormatting from a paragraph's a:pPr, in drawing units as they are.
+        /// </summary>
+        public void setParaFormatting(XPathNodeIterator nodes)
+        {
+            CParaFormatting format = current as CParaFormatting;
+            if (format == null || !nodes.MoveNext())
+            {
+                return;
+            }
+            XPathNavigator pPr = nodes.Current;
+            format.Alignment = GetDrawingValue(pPr, "@algn");
+            format.LeftMargin = GetDrawingNumber(pPr, "@marL");
+            format.RightMargin = GetDrawingNumber(pPr, "@marR");
+            format.Indent = GetDrawingNumber(pPr, "@indent");
+            format.TabSize = GetDrawingNumber(pPr, "@defTabSz");
+            format.Level = (int)GetDrawingNumber(pPr, "@lvl");
+            format.LineSpacing = GetDrawingValue(pPr, "a:lnSpc/*/@val");
+            format.LineSpacingType = format.LineSpacing == null ? null : GetDrawingValue(pPr, "a:lnSpc/a:spcPct") != null ? FactoryConst.PARA_LINESPACE_TYPE : "points";
+            format.SpaceBefore = GetDrawingNumber(pPr, "a:spcBef/a:spcPts/@val");
+            format.SpaceAfter = GetDrawingNumber(pPr, "a:spcAft/a:spcPts/@val");
+            format.BulletColor = GetDrawingValue(pPr, "a:buClr/a:srgbClr/@val");
+            format.BulletSize = (int)GetDrawingNumber(pPr, "a:buSzPct/@val");
+            format.BulletTypeFace = GetDrawingValue(pPr, "a:buFont/@typeface");
+            format.BulletType = GetDrawingValue(pPr, "a:buAutoNum/@type");
+            format.BulletStartValue = GetDrawingValue(pPr, "a:buAutoNum/@startAt");
+            format.BulletChar = GetDrawingValue(pPr, "a:buChar/@char");
+            format.BulletFace = format.BulletType != null ? FactoryConst.BULLET_NUMBER_TYPE : format.BulletChar != null ? FactoryConst.BULLET_NORMAL_TYPE : null;
+        }
+
+        /// <summary>
+        /// Gives the current OLE object the Id FactoryConst.OLE_KEY_CONSTANT + shapeId (its VML
+        /// shape's id), adds it to the root's OLEobject table and to its sheet's
+        /// RefObjectCollection under that Id, and moves to the sheet.
+        /// </summary>
+        public void addOleObject(string shapeId)
+        {
+            CDocumentCollection document = (CDocumentCollection)root;
+            AShape oleObject = (AShape)current;
+            oleObject.Id = FactoryConst.OLE_KEY_CONSTANT + shapeId;
+            if (document.OLEobject == null)
+            {
+                document.OLEobject = new Hashtable();
+            }
+            document.OLEobject[oleObject.Id] = oleObject;
+            addToTable("RefObjectCollection", oleObject.Id);
+        }
+
+        /// <summary>
+        /// The alternative text of the current part's object with that id, or the original.
+        /// </summary>
+        public string shapeAltText(string id, string original)
+        {
+            AShape shape = FindObject(id) as AShape;
+            return shape == null || shape.AltText == null || shape.AltText.Content == null ? original : shape.GetAlternativeTextXmlString();
+        }
+
+        /// <summary>
+        /// The relationship id of the current drawing's object's hyperlink, or the original.
+        /// </summary>
+        public string shapeHyperlinkId(string id, string original)
+        {
+            AShape shape = FindObject(id) as AShape;
+            return shape == null || shape.Hlink == null || shape.Hlink.RId == null ? original : shape.GetHyperLinkXmlString();
+        }
+
+        /// <summary>
+        /// The (unescaped) screen tip of the current drawing's object's hyperlink, or the original.
+        /// </summary>
+        public string shapeScreenTip(string id, string original)
+        {
+            AShape shape = FindObject(id) as AShape;
+            return shape == null || shape.Hlink == null || shape.Hlink.ScreenTip == null ? original : Utility.ConvertXMLEntityToHTMLEntity(shape.Hlink.ScreenTip);
+        }
+
+        /// <summary>
+        /// The a:p elements of the text of the current drawing's object, or of the current diagram
+        /// data's node, with that id ("" when there is none).
+        /// </summary>
+        public string shapeText(string id)
+        {
+            AComponents component = FindObject(id);
+            return component == null ? "" : component.GetXmlString();
+        }
+
+        /// <summary>
+        /// The object with that id: a node (by ModelId) of the current diagram data, an OLE object
+        /// (by shape id) of the current sheet, or an object of the current drawing, in groups too.
+        /// </summary>
+        private AComponents FindObject(string id)
+        {
+            if (current is CDiagramData)
+            {
+                foreach (CSmartArtData smartArtData in ((CDiagramData)current).CSmartArtData ?? new ArrayList())
+                {
+                    if (smartArtData.ModelId == id)
+                    {
+                        return smartArtData;
+                    }
+                }
+                return null;
+            }
+            Hashtable oleObjects = current is CWorkSheet ? ((CWorkSheet)current).RefObjectCollection
+                : current is CMacroSheet ? ((CMacroSheet)current).RefObjectCollection : null;
+            if (oleObjects != null)
+            {
+                return oleObjects[FactoryConst.OLE_KEY_CONSTANT + id] as AComponents;
+            }
+            return current is CDrawing ? FindShape(((CDrawing)current).ShapeCollection, id) : null;
+        }
+
+        private static AShape FindShape(ArrayList shapes, string id)
+        {
+            foreach (AShape shape in shapes ?? new ArrayList())
+            {
+                AShape found = shape.Id == id ? shape : shape is CShapeGroup ? FindShape(((CShapeGroup)shape).ShapeCollection, id) : null;
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static string GetDrawingValue(XPathNavigator node, string path)
+        {
+            if (drawingNamespaces == null)
+            {
+                XmlNamespaceManager namespaces = new XmlNamespaceManager(new NameTable());
+                namespaces.AddNamespace("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                drawingNamespaces = namespaces;
+            }
+            XPathNavigator found = node.SelectSingleNode(path, drawingNamespaces);
+            return found == null ? null : found.Value;
+        }
+
+        private static double GetDrawingNumber(XPathNavigator node, string path)
+        {
+            double value;
+            return double.TryParse(GetDrawingValue(node, path), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+
+        #endregion
     }
 }

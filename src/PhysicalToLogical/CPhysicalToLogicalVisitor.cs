@@ -11,6 +11,8 @@ using Office12.Excel.DataContainer.Phyical.Components;
 using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.FileSystem;
 using Office12.Excel.DataContainer.Phyical.Formatting;
+using Office12.Excel.DataContainer.Phyical.Property;
+using Office12.Excel.Common;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.PhysicalToLogical
@@ -24,6 +26,7 @@ namespace Office12.Excel.PhysicalToLogical
     {
         private CDocumentCollection documentCollection;
         private bool processHidden;
+        private CDrawing drawing;
 
         public CDocumentCollectionWrapper BuildWrapperCollection(CDocumentCollection document, SettingWrapper settingWrapper)
         {
@@ -53,6 +56,7 @@ namespace Office12.Excel.PhysicalToLogical
                     CMacroSheetWrapper macroSheetWrapper = new CMacroSheetWrapper();
                     macroSheetWrapper.MacroSheet = macroSheet;
                     macroSheetWrapper.CellCollection = GetCellCollection(macroSheet.RowCollection);
+                    VisitDrawingAndOLEObjects(macroSheet, macroSheet.RefObjectCollection, macroSheetWrapper);
                     wrapperCollection.MacroSheetCollection = AddToList(wrapperCollection.MacroSheetCollection, SetSheet(macroSheetWrapper, summary));
                 }
                 else if (document.WorkSheetCollection != null && document.WorkSheetCollection.ContainsKey(summary.FileName))
@@ -65,6 +69,7 @@ namespace Office12.Excel.PhysicalToLogical
                         workSheet.RowCollection = new ArrayList();
                     }
                     workSheetWrapper.CellShapeCollection = GetCellCollection(workSheet.RowCollection);
+                    VisitDrawingAndOLEObjects(workSheet, workSheet.RefObjectCollection, workSheetWrapper);
                     wrapperCollection.WorkSheetCollection = AddToList(wrapperCollection.WorkSheetCollection, SetSheet(workSheetWrapper, summary));
                 }
             }
@@ -77,6 +82,251 @@ namespace Office12.Excel.PhysicalToLogical
             connectionShapeWrapper.ConnectionShape = connectionShape;
             connectionShapeWrapper.AltText = GetContent(connectionShape.AltText == null ? null : connectionShape.AltText.Content);
             AddShape(parentWrapper, connectionShapeWrapper);
+        }
+
+        public void VisitShape(CShape shape, AResourceWrapper parentWrapper)
+        {
+            CShapeWrapper shapeWrapper = new CShapeWrapper();
+            shapeWrapper.Shape = shape;
+            shapeWrapper.ParaCollection = GetParaCollection(shape.ParaCollection);
+            AddShape(parentWrapper, SetShape(shapeWrapper, shape));
+        }
+
+        public void VisitTextBox(CTextBox textBox, AResourceWrapper parentWrapper)
+        {
+            CTextBoxWrapper textBoxWrapper = new CTextBoxWrapper();
+            textBoxWrapper.TextBox = textBox;
+            textBoxWrapper.ParaCollection = GetParaCollection(textBox.ParaCollection);
+            AddShape(parentWrapper, SetShape(textBoxWrapper, textBox));
+        }
+
+        public void VisitWordArt(CWordArt wordArt, AResourceWrapper parentWrapper)
+        {
+            CWordArtWrapper wordArtWrapper = new CWordArtWrapper();
+            wordArtWrapper.WordArt = wordArt;
+            wordArtWrapper.ParaCollection = GetParaCollection(wordArt.ParaCollection);
+            AddShape(parentWrapper, SetShape(wordArtWrapper, wordArt));
+        }
+
+        public void VisitShapeGroup(CShapeGroup shapeGroup, AResourceWrapper parentWrapper)
+        {
+            CShapeGroupWrapper shapeGroupWrapper = new CShapeGroupWrapper();
+            shapeGroupWrapper.ShapeGrp = shapeGroup;
+            VisitAll(shapeGroup.ShapeCollection, shapeGroupWrapper);
+            AddShape(parentWrapper, SetShape(shapeGroupWrapper, shapeGroup));
+        }
+
+        public void VisitPicture(CPicture picture, AResourceWrapper parentWrapper)
+        {
+            CPictureWrapper pictureWrapper = new CPictureWrapper();
+            pictureWrapper.Picture = picture;
+            AddShape(parentWrapper, SetShape(pictureWrapper, picture));
+        }
+
+        /// <summary>
+        /// The diagram's text nodes come from the diagram data part that its Rdm relation names.
+        /// </summary>
+        public void VisitSmartArt(CSmartArt smartArt, AResourceWrapper parentWrapper)
+        {
+            CSmartArtWrapper smartArtWrapper = new CSmartArtWrapper();
+            smartArtWrapper.SmartArt = smartArt;
+            smartArtWrapper.SmartArtDataWrapper = new ArrayList();
+            CRelation relation = drawing.RelationsTable == null || smartArt.Rdm == null ? null : drawing.RelationsTable[smartArt.Rdm] as CRelation;
+            CDiagramData diagramData = relation == null || documentCollection.DiagramDataCollection == null ? null
+                : documentCollection.DiagramDataCollection[GetFileName(relation.Target)] as CDiagramData;
+            if (diagramData != null && diagramData.CSmartArtData != null)
+            {
+                smartArt.SmartArtData = diagramData.CSmartArtData;
+                foreach (CSmartArtData smartArtData in diagramData.CSmartArtData)
+                {
+                    CSmartArtDataWrapper smartArtDataWrapper = new CSmartArtDataWrapper();
+                    smartArtDataWrapper.ModelId = smartArtData.ModelId;
+                    smartArtDataWrapper.ParaCollection = GetParaCollection(smartArtData.ContainerStream);
+                    smartArtWrapper.SmartArtDataWrapper.Add(smartArtDataWrapper);
+                }
+            }
+            AddShape(parentWrapper, SetShape(smartArtWrapper, smartArt));
+        }
+
+        public void VisitOLEObject(COLEObjectSummary oleObject, AResourceWrapper parentWrapper)
+        {
+            COLEObjectSummaryWrapper oleObjectWrapper = new COLEObjectSummaryWrapper();
+            oleObjectWrapper.OLE = oleObject;
+            CWorkSheetWrapper sheetWrapper = (CWorkSheetWrapper)parentWrapper;
+            sheetWrapper.OleSummaryWrapperCollection = AddToList(sheetWrapper.OleSummaryWrapperCollection, SetShape(oleObjectWrapper, oleObject));
+        }
+
+        /// <summary>
+        /// The objects of the sheet's drawing part (its drawing relation), then its OLE objects by Id.
+        /// </summary>
+        private void VisitDrawingAndOLEObjects(AResource sheet, Hashtable refObjectCollection, CWorkSheetWrapper sheetWrapper)
+        {
+            drawing = null;
+            foreach (CRelation relation in sheet.RelationsTable == null ? new ArrayList() : new ArrayList(sheet.RelationsTable.Values))
+            {
+                if (relation.Type == FactoryConst.DRAWING_TYPE && documentCollection.Drawing != null)
+                {
+                    drawing = documentCollection.Drawing[GetFileName(relation.Target)] as CDrawing;
+                }
+            }
+            if (drawing != null)
+            {
+                VisitAll(drawing.ShapeCollection, sheetWrapper);
+            }
+            if (refObjectCollection != null)
+            {
+                ArrayList ids = new ArrayList(refObjectCollection.Keys);
+                ids.Sort();
+                foreach (string id in ids)
+                {
+                    ((AResource)refObjectCollection[id]).Accept(this, sheetWrapper);
+                }
+            }
+        }
+
+        private void VisitAll(ArrayList shapes, AResourceWrapper parentWrapper)
+        {
+            foreach (AShape shape in shapes ?? new ArrayList())
+            {
+                shape.Accept(this, parentWrapper);
+            }
+        }
+
+        /// <summary>
+        /// The wrapper's alternative text, and its hyperlink with the target of the drawing's
+        /// relation that the link's RId names (an OLE object's link has its target already).
+        /// </summary>
+        private AShapeWrapper SetShape(AShapeWrapper shapeWrapper, AShape shape)
+        {
+            if (shape.AltText != null && !string.IsNullOrEmpty(shape.AltText.Content))
+            {
+                shapeWrapper.AltText = GetContent(shape.AltText.Content);
+            }
+            CObjectHLink hlink = shape.Hlink;
+            if (hlink == null)
+            {
+                return shapeWrapper;
+            }
+            CRelation relation = hlink.RId == null || shape is COLEObjectSummary || drawing.RelationsTable == null ? null : drawing.RelationsTable[hlink.RId] as CRelation;
+            CHlinkPropertyWrapper hlinkWrapper = new CHlinkPropertyWrapper();
+            if (relation != null)
+            {
+                hlink.Target = relation.Target;
+                hlinkWrapper.Type = relation.TargetMode == "" ? null : relation.TargetMode;
+            }
+            hlinkWrapper.RId = hlink.RId;
+            hlinkWrapper.Target = GetContent(hlink.Target);
+            hlinkWrapper.ScreenTip = GetContent(Utility.ConvertXMLEntityToHTMLEntity(hlink.ScreenTip));
+            shapeWrapper.Hlink = hlinkWrapper;
+            return shapeWrapper;
+        }
+
+        /// <summary>
+        /// The paragraphs of a text body as the reader sends them: per run its formatting (in cell
+        /// units, FactoryConst.SHAPE_FORMAT_*) and text, a line break as "\r\n", then the paragraph
+        /// mark with the paragraph's formatting.
+        /// </summary>
+        private static ArrayList GetParaCollection(ArrayList streams)
+        {
+            ArrayList paraCollection = new ArrayList();
+            foreach (CContainerStream stream in streams ?? new ArrayList())
+            {
+                foreach (CParaRun paraRun in stream.ParaRuns ?? new ArrayList())
+                {
+                    CParaProperty property = paraRun.Property ?? new CParaProperty();
+                    foreach (ACharRun charRun in property.RunCollection ?? new ArrayList())
+                    {
+                        if (charRun is CParaFormatting)
+                        {
+                            paraCollection.Add(GetContent("\r\n"));
+                        }
+                        else if (charRun.CharProperty != null && !string.IsNullOrEmpty(charRun.CharProperty.Content))
+                        {
+                            paraCollection.Add(GetShapeCharProperty(charRun.CharProperty.CharFormatting));
+                            paraCollection.Add(GetContent(charRun.CharProperty.Content));
+                        }
+                    }
+                    CParaPropertyWrapper paraPropertyWrapper = new CParaPropertyWrapper();
+                    SetFigureStyle(paraPropertyWrapper.FigureStyle, property.ParaFormatting);
+                    paraCollection.Add(paraPropertyWrapper);
+                }
+            }
+            return paraCollection;
+        }
+
+        private static CCharPropertyWrapper GetShapeCharProperty(CCharFormatting charFormatting)
+        {
+            CCharPropertyWrapper charPropertyWrapper = new CCharPropertyWrapper();
+            if (charFormatting == null)
+            {
+                return charPropertyWrapper;
+            }
+            CCellStyleFormattingWrapper cellStyle = charPropertyWrapper.CellStyle;
+            cellStyle.Lang = charFormatting.Lang;
+            cellStyle.AltLang = charFormatting.AltLang;
+            cellStyle.FontName = charFormatting.FontName;
+            cellStyle.FontType = charFormatting.FontType;
+            cellStyle.FontColor = charFormatting.FontColor;
+            cellStyle.UnderLineColor = charFormatting.UnderLineColor;
+            cellStyle.FontSize = GetNumber(charFormatting.FontSize) / FactoryConst.SHAPE_FORMAT_FONTSIZE_CONV;
+            cellStyle.IsBold = charFormatting.IsBold;
+            cellStyle.IsItalic = charFormatting.IsItalic;
+            string underLine = charFormatting.UnderLine;
+            cellStyle.UnderLine = underLine == FactoryConst.FORMAT_UNDERLINE_SINGLE ? FactoryConst.TAG_UNDERLINE_SINGLE
+                : underLine == FactoryConst.FORMAT_UNDERLINE_DOUBLE ? FactoryConst.TAG_UNDERLINE_DOUBLE
+                : underLine == FactoryConst.FORMAT_UNDERLINE_WAVY_DOUBLE ? FactoryConst.TAG_UNDERLINE_WAVY_DOUBLE : underLine;
+            cellStyle.Strike = charFormatting.Strike == "sngStrike" ? "on" : charFormatting.Strike;
+            cellStyle.Spacing = charFormatting.Spacing / FactoryConst.SHAPE_FORMAT_CHAR_SPACE_CONV;
+            cellStyle.BaseLineOffset = (int)(charFormatting.BaseLineOffset / FactoryConst.SHAPE_FORMAT_CHAR_BASELINE_CONV);
+            cellStyle.CapsType = charFormatting.CapsType;
+            return charPropertyWrapper;
+        }
+
+        /// <summary>
+        /// Paragraph formatting in inches and points, as ExcelCopyVisitor maps it back; a
+        /// paragraph mark always has the ParaType a:pPr.
+        /// </summary>
+        private static void SetFigureStyle(CFigureStyleFormattingWrapper figureStyle, CParaFormatting paraFormatting)
+        {
+            figureStyle.ParaType = FactoryConst.PARAPROPERTY_NODE;
+            if (paraFormatting == null)
+            {
+                return;
+            }
+            string alignment = paraFormatting.Alignment;
+            figureStyle.Alignment = alignment == "l" ? "left" : alignment == "r" ? "right" : alignment == "ctr" ? "center" : alignment;
+            figureStyle.Indent = paraFormatting.Indent / FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
+            figureStyle.LeftMargin = paraFormatting.LeftMargin / FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
+            figureStyle.RightMargin = paraFormatting.RightMargin / FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
+            figureStyle.TabSize = paraFormatting.TabSize / FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
+            figureStyle.Level = paraFormatting.Level > 0 ? paraFormatting.Level + 1 : 0;
+            figureStyle.SpaceBefore = paraFormatting.SpaceBefore / FactoryConst.SHAPE_FORMAT_PARA_SPC_CONV;
+            figureStyle.SpaceAfter = paraFormatting.SpaceAfter / FactoryConst.SHAPE_FORMAT_PARA_SPC_CONV;
+            if (!string.IsNullOrEmpty(paraFormatting.LineSpacing))
+            {
+                // A percentage is a fraction of 1 (150000 is 1.5), as the copy scales it by 100000.
+                double scale = paraFormatting.LineSpacingType == FactoryConst.PARA_LINESPACE_TYPE ? FactoryConst.SHAPE_FORMAT_PARA_LNSPC_CONV * 100 : FactoryConst.SHAPE_FORMAT_PARA_LNSPC_CONV;
+                figureStyle.LineSpacing = (GetNumber(paraFormatting.LineSpacing) / scale).ToString(CultureInfo.InvariantCulture);
+                figureStyle.LineSpacingType = paraFormatting.LineSpacingType;
+            }
+            figureStyle.BulletFace = paraFormatting.BulletFace;
+            figureStyle.BulletChar = string.IsNullOrEmpty(paraFormatting.BulletChar) ? null : ((int)paraFormatting.BulletChar[0]).ToString(CultureInfo.InvariantCulture);
+            figureStyle.BulletSize = (int)(paraFormatting.BulletSize / FactoryConst.SHAPE_FORMAT_PARA_BULLETSIZE_CONV);
+            figureStyle.BulletType = paraFormatting.BulletType;
+            figureStyle.BulletStartValue = paraFormatting.BulletStartValue;
+            figureStyle.BulletTypeFace = paraFormatting.BulletTypeFace;
+            figureStyle.BulletColor = paraFormatting.BulletColor;
+        }
+
+        private static double GetNumber(string value)
+        {
+            double number;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : 0;
+        }
+
+        private static string GetFileName(string target)
+        {
+            return target == null ? "" : target.Substring(target.LastIndexOf('/') + 1);
         }
 
         private static CWorkSheetWrapper SetSheet(CWorkSheetWrapper sheetWrapper, CWorkSheetSummary summary)
@@ -209,6 +459,10 @@ namespace Office12.Excel.PhysicalToLogical
             else if (parentWrapper is CWorkSheetWrapper)
             {
                 ((CWorkSheetWrapper)parentWrapper).CellShapeCollection = AddToList(((CWorkSheetWrapper)parentWrapper).CellShapeCollection, shapeWrapper);
+            }
+            else if (parentWrapper is CShapeGroupWrapper)
+            {
+                ((CShapeGroupWrapper)parentWrapper).ShapeCollection = AddToList(((CShapeGroupWrapper)parentWrapper).ShapeCollection, shapeWrapper);
             }
         }
 

@@ -1,6 +1,6 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Worksheet or macro sheet: identity, with each shared-string cell's string index and style
-     from the model. -->
+     and each OLE object's alternative text from the model. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
     xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main" exclude-result-prefixes="dm s">
   <xsl:output method="xml" encoding="UTF-8" standalone="yes"/>
@@ -43,5 +43,11 @@
 
   <xsl:template match="s:c[@t = 's']/s:v/text()">
     <xsl:value-of select="dm:cellString(string(../../@r), string(.))"/>
+  </xsl:template>
+
+  <xsl:template match="s:oleObject/s:objectPr/@altText">
+    <xsl:attribute name="altText">
+      <xsl:value-of select="dm:shapeAltText(string(../../@shapeId), string(.))"/>
+    </xsl:attribute>
   </xsl:template>
 </xsl:stylesheet>

@@ -1,8 +1,9 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Worksheet or macro sheet: rows with their shared-string cells (reference, string index,
-     style, hidden by row or column). -->
+     style, hidden by row or column), and its OLE objects with their alternative text. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
-    xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main">
+    xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main"
+    xmlns:mc="http://schemas.openxmlformats.org/markup-compatibility/2006">
   <xsl:template match="/">
     <xsl:choose>
       <xsl:when test="local-name(*) = 'macrosheet'">
@@ -14,6 +15,17 @@
     </xsl:choose>
     <xsl:apply-templates select="*/s:cols/s:col[@hidden = '1' or @hidden = 'true']"/>
     <xsl:apply-templates select="*/s:sheetData/s:row[s:c[@t = 's']]"/>
+    <xsl:apply-templates select="*/s:oleObjects/s:oleObject | */s:oleObjects/mc:AlternateContent/mc:Choice/s:oleObject"/>
+  </xsl:template>
+
+  <xsl:template match="s:oleObject">
+    <xsl:value-of select="dm:createChild('COLEObjectSummary')"/>
+    <xsl:if test="s:objectPr/@altText">
+      <xsl:value-of select="dm:moveToContext('AltText')"/>
+      <xsl:value-of select="dm:setProperty('Content', string(s:objectPr/@altText))"/>
+      <xsl:value-of select="dm:moveToParent()"/>
+    </xsl:if>
+    <xsl:value-of select="dm:addOleObject(string(@shapeId))"/>
   </xsl:template>
 
   <xsl:template match="s:col">

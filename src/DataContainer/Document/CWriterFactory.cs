@@ -22,6 +22,15 @@ namespace Office12.Excel.DataContainer.Document
                     return new CCellIterator();
                 case "previewtag":
                     return new CPreviewTagIterator();
+                case "autoshape":
+                case "textbox":
+                case "wordart":
+                case "group":
+                case "smartart":
+                case "connectionshape":
+                case "picture":
+                case "oleobject":
+                    return new CShapeIterator();
             }
             throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
         }

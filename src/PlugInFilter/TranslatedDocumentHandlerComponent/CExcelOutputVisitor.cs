@@ -8,6 +8,7 @@ using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
 using Office12.Excel.DataContainer.Logical.Sheet;
 using Office12.Excel.Factory;
 using Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter;
+using Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi;
 using Office12.Excel.PlugInFilter.LabelPieces;
 
 namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
@@ -46,6 +47,7 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
             AddSheetName(workSheetWrapper);
             VisitAll(workSheetWrapper.CellShapeCollection);
+            VisitAll(workSheetWrapper.OleSummaryWrapperCollection);
             AddTag("worksheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
@@ -56,6 +58,7 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             AddSheetName(macroSheetWrapper);
             VisitAll(macroSheetWrapper.CellCollection);
             VisitAll(macroSheetWrapper.ShapeCollection);
+            VisitAll(macroSheetWrapper.OleSummaryWrapperCollection);
             AddTag("macrosheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
@@ -80,6 +83,7 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
 
         public void VisitOLEObject(IExcelLogicalMarkup wrapper)
         {
+            AddShape(FactoryConst.AUTOSHAPE_TYPE_OLEOBJECT, (AShapeWrapper)wrapper, null, null);
         }
 
         public void VisitComment(IExcelLogicalMarkup wrapper)
@@ -88,34 +92,44 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
 
         public void VisitShapeGroup(IExcelLogicalMarkup wrapper)
         {
+            AddShape("group", (AShapeWrapper)wrapper, null, ((CShapeGroupWrapper)wrapper).ShapeCollection);
         }
 
         public void VisitShape(IExcelLogicalMarkup wrapper)
         {
+            AddShape("autoshape", (AShapeWrapper)wrapper, ((CShapeWrapper)wrapper).ParaCollection, null);
         }
 
         public void VisitTextBox(IExcelLogicalMarkup wrapper)
         {
+            AddShape("textbox", (AShapeWrapper)wrapper, ((CTextBoxWrapper)wrapper).ParaCollection, null);
         }
 
         public void VisitWordArt(IExcelLogicalMarkup wrapper)
         {
+            AddShape("wordart", (AShapeWrapper)wrapper, ((CWordArtWrapper)wrapper).ParaCollection, null);
         }
 
         public void VisitConnectionShape(IExcelLogicalMarkup wrapper)
         {
+            AddShape(FactoryConst.AUTOSHAPE_TYPE_CONNECTION_SHAPE, (AShapeWrapper)wrapper, null, null);
         }
 
         public void VisitPicture(IExcelLogicalMarkup wrapper)
         {
+            AddShape(FactoryConst.AUTOSHAPE_TYPE_PICTURE, (AShapeWrapper)wrapper, null, null);
         }
 
         public void VisitChart(IExcelLogicalMarkup wrapper)
         {
         }
 
+        /// <summary>
+        /// Each text node of the diagram is an autoshape segment.
+        /// </summary>
         public void VisitSmartArt(IExcelLogicalMarkup wrapper)
         {
+            AddShape("smartart", (AShapeWrapper)wrapper, null, ((CSmartArtWrapper)wrapper).SmartArtDataWrapper);
         }
 
         public void VisitChartSheet(IExcelLogicalMarkup wrapper)
@@ -145,8 +159,56 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
         }
 
         /// <summary>
+        /// A drawing object as an external tag holding its text (or its members), then its
+        /// alternative text and hyperlink (address, screen tip) segments.
+        /// </summary>
+        private void AddShape(string name, AShapeWrapper shape, ArrayList paraCollection, ArrayList members)
+        {
+            AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            if (paraCollection != null)
+            {
+                AddRuns(paraCollection);
+            }
+            foreach (AResourceWrapper member in members ?? new ArrayList())
+            {
+                CSmartArtDataWrapper node = member as CSmartArtDataWrapper;
+                if (node != null)
+                {
+                    AddTag("autoshape", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+                    AddRuns(node.ParaCollection);
+                    AddTag("autoshape", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+                }
+                else
+                {
+                    member.Accept(this);
+                }
+            }
+            AddSegment(WriterConst.ALTERNATIVETEXT, shape.AltText);
+            CHlinkPropertyWrapper hlink = shape.Hlink as CHlinkPropertyWrapper;
+            if (hlink != null)
+            {
+                AddTag(WriterConst.HYPERLINK, AttributeReader.Write(hlink), TagConst.TagType.TAG_EXTERNAL_OPEN);
+                AddSegment(WriterConst.ADDRESS, hlink.Target);
+                AddSegment(WriterConst.SCREENTIP, hlink.ScreenTip);
+                AddTag(WriterConst.HYPERLINK, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+            }
+            AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        private void AddSegment(string name, CContentWrapper content)
+        {
+            if (content != null)
+            {
+                AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+                AddText(content.Content);
+                AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+            }
+        }
+
+        /// <summary>
         /// A formatting wrapper opens a `cf` tag that holds the texts after it, up to the next
-        /// formatting wrapper or the end of the paragraph; an empty one opens none.
+        /// formatting wrapper, paragraph mark or the end of the paragraph; an empty one opens none.
+        /// A paragraph mark (shape text) is an internal `paragraph` tag with its formatting.
         /// </summary>
         private void AddRuns(ArrayList runs)
         {
@@ -155,7 +217,17 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             {
                 CCharPropertyWrapper charProperty = run as CCharPropertyWrapper;
                 CContentWrapper content = run as CContentWrapper;
-                if (charProperty != null)
+                CParaPropertyWrapper paraProperty = run as CParaPropertyWrapper;
+                if (paraProperty != null)
+                {
+                    if (isFormattingOpen)
+                    {
+                        AddTag(WriterConst.NODE_CHAR, "", TagConst.TagType.TAG_INTERNAL_CLOSE);
+                    }
+                    isFormattingOpen = false;
+                    AddTag(AWriterIterator.PARAGRAPH_NODE, AttributeReader.Write(paraProperty.FigureStyle), TagConst.TagType.TAG_INTERNAL_STANDALONE);
+                }
+                else if (charProperty != null)
                 {
                     if (isFormattingOpen)
                     {

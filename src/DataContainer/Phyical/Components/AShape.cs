@@ -7,8 +7,18 @@ namespace Office12.Excel.DataContainer.Phyical.Components
     /// </summary>
     public abstract class AShape : AComponents
     {
+        private string id;
         private CAltTextProperty altText;
         private CObjectHLink hlink;
+
+        /// <summary>
+        /// The object's id in its part (cNvPr/@id; for OLE objects the VML shape id).
+        /// </summary>
+        public string Id
+        {
+            get { return id; }
+            set { id = value; }
+        }
 
         public CAltTextProperty AltText
         {

@@ -1,13 +1,16 @@
+using Office12.Excel.Factory;
+using Office12.Excel.PhysicalToLogical;
+
 namespace Office12.Excel.DataContainer.Phyical.Components
 {
+    /// <summary>
+    /// An OLE object of a sheet; its Id is FactoryConst.OLE_KEY_CONSTANT with the shape id.
+    /// </summary>
     public class COLEObjectSummary : AShape
     {
-        private string id;
-
-        public string Id
+        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objResource)
         {
-            get { return id; }
-            set { id = value; }
+            plVisitor.VisitOLEObject(this, objResource);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections;
+using Office12.Excel.Factory;
+using Office12.Excel.PhysicalToLogical;
 
 namespace Office12.Excel.DataContainer.Phyical.Components
 {
@@ -17,6 +19,11 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         {
             get { return smartArtData; }
             set { smartArtData = value; }
+        }
+
+        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objResource)
+        {
+            plVisitor.VisitSmartArt(this, objResource);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using Office12.Excel.DataContainer.Phyical.ContentStream;
 
 namespace Office12.Excel.DataContainer.Phyical.Components
 {
@@ -17,6 +18,14 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         {
             get { return containerStream; }
             set { containerStream = value; }
+        }
+
+        /// <summary>
+        /// The a:p elements of the node's text.
+        /// </summary>
+        public override string GetXmlString()
+        {
+            return CContainerStream.GetParagraphsXmlString(containerStream);
         }
     }
 }

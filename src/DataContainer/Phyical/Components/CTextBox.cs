@@ -1,15 +1,16 @@
-using System.Collections;
+using Office12.Excel.Factory;
+using Office12.Excel.PhysicalToLogical;
 
 namespace Office12.Excel.DataContainer.Phyical.Components
 {
-    public class CTextBox : AShape
+    /// <summary>
+    /// A shape whose text body is a text box (the same ParaCollection and text as CShape).
+    /// </summary>
+    public class CTextBox : CShape
     {
-        private ArrayList paraCollection;
-
-        public ArrayList ParaCollection
+        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objResource)
         {
-            get { return paraCollection; }
-            set { paraCollection = value; }
+            plVisitor.VisitTextBox(this, objResource);
         }
     }
 }

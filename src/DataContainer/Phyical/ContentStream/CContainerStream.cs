@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Text;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer.Phyical.ContentStream
@@ -18,6 +19,22 @@ namespace Office12.Excel.DataContainer.Phyical.ContentStream
         {
             get { return paraRuns; }
             set { paraRuns = value; }
+        }
+
+        /// <summary>
+        /// The a:p elements of the paragraphs (ParaRuns) of each stream in the list.
+        /// </summary>
+        public static string GetParagraphsXmlString(ArrayList streams)
+        {
+            StringBuilder xml = new StringBuilder();
+            foreach (CContainerStream stream in streams ?? new ArrayList())
+            {
+                foreach (CParaRun paraRun in stream.ParaRuns ?? new ArrayList())
+                {
+                    xml.Append(paraRun.GetXmlString());
+                }
+            }
+            return xml.ToString();
         }
     }
 }

@@ -329,6 +329,59 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         }
 
         /// <summary>
+        /// The run properties in drawing units as a:rPr ("" when nothing is set): a colour of six
+        /// hex digits as srgbClr, any other as schemeClr; the fonts as latin, ea and cs.
+        /// </summary>
+        public string GetShapeRunPropertiesXml()
+        {
+            StringBuilder attributes = new StringBuilder();
+            CParaFormatting.Append(attributes, "lang", lang);
+            CParaFormatting.Append(attributes, "altLang", altLang);
+            CParaFormatting.Append(attributes, "sz", fontSize);
+            CParaFormatting.Append(attributes, "b", GetShapeToggle(isBold));
+            CParaFormatting.Append(attributes, "i", GetShapeToggle(isItalic));
+            CParaFormatting.Append(attributes, "u", underLine);
+            CParaFormatting.Append(attributes, "strike", strike);
+            CParaFormatting.Append(attributes, "cap", capsType);
+            CParaFormatting.Append(attributes, "spc", spacing == 0 ? null : spacing.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            CParaFormatting.Append(attributes, "baseline", baseLineOffset == 0 ? null : baseLineOffset.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            StringBuilder children = new StringBuilder();
+            AppendShapeColor(children, "solidFill", fontColor);
+            AppendShapeColor(children, "uFill", underLineColor);
+            AppendTypeFace(children, "latin", fontName);
+            AppendTypeFace(children, "ea", fontType == null ? null : fontType.EATypeFace);
+            AppendTypeFace(children, "cs", fontType == null ? null : fontType.CSTypeFace);
+            if (attributes.Length == 0 && children.Length == 0)
+            {
+                return "";
+            }
+            return "<a:rPr" + attributes + (children.Length == 0 ? "/>" : ">" + children + "</a:rPr>");
+        }
+
+        private static string GetShapeToggle(string value)
+        {
+            return value == "1" || value == "on" || value == "true" ? "1" : value == "0" || value == "off" || value == "false" ? "0" : null;
+        }
+
+        private static void AppendShapeColor(StringBuilder xml, string element, string color)
+        {
+            if (string.IsNullOrEmpty(color))
+            {
+                return;
+            }
+            string fill = "<a:" + (IsMadeOf(color, "0123456789ABCDEFabcdef") && color.Length == 6 ? "srgbClr" : "schemeClr") + " val=\"" + Escape(color) + "\"/>";
+            xml.Append(element == "uFill" ? "<a:uFill><a:solidFill>" + fill + "</a:solidFill></a:uFill>" : "<a:solidFill>" + fill + "</a:solidFill>");
+        }
+
+        private static void AppendTypeFace(StringBuilder xml, string element, string typeFace)
+        {
+            if (!string.IsNullOrEmpty(typeFace))
+            {
+                xml.Append("<a:" + element + " typeface=\"" + Escape(typeFace) + "\"/>");
+            }
+        }
+
+        /// <summary>
         /// Chart labels are bold by default, so a run without bold says so explicitly.
         /// </summary>
         public void SetChartLabelDefaultFontBoldValue()

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Text;
 using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.Property;
 
@@ -163,6 +166,83 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         public CParaFormatting(string paraType)
         {
             this.paraType = paraType;
+        }
+
+        /// <summary>
+        /// The paragraph mark in drawing units: "&lt;a:br/&gt;" for a line break, else the a:pPr
+        /// element ("" when nothing is set), children in schema order.
+        /// </summary>
+        public string GetXmlString()
+        {
+            if (paraType == "a:br")
+            {
+                return "<a:br/>";
+            }
+            StringBuilder attributes = new StringBuilder();
+            Append(attributes, "algn", alignment);
+            Append(attributes, "marL", Emu(leftMargin));
+            Append(attributes, "marR", Emu(rightMargin));
+            Append(attributes, "indent", Emu(indent));
+            Append(attributes, "lvl", level == 0 ? null : level.ToString(CultureInfo.InvariantCulture));
+            Append(attributes, "defTabSz", Emu(tabSize));
+            StringBuilder children = new StringBuilder();
+            if (!string.IsNullOrEmpty(lineSpacing))
+            {
+                children.Append("<a:lnSpc><a:" + (lineSpacingType == "percent" ? "spcPct" : "spcPts") + " val=\"" + lineSpacing + "\"/></a:lnSpc>");
+            }
+            AppendSpacing(children, "spcBef", spaceBefore);
+            AppendSpacing(children, "spcAft", spaceAfter);
+            if (bulletColor != null)
+            {
+                children.Append("<a:buClr><a:srgbClr val=\"" + bulletColor + "\"/></a:buClr>");
+            }
+            if (bulletSize > 0)
+            {
+                children.Append("<a:buSzPct val=\"" + bulletSize + "\"/>");
+            }
+            if (bulletTypeFace != null)
+            {
+                children.Append("<a:buFont typeface=\"" + Escape(bulletTypeFace) + "\"/>");
+            }
+            if (bulletFace == "NumberType")
+            {
+                children.Append("<a:buAutoNum type=\"" + bulletType + "\"" + (bulletStartValue == null ? "" : " startAt=\"" + bulletStartValue + "\"") + "/>");
+            }
+            else if (bulletFace == "NormalType" && bulletChar != null)
+            {
+                children.Append("<a:buChar char=\"" + Escape(bulletChar) + "\"/>");
+            }
+            if (attributes.Length == 0 && children.Length == 0)
+            {
+                return "";
+            }
+            return "<a:pPr" + attributes + (children.Length == 0 ? "/>" : ">" + children + "</a:pPr>");
+        }
+
+        private static string Emu(double value)
+        {
+            return value == 0 ? null : Math.Round(value).ToString(CultureInfo.InvariantCulture);
+        }
+
+        private static void AppendSpacing(StringBuilder xml, string element, double value)
+        {
+            if (value > 0)
+            {
+                xml.Append("<a:" + element + "><a:spcPts val=\"" + Math.Round(value).ToString(CultureInfo.InvariantCulture) + "\"/></a:" + element + ">");
+            }
+        }
+
+        internal static void Append(StringBuilder xml, string name, string value)
+        {
+            if (!string.IsNullOrEmpty(value))
+            {
+                xml.Append(" " + name + "=\"" + Escape(value) + "\"");
+            }
+        }
+
+        internal static string Escape(string value)
+        {
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
     }
 }

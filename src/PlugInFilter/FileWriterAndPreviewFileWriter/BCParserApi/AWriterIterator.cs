@@ -11,6 +11,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
     /// </summary>
     internal abstract class AWriterIterator
     {
+        /// <summary>
+        /// The paragraph mark of shape text in the stream (an internal tag with the paragraph's
+        /// formatting as attributes).
+        /// </summary>
+        public const string PARAGRAPH_NODE = "paragraph";
+
         public abstract void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory);
 
         /// <summary>
@@ -27,40 +33,58 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 
         /// <summary>
         /// Reads the text of a segment into runs: each text as content, each `cf` element as the
-        /// formatting of the texts inside it, each `br` as a "\r\n" content. Any other element is
-        /// built by its own iterator under owner.
+        /// formatting of the texts inside it, each `br` as a "\r\n" content, each `paragraph` as
+        /// a paragraph mark. Any other element is built by its own iterator under owner.
         /// </summary>
         protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner)
         {
             XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.All);
             while (children.MoveNext())
             {
-                XPathNavigator child = children.Current;
-                if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
-                {
-                    runs.Add(GetContent(child.Value));
-                }
-                else if (child.NodeType != XPathNodeType.Element)
-                {
-                    continue;
-                }
-                else if (child.Name == WriterConst.NODE_CHAR)
-                {
-                    runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
-                    BuildRuns(runs, child, factory, owner);
-                }
-                else if (child.Name == WriterConst.BR_CHAR)
-                {
-                    runs.Add(GetContent("\r\n"));
-                }
-                else
-                {
-                    CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
-                }
+                BuildRun(runs, children.Current, factory, owner);
             }
         }
 
-        private static CContentWrapper GetContent(string content)
+        protected void BuildRun(ArrayList runs, XPathNavigator child, AFilterFactory factory, AResourceWrapper owner)
+        {
+            if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
+            {
+                runs.Add(GetContent(child.Value));
+            }
+            else if (child.NodeType != XPathNodeType.Element)
+            {
+                return;
+            }
+            else if (child.Name == WriterConst.NODE_CHAR)
+            {
+                runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
+                BuildRuns(runs, child, factory, owner);
+            }
+            else if (child.Name == WriterConst.BR_CHAR)
+            {
+                runs.Add(GetContent("\r\n"));
+            }
+            else if (child.Name == PARAGRAPH_NODE)
+            {
+                runs.Add(factory.getWrapper(child, "CParaPropertyWrapper"));
+            }
+            else
+            {
+                CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
+            }
+        }
+
+        protected static ArrayList Add(ArrayList list, AResourceWrapper item)
+        {
+            if (list == null)
+            {
+                list = new ArrayList();
+            }
+            list.Add(item);
+            return list;
+        }
+
+        protected static CContentWrapper GetContent(string content)
         {
             CContentWrapper contentWrapper = new CContentWrapper();
             contentWrapper.Content = content;

@@ -34,15 +34,5 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
         }
-
-        private static ArrayList Add(ArrayList list, AResourceWrapper item)
-        {
-            if (list == null)
-            {
-                list = new ArrayList();
-            }
-            list.Add(item);
-            return list;
-        }
     }
 }

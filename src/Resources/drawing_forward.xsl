@@ -1,0 +1,123 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Drawing: its objects in order (shape, text box or WordArt by kind, group with its members,
+     connector, picture, diagram frame) with id, alternative text, hyperlink and text body.
+     Diagram data: one node per point with text (ModelId, text body). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
+    xmlns:xdr="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing"
+    xmlns:a="http://schemas.openxmlformats.org/drawingml/2006/main"
+    xmlns:r="http://schemas.openxmlformats.org/officeDocument/2006/relationships"
+    xmlns:dgm="http://schemas.openxmlformats.org/drawingml/2006/diagram">
+  <xsl:template match="/">
+    <xsl:choose>
+      <xsl:when test="dgm:dataModel">
+        <xsl:value-of select="dm:createPart('DiagramDataCollection', 'CDiagramData')"/>
+        <xsl:apply-templates select="dgm:dataModel/dgm:ptLst/dgm:pt[dgm:t//a:t]"/>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:value-of select="dm:createPart('Drawing', 'CDrawing')"/>
+        <xsl:apply-templates select="xdr:wsDr/*/*"/>
+      </xsl:otherwise>
+    </xsl:choose>
+  </xsl:template>
+
+  <xsl:template match="*"/>
+
+  <xsl:template match="xdr:sp">
+    <xsl:choose>
+      <xsl:when test="xdr:txBody/a:bodyPr/@fromWordArt = '1' or xdr:txBody/a:bodyPr/a:prstTxWarp">
+        <xsl:value-of select="dm:createChild('CWordArt')"/>
+      </xsl:when>
+      <xsl:when test="xdr:nvSpPr/xdr:cNvSpPr/@txBox = '1'">
+        <xsl:value-of select="dm:createChild('CTextBox')"/>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:value-of select="dm:createChild('CShape')"/>
+      </xsl:otherwise>
+    </xsl:choose>
+    <xsl:apply-templates select="*/xdr:cNvPr | xdr:txBody"/>
+    <xsl:value-of select="dm:addToList('ShapeCollection')"/>
+  </xsl:template>
+
+  <xsl:template match="xdr:grpSp | xdr:cxnSp | xdr:pic | xdr:graphicFrame[a:graphic/a:graphicData/dgm:relIds]">
+    <xsl:choose>
+      <xsl:when test="self::xdr:grpSp">
+        <xsl:value-of select="dm:createChild('CShapeGroup')"/>
+      </xsl:when>
+      <xsl:when test="self::xdr:cxnSp">
+        <xsl:value-of select="dm:createChild('CConnectionShape')"/>
+      </xsl:when>
+      <xsl:when test="self::xdr:pic">
+        <xsl:value-of select="dm:createChild('CPicture')"/>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:value-of select="dm:createChild('CSmartArt')"/>
+        <xsl:value-of select="dm:setProperty('Rdm', string(a:graphic/a:graphicData/dgm:relIds/@r:dm))"/>
+      </xsl:otherwise>
+    </xsl:choose>
+    <xsl:apply-templates select="*/xdr:cNvPr | xdr:sp | xdr:grpSp | xdr:cxnSp | xdr:pic | xdr:graphicFrame"/>
+    <xsl:value-of select="dm:addToList('ShapeCollection')"/>
+  </xsl:template>
+
+  <xsl:template match="xdr:cNvPr">
+    <xsl:value-of select="dm:setProperty('Id', string(@id))"/>
+    <xsl:if test="@descr">
+      <xsl:value-of select="dm:moveToContext('AltText')"/>
+      <xsl:value-of select="dm:setProperty('Content', string(@descr))"/>
+      <xsl:value-of select="dm:moveToParent()"/>
+    </xsl:if>
+    <xsl:for-each select="a:hlinkClick[@r:id != '']">
+      <xsl:value-of select="dm:moveToContext('Hlink')"/>
+      <xsl:value-of select="dm:setProperty('RId', string(@r:id))"/>
+      <xsl:if test="@tooltip">
+        <xsl:value-of select="dm:setProperty('ScreenTip', dm:escape(string(@tooltip)))"/>
+      </xsl:if>
+      <xsl:value-of select="dm:moveToParent()"/>
+    </xsl:for-each>
+  </xsl:template>
+
+  <xsl:template match="dgm:pt">
+    <xsl:value-of select="dm:createChild('CSmartArtData')"/>
+    <xsl:value-of select="dm:setProperty('ModelId', string(@modelId))"/>
+    <xsl:apply-templates select="dgm:t"/>
+    <xsl:value-of select="dm:addToList('CSmartArtData')"/>
+  </xsl:template>
+
+  <xsl:template match="xdr:txBody | dgm:t">
+    <xsl:value-of select="dm:createChild('CContainerStream')"/>
+    <xsl:apply-templates select="a:p"/>
+    <xsl:choose>
+      <xsl:when test="self::dgm:t">
+        <xsl:value-of select="dm:addToList('ContainerStream')"/>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:value-of select="dm:addToList('ParaCollection')"/>
+      </xsl:otherwise>
+    </xsl:choose>
+  </xsl:template>
+
+  <xsl:template match="a:p">
+    <xsl:value-of select="dm:createChild('CParaRun')"/>
+    <xsl:value-of select="dm:moveToContext('Property')"/>
+    <xsl:value-of select="dm:moveToContext('ParaFormatting')"/>
+    <xsl:value-of select="dm:setParaFormatting(a:pPr)"/>
+    <xsl:value-of select="dm:moveToParent()"/>
+    <xsl:apply-templates select="a:r | a:fld | a:br"/>
+    <xsl:value-of select="dm:moveToParent()"/>
+    <xsl:value-of select="dm:addToList('ParaRuns')"/>
+  </xsl:template>
+
+  <xsl:template match="a:r | a:fld">
+    <xsl:value-of select="dm:createChild('CCharRun')"/>
+    <xsl:value-of select="dm:moveToContext('CharProperty')"/>
+    <xsl:value-of select="dm:setProperty('Content', string(a:t))"/>
+    <xsl:value-of select="dm:setShapeFormatting('CharFormatting', a:rPr)"/>
+    <xsl:value-of select="dm:moveToParent()"/>
+    <xsl:value-of select="dm:addToList('RunCollection')"/>
+  </xsl:template>
+
+  <xsl:template match="a:br">
+    <xsl:value-of select="dm:createChild('CParaFormatting')"/>
+    <xsl:value-of select="dm:setProperty('ParaType', 'a:br')"/>
+    <xsl:value-of select="dm:addToList('RunCollection')"/>
+  </xsl:template>
+</xsl:stylesheet>

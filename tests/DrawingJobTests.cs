@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using ExampleHost;
+using Xunit;
+
+namespace ExcelFilter.Tests
+{
+    /// <summary>
+    /// Extract and merge of Data/Drawings.xlsx, sheet "Shapes": a text box (two paragraphs, the first
+    /// centred and bold, alt text "Box alt"), an autoshape "Click here" linked to http://example.com/
+    /// (tip "Go there"), a group of "Member one" and "Member two", a picture ("A picture"), a connector
+    /// ("A connector"), a SmartArt diagram ("Step one", "Step two", "Diagram alt") and an OLE object
+    /// ("An embedded file"). The pipeline classes share a collection: the controller caches its
+    /// stylesheets in one static table, so two extracts must not run at once.
+    /// </summary>
+    [Collection("Pipeline")]
+    public class DrawingJobTests : IDisposable
+    {
+        private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxdrw" + Guid.NewGuid().ToString("N"));
+        private readonly string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Drawings.xlsx");
+        private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
+
+        public DrawingJobTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private string Extract()
+        {
+            string stream = Path.Combine(folder, "stream.txt");
+            Program.Extract(source, stream, settings, 1036);
+            return File.ReadAllText(stream, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// Merges the stream and returns the target's drawing, its .rels, the diagram data and the sheet.
+        /// </summary>
+        private string[] Merge(string stream)
+        {
+            string streamFile = Path.Combine(folder, "translated.txt");
+            string target = Path.Combine(folder, "target.xlsx");
+            File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
+            Program.Merge(source, streamFile, target, settings, 1036);
+            string[] parts = { "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels", "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml" };
+            using (ZipArchive zip = ZipFile.OpenRead(target))
+            {
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    using (StreamReader reader = new StreamReader(zip.GetEntry(parts[i]).Open()))
+                    {
+                        parts[i] = reader.ReadToEnd();
+                    }
+                }
+            }
+            return parts;
+        }
+
+        [Fact]
+        public void ExtractSendsDrawingTextsAltTextsAndHyperlinks()
+        {
+            string stream = Extract();
+            Assert.Contains(Tag + "<textbox>\nTAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagInternal\t<cf Lang=\"en-US\" FontSize=\"11\" IsBold=\"1\">\nTEXT\tFirst paragraph\n", stream);
+            Assert.Contains("<paragraph Alignment=\"center\" ParaType=\"a:pPr\"/>", stream);
+            Assert.Contains(Tag + "<hyperlink RId=\"rId1\" Type=\"External\">\n" + Tag + "<address>\nTEXT\thttp://example.com/\n", stream);
+            Assert.Contains(Tag + "<group>\n" + Tag + "<autoshape>", stream);
+            Assert.Contains(Tag + "<connectionshape>\n" + Tag + "<alternativetext>\nTEXT\tA connector\n", stream);
+            Assert.Contains("TEXT\tStep two", stream);
+            Assert.Contains(Tag + "<oleobject>\n" + Tag + "<alternativetext>\nTEXT\tAn embedded file\n", stream);
+        }
+
+        [Fact]
+        public void MergeWritesTextsAltTextsAndTheNewHyperlinkRelation()
+        {
+            string stream = Extract().Replace("TEXT\tSecond paragraph", "TEXT\tDeuxième & paragraphe").Replace("TEXT\tA connector", "TEXT\tUn connecteur")
+                .Replace("TEXT\thttp://example.com/", "TEXT\thttp://example.fr/").Replace("TEXT\tGo there", "TEXT\tAllez-y")
+                .Replace("TEXT\tMember two", "TEXT\tMembre deux").Replace("TEXT\tA picture", "TEXT\tUne image")
+                .Replace("TEXT\tStep one", "TEXT\tÉtape un").Replace("TEXT\tAn embedded file", "TEXT\tUn fichier");
+            string[] parts = Merge(stream);
+            Assert.Contains("<a:p><a:pPr algn=\"ctr\"/><a:r><a:rPr lang=\"en-US\" b=\"1\"/><a:t>First paragraph</a:t></a:r></a:p><a:p><a:r><a:rPr lang=\"en-US\"/><a:t>Deuxième &amp; paragraphe</a:t></a:r></a:p>", parts[0]);
+            Assert.Contains("<a:hlinkClick r:id=\"rId7\" tooltip=\"Allez-y\"", parts[0]);
+            Assert.Contains("<a:t>Membre deux</a:t>", parts[0]);
+            Assert.Contains("descr=\"Une image\"", parts[0]);
+            Assert.Contains("descr=\"Un connecteur\"", parts[0]);
+            Assert.Contains("<Relationship Id=\"rId7\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink\" Target=\"http://example.fr/\" TargetMode=\"External\"/>", parts[1]);
+            Assert.Contains("<a:t>Étape un</a:t>", parts[2]);
+            Assert.Contains("altText=\"Un fichier\"", parts[3]);
+        }
+
+        [Fact]
+        public void ParagraphFormattingMapsToDrawingUnits()
+        {
+            string stream = Extract().Replace("<paragraph Alignment=\"center\" ParaType=\"a:pPr\"/>",
+                "<paragraph Alignment=\"right\" Indent=\"0.5\" LeftMargin=\"1\" SpaceBefore=\"6\" LineSpacing=\"1.5\" LineSpacingType=\"percent\" Level=\"2\" ParaType=\"a:pPr\"/>");
+            Assert.Contains("<a:pPr algn=\"r\" marL=\"914400\" indent=\"457200\" lvl=\"1\"><a:lnSpc><a:spcPct val=\"150000\"/></a:lnSpc><a:spcBef><a:spcPts val=\"600\"/></a:spcBef></a:pPr>", Merge(stream)[0]);
+        }
+
+        [Fact]
+        public void ShapeCountMismatchIsRefused()
+        {
+            string stream = Extract();
+            int member = stream.IndexOf(Tag + "<autoshape>", stream.IndexOf("<group>"));
+            stream = stream.Remove(member, stream.IndexOf("</autoshape>\n", member) + "</autoshape>\n".Length - member);
+            Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream));
+            Assert.Contains("mismatch", exception.Message);
+        }
+    }
+}
