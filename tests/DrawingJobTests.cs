@@ -12,8 +12,9 @@ namespace ExcelFilter.Tests
     /// centred and bold, alt text "Box alt"), an autoshape "Click here" linked to http://example.com/
     /// (tip "Go there"), a group of "Member one" and "Member two", a picture ("A picture"), a connector
     /// ("A connector"), a SmartArt diagram ("Step one", "Step two", "Diagram alt") and an OLE object
-    /// ("An embedded file"). The pipeline classes share a collection: the controller caches its
-    /// stylesheets in one static table, so two extracts must not run at once.
+    /// ("An embedded file", its VML shape linked to http://example.org/ole). The pipeline classes
+    /// share a collection: the controller caches its stylesheets in one static table, so two
+    /// extracts must not run at once.
     /// </summary>
     [Collection("Pipeline")]
     public class DrawingJobTests : IDisposable
@@ -41,7 +42,7 @@ namespace ExcelFilter.Tests
         }
 
         /// <summary>
-        /// Merges the stream and returns the target's drawing, its .rels, the diagram data and the sheet.
+        /// Merges the stream and returns the target's drawing, its .rels, the diagram data, the sheet and its VML.
         /// </summary>
         private string[] Merge(string stream)
         {
@@ -49,7 +50,7 @@ namespace ExcelFilter.Tests
             string target = Path.Combine(folder, "target.xlsx");
             File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
             Program.Merge(source, streamFile, target, settings, 1036);
-            string[] parts = { "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels", "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml" };
+            string[] parts = { "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels", "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml", "xl/drawings/vmlDrawing1.vml" };
             using (ZipArchive zip = ZipFile.OpenRead(target))
             {
                 for (int i = 0; i < parts.Length; i++)
@@ -74,6 +75,7 @@ namespace ExcelFilter.Tests
             Assert.Contains(Tag + "<connectionshape>\n" + Tag + "<alternativetext>\nTEXT\tA connector\n", stream);
             Assert.Contains("TEXT\tStep two", stream);
             Assert.Contains(Tag + "<oleobject>\n" + Tag + "<alternativetext>\nTEXT\tAn embedded file\n", stream);
+            Assert.Contains(Tag + "<address>\nTEXT\thttp://example.org/ole\n", stream);
         }
 
         [Fact]
@@ -82,7 +84,8 @@ namespace ExcelFilter.Tests
             string stream = Extract().Replace("TEXT\tSecond paragraph", "TEXT\tDeuxième & paragraphe").Replace("TEXT\tA connector", "TEXT\tUn connecteur")
                 .Replace("TEXT\thttp://example.com/", "TEXT\thttp://example.fr/").Replace("TEXT\tGo there", "TEXT\tAllez-y")
                 .Replace("TEXT\tMember two", "TEXT\tMembre deux").Replace("TEXT\tA picture", "TEXT\tUne image")
-                .Replace("TEXT\tStep one", "TEXT\tÉtape un").Replace("TEXT\tAn embedded file", "TEXT\tUn fichier");
+                .Replace("TEXT\tStep one", "TEXT\tÉtape un").Replace("TEXT\tAn embedded file", "TEXT\tUn fichier")
+                .Replace("TEXT\thttp://example.org/ole", "TEXT\thttp://example.org/objet");
             string[] parts = Merge(stream);
             Assert.Contains("<a:p><a:pPr algn=\"ctr\"/><a:r><a:rPr lang=\"en-US\" b=\"1\"/><a:t>First paragraph</a:t></a:r></a:p><a:p><a:r><a:rPr lang=\"en-US\"/><a:t>Deuxième &amp; paragraphe</a:t></a:r></a:p>", parts[0]);
             Assert.Contains("<a:hlinkClick r:id=\"rId7\" tooltip=\"Allez-y\"", parts[0]);
@@ -92,6 +95,7 @@ namespace ExcelFilter.Tests
             Assert.Contains("<Relationship Id=\"rId7\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink\" Target=\"http://example.fr/\" TargetMode=\"External\"/>", parts[1]);
             Assert.Contains("<a:t>Étape un</a:t>", parts[2]);
             Assert.Contains("altText=\"Un fichier\"", parts[3]);
+            Assert.Contains("href=\"http://example.org/objet\"", parts[4]);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using Office12.Excel.DataContainer.Phyical;
 using Office12.Excel.DataContainer.Phyical.Components;
 using Office12.Excel.DataContainer.Phyical.FileSystem;
 using Office12.Excel.DataContainer.Phyical.Formatting;
+using Office12.Excel.DataContainer.Phyical.Property;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer
@@ -950,6 +951,23 @@ namespace Office12.Excel.DataContainer
         }
 
         /// <summary>
+        /// Gives the OLE object whose VML shape has that id its hyperlink (href) and screen tip
+        /// (title); other shapes are left alone.
+        /// </summary>
+        public void setOleHyperlink(string id, string href, string title)
+        {
+            CDocumentCollection document = (CDocumentCollection)root;
+            AShape oleObject = document.OLEobject == null ? null : document.OLEobject[id] as AShape;
+            if (oleObject != null)
+            {
+                oleObject.Hlink = new CObjectHLink();
+                oleObject.Hlink.Target = href;
+                oleObject.Hlink.ScreenTip = title == "" ? null : title;
+                oleObject.Hlink.IsItOleObjectLink = true;
+            }
+        }
+
+        /// <summary>
         /// The alternative text of the current part's object with that id, or the original.
         /// </summary>
         public string shapeAltText(string id, string original)
@@ -965,6 +983,15 @@ namespace Office12.Excel.DataContainer
         {
             AShape shape = FindObject(id) as AShape;
             return shape == null || shape.Hlink == null || shape.Hlink.RId == null ? original : shape.GetHyperLinkXmlString();
+        }
+
+        /// <summary>
+        /// The hyperlink target of the OLE object with that (VML shape) id, or the original.
+        /// </summary>
+        public string shapeHyperlinkTarget(string id, string original)
+        {
+            AShape shape = FindObject(id) as AShape;
+            return shape == null || shape.Hlink == null || shape.Hlink.Target == null ? original : shape.Hlink.Target;
         }
 
         /// <summary>
@@ -988,10 +1015,16 @@ namespace Office12.Excel.DataContainer
 
         /// <summary>
         /// The object with that id: a node (by ModelId) of the current diagram data, an OLE object
-        /// (by shape id) of the current sheet, or an object of the current drawing, in groups too.
+        /// (by shape id) of the current sheet or (by VML shape id) of the root, or an object of the
+        /// current drawing, in groups too.
         /// </summary>
         private AComponents FindObject(string id)
         {
+            if (current is CDocumentCollection)
+            {
+                Hashtable oleObjectTable = ((CDocumentCollection)current).OLEobject;
+                return oleObjectTable == null ? null : oleObjectTable[id] as AComponents;
+            }
             if (current is CDiagramData)
             {
                 foreach (CSmartArtData smartArtData in ((CDiagramData)current).CSmartArtData ?? new ArrayList())

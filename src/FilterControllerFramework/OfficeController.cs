@@ -165,7 +165,7 @@ namespace Office12.Excel.FilterControllerFramework
                         // This relies on zipParentFolderPath having been set by an earlier
                         // PartName load in the forward pass. Only its first path segment is used.
                         string[] parts = zipParentFolderPath.Split(new string[1] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-                        path = ZipFolderPath + "/" + parts[0] + tpath;
+                        path = ZipFolderPath + "/" + parts[0] + tpath.Substring(2);
                     }
                     else
                     {
@@ -306,7 +306,7 @@ namespace Office12.Excel.FilterControllerFramework
                 else if (tpath.Contains("../"))
                 {
                     string[] parts = zipParentFolderPath.Split(new string[1] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-                    path = ZipFolderPath + "/" + parts[0] + tpath;
+                    path = ZipFolderPath + "/" + parts[0] + tpath.Substring(2);
                 }
                 else
                 {
