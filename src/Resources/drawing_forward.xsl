@@ -1,6 +1,7 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Drawing: its objects in order (shape, text box or WordArt by kind, group with its members,
-     connector, picture, diagram frame) with id, alternative text, hyperlink and text body.
+     connector, picture, diagram frame) with id, alternative text, hyperlink and text body (not
+     the text that a shape links from a cell).
      Diagram data: one node per point with text (ModelId, text body). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
     xmlns:xdr="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing"
@@ -34,7 +35,7 @@
         <xsl:value-of select="dm:createChild('CShape')"/>
       </xsl:otherwise>
     </xsl:choose>
-    <xsl:apply-templates select="*/xdr:cNvPr | xdr:txBody"/>
+    <xsl:apply-templates select="*/xdr:cNvPr | xdr:txBody[not(../@textlink != '')]"/>
     <xsl:value-of select="dm:addToList('ShapeCollection')"/>
   </xsl:template>
 
@@ -101,12 +102,12 @@
     <xsl:value-of select="dm:moveToContext('ParaFormatting')"/>
     <xsl:value-of select="dm:setParaFormatting(a:pPr)"/>
     <xsl:value-of select="dm:moveToParent()"/>
-    <xsl:apply-templates select="a:r | a:fld | a:br"/>
+    <xsl:apply-templates select="a:r | a:br"/>
     <xsl:value-of select="dm:moveToParent()"/>
     <xsl:value-of select="dm:addToList('ParaRuns')"/>
   </xsl:template>
 
-  <xsl:template match="a:r | a:fld">
+  <xsl:template match="a:r">
     <xsl:value-of select="dm:createChild('CCharRun')"/>
     <xsl:value-of select="dm:moveToContext('CharProperty')"/>
     <xsl:value-of select="dm:setProperty('Content', string(a:t))"/>
