@@ -420,11 +420,7 @@ namespace Office12.Excel.PhysicalToLogical
             }
             CCellStyleFormattingWrapper cellStyle = charPropertyWrapper.CellStyle;
             cellStyle.FontName = charFormatting.FontName;
-            double fontSize;
-            if (double.TryParse(charFormatting.FontSize, NumberStyles.Float, CultureInfo.InvariantCulture, out fontSize))
-            {
-                cellStyle.FontSize = fontSize;
-            }
+            cellStyle.FontSize = GetNumber(charFormatting.FontSize);
             cellStyle.IsBold = charFormatting.IsBold;
             cellStyle.IsItalic = charFormatting.IsItalic;
             cellStyle.UnderLine = charFormatting.UnderLine;
