@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Logical;
 using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
 using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
@@ -12,7 +13,6 @@ using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.FileSystem;
 using Office12.Excel.DataContainer.Phyical.Formatting;
 using Office12.Excel.DataContainer.Phyical.Property;
-using Office12.Excel.Common;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.PhysicalToLogical
@@ -80,8 +80,7 @@ namespace Office12.Excel.PhysicalToLogical
         {
             CConnectionShapeWrapper connectionShapeWrapper = new CConnectionShapeWrapper();
             connectionShapeWrapper.ConnectionShape = connectionShape;
-            connectionShapeWrapper.AltText = GetContent(connectionShape.AltText == null ? null : connectionShape.AltText.Content);
-            AddShape(parentWrapper, connectionShapeWrapper);
+            AddShape(parentWrapper, SetShape(connectionShapeWrapper, connectionShape));
         }
 
         public void VisitShape(CShape shape, AResourceWrapper parentWrapper)
