@@ -951,14 +951,24 @@ namespace Office12.Excel.DataContainer
         }
 
         /// <summary>
-        /// Gives the OLE object whose VML shape has that id its hyperlink (href) and screen tip
-        /// (title); other shapes are left alone.
+        /// Gives the OLE object whose VML shape has that id the shape's alternative text (alt, when
+        /// the sheet gave it none), hyperlink (href) and screen tip (title); other shapes are left
+        /// alone.
         /// </summary>
-        public void setOleHyperlink(string id, string href, string title)
+        public void setOleShape(string id, string alt, string href, string title)
         {
             CDocumentCollection document = (CDocumentCollection)root;
             AShape oleObject = document.OLEobject == null ? null : document.OLEobject[id] as AShape;
-            if (oleObject != null)
+            if (oleObject == null)
+            {
+                return;
+            }
+            if (alt != "" && oleObject.AltText == null)
+            {
+                oleObject.AltText = new CAltTextProperty();
+                oleObject.AltText.Content = alt;
+            }
+            if (href != "")
             {
                 oleObject.Hlink = new CObjectHLink();
                 oleObject.Hlink.Target = href;
