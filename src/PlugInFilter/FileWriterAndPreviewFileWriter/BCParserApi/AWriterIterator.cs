@@ -33,45 +33,49 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 
         /// <summary>
         /// Reads the text of a segment into runs: each text as content, each `cf` element as the
-        /// formatting of the texts inside it, each `br` as a "\r\n" content, each `paragraph` as
-        /// a paragraph mark. Any other element is built by its own iterator under owner.
+        /// formatting of the texts inside it, each `br` as a "\r\n" content, each `paragraph` as a
+        /// paragraph mark. Any other element is built by BuildChild under owner.
         /// </summary>
         protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner)
         {
             XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.All);
             while (children.MoveNext())
             {
-                BuildRun(runs, children.Current, factory, owner);
+                XPathNavigator child = children.Current;
+                if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
+                {
+                    runs.Add(GetContent(child.Value));
+                }
+                else if (child.NodeType != XPathNodeType.Element)
+                {
+                    continue;
+                }
+                else if (child.Name == WriterConst.NODE_CHAR)
+                {
+                    runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
+                    BuildRuns(runs, child, factory, owner);
+                }
+                else if (child.Name == WriterConst.BR_CHAR)
+                {
+                    runs.Add(GetContent("\r\n"));
+                }
+                else if (child.Name == PARAGRAPH_NODE)
+                {
+                    runs.Add(factory.getWrapper(child, "CParaPropertyWrapper"));
+                }
+                else
+                {
+                    BuildChild(owner, child, factory);
+                }
             }
         }
 
-        protected void BuildRun(ArrayList runs, XPathNavigator child, AFilterFactory factory, AResourceWrapper owner)
+        /// <summary>
+        /// Builds a child element of a segment with the iterator of its name.
+        /// </summary>
+        protected virtual void BuildChild(AResourceWrapper owner, XPathNavigator child, AFilterFactory factory)
         {
-            if (child.NodeType == XPathNodeType.Text || child.NodeType == XPathNodeType.Whitespace || child.NodeType == XPathNodeType.SignificantWhitespace)
-            {
-                runs.Add(GetContent(child.Value));
-            }
-            else if (child.NodeType != XPathNodeType.Element)
-            {
-                return;
-            }
-            else if (child.Name == WriterConst.NODE_CHAR)
-            {
-                runs.Add(factory.getWrapper(child, null, "CCharPropertyWrapper", false));
-                BuildRuns(runs, child, factory, owner);
-            }
-            else if (child.Name == WriterConst.BR_CHAR)
-            {
-                runs.Add(GetContent("\r\n"));
-            }
-            else if (child.Name == PARAGRAPH_NODE)
-            {
-                runs.Add(factory.getWrapper(child, "CParaPropertyWrapper"));
-            }
-            else
-            {
-                CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
-            }
+            CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
         }
 
         protected static ArrayList Add(ArrayList list, AResourceWrapper item)

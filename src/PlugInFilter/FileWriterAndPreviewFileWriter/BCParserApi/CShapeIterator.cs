@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Xml.XPath;
 using Office12.Excel.Common;
-using Office12.Excel.DataContainer.Document;
 using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
 using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
 using Office12.Excel.DataContainer.Logical.Sheet;
@@ -19,56 +18,33 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         public override void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory)
         {
             AShapeWrapper shapeObj;
-            ArrayList paraCollection = new ArrayList();
+            ArrayList paraCollection = null;
             switch (navObj.Name)
             {
                 case "autoshape":
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.SHAPE_WRAPPER);
-                    ((CShapeWrapper)shapeObj).ParaCollection = paraCollection;
+                    ((CShapeWrapper)shapeObj).ParaCollection = paraCollection = new ArrayList();
                     break;
                 case "textbox":
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.TEXTBOX_WRAPPER);
-                    ((CTextBoxWrapper)shapeObj).ParaCollection = paraCollection;
+                    ((CTextBoxWrapper)shapeObj).ParaCollection = paraCollection = new ArrayList();
                     break;
                 case "wordart":
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.WORDART_WRAPPER);
-                    ((CWordArtWrapper)shapeObj).ParaCollection = paraCollection;
+                    ((CWordArtWrapper)shapeObj).ParaCollection = paraCollection = new ArrayList();
                     break;
                 case "group":
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.SHAPEGROUP_WRAPPER);
-                    paraCollection = null;
                     break;
                 case "smartart":
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.SMARTART_WRAPPER);
                     ((CSmartArtWrapper)shapeObj).SmartArtDataWrapper = new ArrayList();
-                    paraCollection = null;
                     break;
                 default:
                     shapeObj = (AShapeWrapper)factory.getWrapper(navObj.Name);
-                    paraCollection = null;
                     break;
             }
-            XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.All);
-            while (children.MoveNext())
-            {
-                XPathNavigator child = children.Current;
-                if (child.Name == WriterConst.ALTERNATIVETEXT)
-                {
-                    shapeObj.AltText = GetContent(child.Value);
-                }
-                else if (child.Name == WriterConst.HYPERLINK)
-                {
-                    shapeObj.Hlink = BuildHlink(child, factory);
-                }
-                else if (paraCollection != null)
-                {
-                    BuildRun(paraCollection, child, factory, shapeObj);
-                }
-                else if (child.NodeType == XPathNodeType.Element)
-                {
-                    CWriterFactory.GetIterator(child.Name).BuildObj(shapeObj, child, factory);
-                }
-            }
+            BuildRuns(paraCollection ?? new ArrayList(), navObj, factory, shapeObj);
             // A line break in shape text is a paragraph mark of the kind a:br.
             for (int i = 0; paraCollection != null && i < paraCollection.Count; i++)
             {
@@ -80,6 +56,26 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 }
             }
             AddShape(parentObj, shapeObj);
+        }
+
+        /// <summary>
+        /// The object's alternative text and hyperlink; any other element (a group's or a diagram's
+        /// member) is built by its own iterator.
+        /// </summary>
+        protected override void BuildChild(AResourceWrapper owner, XPathNavigator child, AFilterFactory factory)
+        {
+            if (child.Name == WriterConst.ALTERNATIVETEXT)
+            {
+                ((AShapeWrapper)owner).AltText = GetContent(child.Value);
+            }
+            else if (child.Name == WriterConst.HYPERLINK)
+            {
+                ((AShapeWrapper)owner).Hlink = BuildHlink(child, factory);
+            }
+            else
+            {
+                base.BuildChild(owner, child, factory);
+            }
         }
 
         private static CHlinkPropertyWrapper BuildHlink(XPathNavigator navObj, AFilterFactory factory)
