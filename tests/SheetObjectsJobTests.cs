@@ -32,9 +32,9 @@ namespace ExcelFilter.Tests
         {
             string stream = job.Extract(source, WorksheetJobTests.Defaults);
             Assert.Contains("TEXT\tCommented\n" + Tag + "<comment>\nTEXT\tCheck this value\n", stream);
-            Assert.Contains(Tag + "<hlinkblock ref=\"A3:B3\">\n" + Tag + "<hyperlink>\n" + Tag + "<address>\nTEXT\tmailto:info@example.com\n", stream);
+            Assert.Contains(Tag + "<hlinkblock ref=\"A3:B3\">\n" + Tag + "<hyperlink CellSpan=\"A3:B3\" RId=\"rId2\" Type=\"External\">\n" + Tag + "<address>\nTEXT\tmailto:info@example.com\n", stream);
             Assert.Contains(Tag + "<emailsubject>\nTEXT\tPrice%20list\n", stream);
-            Assert.Contains("TEXT\tWeb link\n" + Tag + "<hyperlink>\n" + Tag + "<address>\nTEXT\thttp://example.com/page\n", stream);
+            Assert.Contains("TEXT\tWeb link\n" + Tag + "<hyperlink CellSpan=\"A2\" RId=\"rId1\" Type=\"External\">\n" + Tag + "<address>\nTEXT\thttp://example.com/page\n", stream);
             Assert.Contains(Tag + "<screentip>\nTEXT\tOpen the page\n", stream);
             Assert.Contains(Tag + "<centerheader type=\"oddHeader\">\nTAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagInternal\t<cf FontName=\"Arial\" FontSize=\"14\" IsBold=\"1\">\n"
                 + "TEXT\t Report \nTAG\tffTagEdgeOpen\tffTagEdgeOpen\tffTagInternal\t<field value=\"[Page]\"/>\n", stream);

@@ -1,9 +1,11 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Worksheet or macro sheet: rows with their shared-string cells (reference, string index,
-     style, hidden by row or column), hyperlinks, headers and footers. -->
+     style, hidden by row or column), hyperlinks, headers and footers,
+     and its OLE objects with their alternative text. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:dm="urn:DataManager"
     xmlns:s="http://schemas.openxmlformats.org/spreadsheetml/2006/main"
-    xmlns:r="http://schemas.openxmlformats.org/officeDocument/2006/relationships">
+    xmlns:r="http://schemas.openxmlformats.org/officeDocument/2006/relationships"
+    xmlns:mc="http://schemas.openxmlformats.org/markup-compatibility/2006">
   <xsl:template match="/">
     <xsl:choose>
       <xsl:when test="local-name(*) = 'macrosheet'">
@@ -17,6 +19,7 @@
     <xsl:apply-templates select="*/s:sheetData/s:row[s:c[@t = 's']]"/>
     <xsl:apply-templates select="*/s:hyperlinks/s:hyperlink"/>
     <xsl:apply-templates select="*/s:headerFooter/*[. != '']"/>
+    <xsl:apply-templates select="*/s:oleObjects/s:oleObject | */s:oleObjects/mc:AlternateContent/mc:Choice/s:oleObject"/>
   </xsl:template>
 
   <xsl:template match="s:hyperlink">
@@ -25,6 +28,16 @@
 
   <xsl:template match="s:headerFooter/*">
     <xsl:value-of select="dm:addHeaderFooter(local-name(), string(.))"/>
+  </xsl:template>
+
+  <xsl:template match="s:oleObject">
+    <xsl:value-of select="dm:createChild('COLEObjectSummary')"/>
+    <xsl:if test="s:objectPr/@altText">
+      <xsl:value-of select="dm:moveToContext('AltText')"/>
+      <xsl:value-of select="dm:setProperty('Content', string(s:objectPr/@altText))"/>
+      <xsl:value-of select="dm:moveToParent()"/>
+    </xsl:if>
+    <xsl:value-of select="dm:addOleObject(string(@shapeId))"/>
   </xsl:template>
 
   <xsl:template match="s:col">

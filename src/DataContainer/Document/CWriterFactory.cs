@@ -37,6 +37,15 @@ namespace Office12.Excel.DataContainer.Document
                 case WriterConst.NODE_CENTERFOOTER:
                 case WriterConst.NODE_RIGHTFOOTER:
                     return new CHeaderFooterIterator();
+                case "autoshape":
+                case "textbox":
+                case "wordart":
+                case "group":
+                case "smartart":
+                case "connectionshape":
+                case "picture":
+                case "oleobject":
+                    return new CShapeIterator();
             }
             throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
         }

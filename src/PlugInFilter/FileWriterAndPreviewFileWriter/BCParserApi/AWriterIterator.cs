@@ -11,6 +11,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
     /// </summary>
     internal abstract class AWriterIterator
     {
+        /// <summary>
+        /// The paragraph mark of shape text in the stream (an internal tag with the paragraph's
+        /// formatting as attributes).
+        /// </summary>
+        public const string PARAGRAPH_NODE = "paragraph";
+
         public abstract void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory);
 
         /// <summary>
@@ -28,8 +34,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         /// <summary>
         /// Reads the text of a segment into runs: each text as content, each `cf` element as the
         /// formatting of each text, break and field inside it (the copy gives a formatting to the
-        /// next run only), each `br` as a "\r\n" content. Any other element is built by its own
-        /// iterator under owner.
+        /// next run only), each `br` as a "\r\n" content, each `paragraph` as a paragraph mark.
+        /// Any other element is built by BuildChild under owner.
         /// </summary>
         protected void BuildRuns(ArrayList runs, XPathNavigator navObj, AFilterFactory factory, AResourceWrapper owner, XPathNavigator format = null)
         {
@@ -58,14 +64,36 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 {
                     runs.Add(GetContent("\r\n"));
                 }
+                else if (child.Name == PARAGRAPH_NODE)
+                {
+                    runs.Add(factory.getWrapper(child, "CParaPropertyWrapper"));
+                }
                 else
                 {
-                    CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
+                    BuildChild(owner, child, factory);
                 }
             }
         }
 
-        private static CContentWrapper GetContent(string content)
+        /// <summary>
+        /// Builds a child element of a segment with the iterator of its name.
+        /// </summary>
+        protected virtual void BuildChild(AResourceWrapper owner, XPathNavigator child, AFilterFactory factory)
+        {
+            CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
+        }
+
+        protected static ArrayList Add(ArrayList list, AResourceWrapper item)
+        {
+            if (list == null)
+            {
+                list = new ArrayList();
+            }
+            list.Add(item);
+            return list;
+        }
+
+        protected static CContentWrapper GetContent(string content)
         {
             CContentWrapper contentWrapper = new CContentWrapper();
             contentWrapper.Content = content;

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Xml.XPath;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
 using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
 using Office12.Excel.DataContainer.Logical.Sheet;
@@ -8,7 +9,7 @@ using Office12.Excel.Factory;
 namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 {
     /// <summary>
-    /// Rebuilds a hyperlink: its address (with "?subject=" and the e-mail subject when there is
+    /// Rebuilds a hyperlink: its attributes (Type, CellSpan, RId), its address (with "?subject=" and the e-mail subject when there is
     /// one) as Target and its screen tip, as the link of its cell, its object or, in an
     /// hlinkblock, of the worksheet's list of range links.
     /// </summary>
@@ -17,6 +18,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         public override void BuildObj(AResourceWrapper parentObj, XPathNavigator navObj, AFilterFactory factory)
         {
             CHlinkPropertyWrapper hlinkObj = (CHlinkPropertyWrapper)factory.getWrapper("CHlinkPropertyWrapper");
+            AttributeReader.Read(hlinkObj, navObj);
             XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.Element);
             while (children.MoveNext())
             {
