@@ -9,6 +9,7 @@ using System.Xml.XPath;
 using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical;
 using Office12.Excel.DataContainer.Phyical.Components;
+using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.FileSystem;
 using Office12.Excel.DataContainer.Phyical.Formatting;
 using Office12.Excel.DataContainer.Phyical.Property;
@@ -1235,6 +1236,98 @@ namespace Office12.Excel.DataContainer
         {
             double value;
             return double.TryParse(GetDrawingValue(node, path), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+
+        #endregion
+
+        #region Charts
+
+        private AResource chartLabelPart;
+        private Dictionary<string, int> chartLabelCounts = new Dictionary<string, int>();
+
+        /// <summary>
+        /// The chart summary list (FactoryConst *_RUN_COLLECTION) of a c:title: the chart's own
+        /// title, else by its axis: a series axis gives the z-axis, a category or date axis or a
+        /// value axis at the bottom or top the x-axis, any other the y-axis.
+        /// </summary>
+        public string chartLabelList(XPathNodeIterator title)
+        {
+            XPathNavigator axis = title.MoveNext() ? title.Current.Clone() : null;
+            if (axis == null || !axis.MoveToParent() || axis.LocalName == "chart")
+            {
+                return FactoryConst.TITLE_RUN_COLLECTION;
+            }
+            XPathNodeIterator position = axis.SelectChildren("axPos", axis.NamespaceURI);
+            string side = position.MoveNext() ? position.Current.GetAttribute("val", "") : "";
+            return axis.LocalName == "serAx" ? FactoryConst.ZAXIS_RUN_COLLECTION
+                : axis.LocalName != "valAx" || side == "b" || side == "t" ? FactoryConst.XAXIS_RUN_COLLECTION : FactoryConst.YAXIS_RUN_COLLECTION;
+        }
+
+        /// <summary>
+        /// Sets a chart label run's CCharFormatting member from its a:rPr laid over its paragraph's
+        /// a:defRPr (attributes and child elements of the run's own replace the default's).
+        /// </summary>
+        public void setChartRunFormatting(string name, XPathNodeIterator defRPr, XPathNodeIterator rPr)
+        {
+            XmlElement merged = null;
+            foreach (XPathNodeIterator nodes in new XPathNodeIterator[] { defRPr, rPr })
+            {
+                XmlDocument document = new XmlDocument();
+                if (!nodes.MoveNext())
+                {
+                    continue;
+                }
+                document.LoadXml(nodes.Current.OuterXml);
+                if (merged == null)
+                {
+                    merged = document.DocumentElement;
+                    continue;
+                }
+                foreach (XmlAttribute attribute in document.DocumentElement.Attributes)
+                {
+                    merged.SetAttribute(attribute.Name, attribute.Value);
+                }
+                foreach (XmlNode child in document.DocumentElement.ChildNodes)
+                {
+                    for (int i = merged.ChildNodes.Count - 1; i >= 0; i--)
+                    {
+                        if (merged.ChildNodes[i].Name == child.Name)
+                        {
+                            merged.RemoveChild(merged.ChildNodes[i]);
+                        }
+                    }
+                    merged.AppendChild(merged.OwnerDocument.ImportNode(child, true));
+                }
+            }
+            if (merged != null)
+            {
+                setShapeFormatting(name, merged.CreateNavigator().Select("."));
+            }
+        }
+
+        /// <summary>
+        /// The a:p elements of the current chart's next label of that list (in document order, as
+        /// the forward pass read them), or "" when it has none.
+        /// </summary>
+        public string chartLabelText(string listName)
+        {
+            CChartObject chart = current as CChartObject;
+            if (chart != chartLabelPart)
+            {
+                chartLabelPart = chart;
+                chartLabelCounts.Clear();
+            }
+            int index;
+            chartLabelCounts.TryGetValue(listName, out index);
+            chartLabelCounts[listName] = index + 1;
+            if (chart == null || chart.ChartSummary == null)
+            {
+                return "";
+            }
+            chart.ChartSummary.setContextList(listName, null);
+            ArrayList labels = chart.ChartSummary.getContextList();
+            CChartLabel label = labels == null || index >= labels.Count ? null : labels[index] as CChartLabel;
+            return label == null || label.RunCollection == null ? "" : CContainerStream.GetParagraphsXmlString(new ArrayList { label.RunCollection });
         }
 
         #endregion

@@ -60,6 +60,15 @@ namespace Office12.Excel.PhysicalToLogical
                     VisitDrawingAndOLEObjects(macroSheet, macroSheet.RefObjectCollection, macroSheetWrapper);
                     wrapperCollection.MacroSheetCollection = AddToList(wrapperCollection.MacroSheetCollection, SetSheet(macroSheetWrapper, summary));
                 }
+                else if (document.ChartSheetCollection != null && document.ChartSheetCollection.ContainsKey(summary.FileName))
+                {
+                    CChartSheet chartSheet = (CChartSheet)document.ChartSheetCollection[summary.FileName];
+                    CChartSheetWrapper chartSheetWrapper = new CChartSheetWrapper();
+                    chartSheetWrapper.ChartSheet = chartSheet;
+                    SetHeaderFooter(chartSheetWrapper, chartSheet.HeaderFooter);
+                    VisitDrawingAndOLEObjects(chartSheet, null, chartSheetWrapper);
+                    wrapperCollection.ChartSheetCollection = AddToList(wrapperCollection.ChartSheetCollection, SetSheet(chartSheetWrapper, summary));
+                }
                 else if (document.WorkSheetCollection != null && document.WorkSheetCollection.ContainsKey(summary.FileName))
                 {
                     CWorkSheet workSheet = (CWorkSheet)document.WorkSheetCollection[summary.FileName];
@@ -162,6 +171,55 @@ namespace Office12.Excel.PhysicalToLogical
             oleObjectWrapper.OLE = oleObject;
             CWorkSheetWrapper sheetWrapper = (CWorkSheetWrapper)parentWrapper;
             sheetWrapper.OleSummaryWrapperCollection = AddToList(sheetWrapper.OleSummaryWrapperCollection, SetShape(oleObjectWrapper, oleObject));
+        }
+
+        /// <summary>
+        /// The chart's title and axis titles from the chart part that its Rid relation names, and
+        /// the objects of that chart's user-shapes drawing.
+        /// </summary>
+        public void VisitChart(CChart chart, AResourceWrapper parentWrapper)
+        {
+            ChartWrapper chartWrapper = new ChartWrapper();
+            chartWrapper.Chart = chart;
+            chartWrapper.Rid = chart.Rid;
+            CRelation relation = drawing.RelationsTable == null || chart.Rid == null ? null : drawing.RelationsTable[chart.Rid] as CRelation;
+            CChartObject chartObject = relation == null || documentCollection.ChartObjectCollection == null ? null
+                : documentCollection.ChartObjectCollection[GetFileName(relation.Target)] as CChartObject;
+            chartWrapper.ChartSummary = new CChartSummaryWrapper();
+            if (chartObject != null && chartObject.ChartSummary != null)
+            {
+                chart.ChartSummary = chartObject.ChartSummary;
+                chartWrapper.ChartSummary.TitleRunCollection = GetChartLabels(chart.ChartSummary.TitleRunCollection);
+                chartWrapper.ChartSummary.XAxisRunCollection = GetChartLabels(chart.ChartSummary.XAxisRunCollection);
+                chartWrapper.ChartSummary.YAxisRunCollection = GetChartLabels(chart.ChartSummary.YAxisRunCollection);
+                chartWrapper.ChartSummary.ZAxisRunCollection = GetChartLabels(chart.ChartSummary.ZAxisRunCollection);
+            }
+            CDrawing sheetDrawing = drawing;
+            foreach (CRelation chartRelation in chartObject == null || chartObject.RelationsTable == null ? new ArrayList() : new ArrayList(chartObject.RelationsTable.Values))
+            {
+                drawing = chartRelation.Type != FactoryConst.CHART_USERSHAPE_FILEMAP || documentCollection.Drawing == null ? null
+                    : documentCollection.Drawing[GetFileName(chartRelation.Target)] as CDrawing;
+                if (drawing != null)
+                {
+                    chartWrapper.ShapeCollection = new ArrayList();
+                    VisitAll(drawing.ShapeCollection, chartWrapper);
+                }
+            }
+            drawing = sheetDrawing;
+            AddShape(parentWrapper, SetShape(chartWrapper, chart));
+        }
+
+        private static ArrayList GetChartLabels(ArrayList labels)
+        {
+            ArrayList labelWrappers = null;
+            foreach (CChartLabel label in labels ?? new ArrayList())
+            {
+                CChartLabelWrapper labelWrapper = new CChartLabelWrapper();
+                labelWrapper.RefPhysicalObject = label;
+                labelWrapper.Run = GetParaCollection(new ArrayList { label.RunCollection ?? new CContainerStream() });
+                labelWrappers = AddToList(labelWrappers, labelWrapper);
+            }
+            return labelWrappers;
         }
 
         /// <summary>
@@ -571,6 +629,14 @@ namespace Office12.Excel.PhysicalToLogical
             if (macroSheetWrapper != null)
             {
                 macroSheetWrapper.ShapeCollection = AddToList(macroSheetWrapper.ShapeCollection, shapeWrapper);
+            }
+            else if (parentWrapper is CChartSheetWrapper)
+            {
+                ((CChartSheetWrapper)parentWrapper).ShapeCollection = AddToList(((CChartSheetWrapper)parentWrapper).ShapeCollection, shapeWrapper);
+            }
+            else if (parentWrapper is ChartWrapper)
+            {
+                ((ChartWrapper)parentWrapper).ShapeCollection.Add(shapeWrapper);
             }
             else if (parentWrapper is CWorkSheetWrapper)
             {

@@ -13,5 +13,6 @@ namespace Office12.Excel.PhysicalToLogical
         void VisitPicture(CPicture picture, AResourceWrapper parentWrapper);
         void VisitSmartArt(CSmartArt smartArt, AResourceWrapper parentWrapper);
         void VisitOLEObject(COLEObjectSummary oleObject, AResourceWrapper parentWrapper);
+        void VisitChart(CChart chart, AResourceWrapper parentWrapper);
     }
 }

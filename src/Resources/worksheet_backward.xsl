@@ -11,6 +11,9 @@
       <xsl:when test="local-name(*) = 'macrosheet'">
         <xsl:value-of select="dm:moveToPart('MacroSheetCollection')"/>
       </xsl:when>
+      <xsl:when test="local-name(*) = 'chartsheet'">
+        <xsl:value-of select="dm:moveToPart('ChartSheetCollection')"/>
+      </xsl:when>
       <xsl:otherwise>
         <xsl:value-of select="dm:moveToPart('WorkSheetCollection')"/>
       </xsl:otherwise>

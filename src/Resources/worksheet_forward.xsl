@@ -11,6 +11,9 @@
       <xsl:when test="local-name(*) = 'macrosheet'">
         <xsl:value-of select="dm:createPart('MacroSheetCollection', 'CMacroSheet')"/>
       </xsl:when>
+      <xsl:when test="local-name(*) = 'chartsheet'">
+        <xsl:value-of select="dm:createPart('ChartSheetCollection', 'CChartSheet')"/>
+      </xsl:when>
       <xsl:otherwise>
         <xsl:value-of select="dm:createPart('WorkSheetCollection', 'CWorkSheet')"/>
       </xsl:otherwise>

@@ -13,6 +13,7 @@ namespace Office12.Excel.DataContainer.Document
             switch (elementName)
             {
                 case "worksheet":
+                case "chartsheet":
                     return new CWorkSheetIterator();
                 case "macrosheet":
                     return new CMacroSheetIterator();
@@ -45,6 +46,7 @@ namespace Office12.Excel.DataContainer.Document
                 case "connectionshape":
                 case "picture":
                 case "oleobject":
+                case "chartshape":
                     return new CShapeIterator();
             }
             throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);

@@ -8,6 +8,7 @@ namespace Office12.Excel.DataContainer.Phyical
     {
         private Hashtable workSheetCollection;
         private Hashtable macroSheetCollection;
+        private Hashtable chartSheetCollection;
         private Hashtable tableCollection;
         private CStyle style;
         private CWorkBook workBook;
@@ -31,6 +32,12 @@ namespace Office12.Excel.DataContainer.Phyical
         {
             get { return macroSheetCollection; }
             set { macroSheetCollection = value; }
+        }
+
+        public Hashtable ChartSheetCollection
+        {
+            get { return chartSheetCollection; }
+            set { chartSheetCollection = value; }
         }
 
         public Hashtable TableCollection

@@ -153,8 +153,13 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             AddShape(FactoryConst.AUTOSHAPE_TYPE_PICTURE, (AShapeWrapper)wrapper, null, null);
         }
 
+        /// <summary>
+        /// The title and axis titles as title, x-axis, y-axis and z-axis segments, then the
+        /// chart's own objects.
+        /// </summary>
         public void VisitChart(IExcelLogicalMarkup wrapper)
         {
+            AddShape("chartshape", (AShapeWrapper)wrapper, null, ((ChartWrapper)wrapper).ShapeCollection);
         }
 
         /// <summary>
@@ -167,6 +172,13 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
 
         public void VisitChartSheet(IExcelLogicalMarkup wrapper)
         {
+            CChartSheetWrapper chartSheetWrapper = (CChartSheetWrapper)wrapper;
+            AddTag("chartsheet", "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+            AddSheetName(chartSheetWrapper);
+            VisitAll(chartSheetWrapper.ShapeCollection);
+            VisitAll(chartSheetWrapper.HeaderCollection);
+            VisitAll(chartSheetWrapper.FooterCollection);
+            AddTag("chartsheet", "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
         }
 
         private void VisitAll(ArrayList wrappers)
@@ -233,6 +245,14 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             {
                 AddRuns(paraCollection);
             }
+            CChartSummaryWrapper chartSummary = shape is ChartWrapper ? ((ChartWrapper)shape).ChartSummary : null;
+            if (chartSummary != null)
+            {
+                AddChartLabels(FactoryConst.CHART_TITLE, chartSummary.TitleRunCollection);
+                AddChartLabels(FactoryConst.CHART_XAXIS, chartSummary.XAxisRunCollection);
+                AddChartLabels(FactoryConst.CHART_YAXIS, chartSummary.YAxisRunCollection);
+                AddChartLabels(FactoryConst.CHART_ZAXIS, chartSummary.ZAxisRunCollection);
+            }
             foreach (AResourceWrapper member in members ?? new ArrayList())
             {
                 CSmartArtDataWrapper node = member as CSmartArtDataWrapper;
@@ -256,6 +276,16 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
                 AddHyperlink((CHlinkPropertyWrapper)shape.Hlink);
             }
             AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+        }
+
+        private void AddChartLabels(string name, ArrayList labels)
+        {
+            foreach (CChartLabelWrapper label in labels ?? new ArrayList())
+            {
+                AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_OPEN);
+                AddRuns(label.Run);
+                AddTag(name, "", TagConst.TagType.TAG_EXTERNAL_CLOSE);
+            }
         }
 
         /// <summary>

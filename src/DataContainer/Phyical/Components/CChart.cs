@@ -1,3 +1,6 @@
+using Office12.Excel.Factory;
+using Office12.Excel.PhysicalToLogical;
+
 namespace Office12.Excel.DataContainer.Phyical.Components
 {
     public class CChart : AShape
@@ -15,6 +18,11 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         {
             get { return chartSummary; }
             set { chartSummary = value; }
+        }
+
+        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objResource)
+        {
+            plVisitor.VisitChart(this, objResource);
         }
     }
 }

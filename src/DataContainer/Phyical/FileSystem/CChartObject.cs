@@ -1,4 +1,5 @@
 using System.Collections;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical.Components;
 
 namespace Office12.Excel.DataContainer.Phyical.FileSystem
@@ -8,10 +9,26 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
         private ArrayList absoluteReferenceList;
         private CChartsummary chartSummary;
 
+        /// <summary>
+        /// The references of the chart's formulas (CSheetNameReference); set, each is listed also
+        /// in the document's SheetNameReferenceList under the sheet it names, so a rename reaches it.
+        /// </summary>
         public ArrayList AbsoluteReferenceList
         {
             get { return absoluteReferenceList; }
-            set { absoluteReferenceList = value; }
+            set
+            {
+                absoluteReferenceList = value;
+                CDocumentCollection document = Parent as CDocumentCollection;
+                foreach (CSheetNameReference reference in (document == null ? null : value) ?? new ArrayList())
+                {
+                    string sheetName = Utility.GetSheetNameFromAbsoluteReferences(reference.Content) ?? "";
+                    document.SheetNameReferenceList = document.SheetNameReferenceList ?? new Hashtable();
+                    ArrayList references = document.SheetNameReferenceList[sheetName] as ArrayList ?? new ArrayList();
+                    references.Add(reference);
+                    document.SheetNameReferenceList[sheetName] = references;
+                }
+            }
         }
 
         public CChartsummary ChartSummary

@@ -10,8 +10,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 {
     /// <summary>
     /// Rebuilds a drawing object element (autoshape, textbox, wordart, group, smartart,
-    /// connectionshape, picture, oleobject): its text as paragraphs, or its members, then its
-    /// alternative text and hyperlink; in its sheet's, group's or diagram's list.
+    /// connectionshape, picture, oleobject, chartshape): its text as paragraphs, or its members (a
+    /// chart's labels and objects), then its alternative text and hyperlink; in its sheet's,
+    /// group's, diagram's or chart's list.
     /// </summary>
     internal class CShapeIterator : AWriterIterator
     {
@@ -40,12 +41,24 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                     shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.SMARTART_WRAPPER);
                     ((CSmartArtWrapper)shapeObj).SmartArtDataWrapper = new ArrayList();
                     break;
+                case "chartshape":
+                    shapeObj = (AShapeWrapper)factory.getWrapper(FactoryConst.CHART_WRAPPER);
+                    ((ChartWrapper)shapeObj).ChartSummary = new CChartSummaryWrapper();
+                    break;
                 default:
                     shapeObj = (AShapeWrapper)factory.getWrapper(navObj.Name);
                     break;
             }
             BuildRuns(paraCollection ?? new ArrayList(), navObj, factory, shapeObj);
-            // A line break in shape text is a paragraph mark of the kind a:br.
+            SetLineBreaks(paraCollection);
+            AddShape(parentObj, shapeObj);
+        }
+
+        /// <summary>
+        /// A line break in shape text is a paragraph mark of the kind a:br.
+        /// </summary>
+        private static void SetLineBreaks(ArrayList paraCollection)
+        {
             for (int i = 0; paraCollection != null && i < paraCollection.Count; i++)
             {
                 if (paraCollection[i] is CContentWrapper && ((CContentWrapper)paraCollection[i]).Content == "\r\n")
@@ -55,7 +68,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                     paraCollection[i] = lineBreak;
                 }
             }
-            AddShape(parentObj, shapeObj);
         }
 
         /// <summary>
@@ -64,9 +76,33 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         /// </summary>
         protected override void BuildChild(AResourceWrapper owner, XPathNavigator child, AFilterFactory factory)
         {
+            CChartSummaryWrapper chartSummary = owner is ChartWrapper ? ((ChartWrapper)owner).ChartSummary : null;
             if (child.Name == WriterConst.ALTERNATIVETEXT)
             {
                 ((AShapeWrapper)owner).AltText = GetContent(child.Value);
+            }
+            else if (chartSummary != null && (child.Name == FactoryConst.CHART_TITLE || child.Name == FactoryConst.CHART_XAXIS
+                || child.Name == FactoryConst.CHART_YAXIS || child.Name == FactoryConst.CHART_ZAXIS))
+            {
+                CChartLabelWrapper label = new CChartLabelWrapper();
+                label.Run = new ArrayList();
+                BuildRuns(label.Run, child, factory, label);
+                SetLineBreaks(label.Run);
+                switch (child.Name)
+                {
+                    case FactoryConst.CHART_TITLE:
+                        chartSummary.TitleRunCollection = Add(chartSummary.TitleRunCollection, label);
+                        break;
+                    case FactoryConst.CHART_XAXIS:
+                        chartSummary.XAxisRunCollection = Add(chartSummary.XAxisRunCollection, label);
+                        break;
+                    case FactoryConst.CHART_YAXIS:
+                        chartSummary.YAxisRunCollection = Add(chartSummary.YAxisRunCollection, label);
+                        break;
+                    default:
+                        chartSummary.ZAxisRunCollection = Add(chartSummary.ZAxisRunCollection, label);
+                        break;
+                }
             }
             else
             {
@@ -83,6 +119,14 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             else if (parentObj is CMacroSheetWrapper)
             {
                 ((CMacroSheetWrapper)parentObj).ShapeCollection = Add(((CMacroSheetWrapper)parentObj).ShapeCollection, shapeObj);
+            }
+            else if (parentObj is CChartSheetWrapper)
+            {
+                ((CChartSheetWrapper)parentObj).ShapeCollection = Add(((CChartSheetWrapper)parentObj).ShapeCollection, shapeObj);
+            }
+            else if (parentObj is ChartWrapper)
+            {
+                ((ChartWrapper)parentObj).ShapeCollection = Add(((ChartWrapper)parentObj).ShapeCollection, shapeObj);
             }
             else if (parentObj is CWorkSheetWrapper)
             {

@@ -7,7 +7,7 @@ using Office12.Excel.Factory;
 namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 {
     /// <summary>
-    /// Rebuilds a worksheet element of the translated stream.
+    /// Rebuilds a worksheet or chartsheet element of the translated stream.
     /// </summary>
     internal class CWorkSheetIterator : AWriterIterator
     {
@@ -18,13 +18,17 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             {
                 throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
-            if (docObj.WorkSheetCollection == null)
-            {
-                docObj.WorkSheetCollection = new ArrayList();
-            }
-            CWorkSheetWrapper worksheetObj = (CWorkSheetWrapper)factory.getWrapper("CWorkSheetWrapper");
+            bool isChartSheet = navObj.Name == "chartsheet";
+            CWorkSheetWrapper worksheetObj = (CWorkSheetWrapper)factory.getWrapper(isChartSheet ? FactoryConst.CHARTSHEET_WRAPPER : "CWorkSheetWrapper");
             IterateComponentList(worksheetObj, navObj, factory);
-            docObj.WorkSheetCollection.Add(worksheetObj);
+            if (isChartSheet)
+            {
+                docObj.ChartSheetCollection = Add(docObj.ChartSheetCollection, worksheetObj);
+            }
+            else
+            {
+                docObj.WorkSheetCollection = Add(docObj.WorkSheetCollection, worksheetObj);
+            }
         }
     }
 }
