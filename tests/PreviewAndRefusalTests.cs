@@ -47,6 +47,7 @@ namespace ExcelFilter.Tests
         [Theory]
         [InlineData("TwoSheets.xlsx")]
         [InlineData("MacroSheet.xlsx")]
+        [InlineData("Charts.xlsx")]
         public void PreviewShowsTheCursorSheetOfTheTemporaryTargetAndTidyUpDeletesIt(string name)
         {
             string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using ExampleHost;
+using Xunit;
+
+namespace ExcelFilter.Tests
+{
+    /// <summary>
+    /// Extract and merge of Data/Charts.xlsx: sheet "Data" with a chart ("Sales by month", axis titles
+    /// "Month" and "Amount", series on 'Data', a text box "Peak month" in its user-shapes drawing) and
+    /// the chart sheet "Notes" (header "Chart header") whose chart "Trend" (14 pt, not bold by its
+    /// paragraph's default, italic by its run) has a series name in an external workbook, [1]Data!$B$1.
+    /// </summary>
+    [Collection("Jobs")]
+    public class ChartJobTests : IDisposable
+    {
+        private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxchart" + Guid.NewGuid().ToString("N"));
+        private readonly string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Charts.xlsx");
+        private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
+
+        public ChartJobTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private string Extract()
+        {
+            string stream = Path.Combine(folder, "stream.txt");
+            Program.Extract(source, stream, settings, 1036);
+            return File.ReadAllText(stream, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// Merges the stream and returns the target's two charts, the chart's drawing and workbook.xml.
+        /// </summary>
+        private string[] Merge(string stream)
+        {
+            string streamFile = Path.Combine(folder, "translated.txt");
+            string target = Path.Combine(folder, "target.xlsx");
+            File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
+            Program.Merge(source, streamFile, target, settings, 1036);
+            string[] parts = { "xl/charts/chart1.xml", "xl/charts/chart2.xml", "xl/drawings/drawing3.xml", "xl/workbook.xml" };
+            using (ZipArchive zip = ZipFile.OpenRead(target))
+            {
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    using (StreamReader reader = new StreamReader(zip.GetEntry(parts[i]).Open()))
+                    {
+                        parts[i] = reader.ReadToEnd();
+                    }
+                }
+            }
+            return parts;
+        }
+
+        private static string Translate(string stream)
+        {
+            return stream.Replace("TEXT\tSales by month", "TEXT\tVentes par mois").Replace("TEXT\tMonth\n", "TEXT\tMois\n")
+                .Replace("TEXT\tAmount", "TEXT\tMontant").Replace("TEXT\tTrend", "TEXT\tTendance").Replace("TEXT\tPeak month", "TEXT\tMois record")
+                .Replace("TEXT\tData\n", "TEXT\tDonnées\n").Replace("TEXT\tNotes\n", "TEXT\tRemarques\n");
+        }
+
+        [Fact]
+        public void ExtractSendsTheChartSheetTitlesAxisTitlesAndChartShapes()
+        {
+            string stream = Extract();
+            Assert.Contains(Tag + "<chartshape>\n" + Tag + "<title>\nTEXT\tSales by month\n", stream);
+            Assert.Contains(Tag + "<x-axis>\nTEXT\tMonth\n", stream);
+            Assert.Contains(Tag + "<y-axis>\nTEXT\tAmount\n", stream);
+            Assert.Contains(Tag + "<textbox>\n", stream);
+            Assert.Contains(Tag + "<chartsheet>\n" + Tag + "<name>\nTEXT\tNotes\n", stream);
+            Assert.Contains("<cf Lang=\"en-US\" FontSize=\"14\" IsBold=\"0\" IsItalic=\"1\">\nTEXT\tTrend\n", stream);
+            Assert.Contains(Tag + "<centerheader type=\"oddHeader\">\nTEXT\tChart header\n", stream);
+        }
+
+        [Fact]
+        public void MergeWritesTitlesSheetNamesAndSeriesFormulasOnTheNewSheetName()
+        {
+            string[] parts = Merge(Translate(Extract()));
+            Assert.Contains("<a:p><a:r><a:t>Ventes par mois</a:t></a:r></a:p>", parts[0]);
+            Assert.Contains("<a:t>Mois</a:t>", parts[0]);
+            Assert.Contains("<a:t>Montant</a:t>", parts[0]);
+            Assert.Contains("<c:f>'Données'!B1</c:f>", parts[0]);
+            Assert.Contains("<c:f>'Données'!$A$2:$A$4</c:f>", parts[0]);
+            Assert.Contains("<a:r><a:rPr lang=\"en-US\" sz=\"1400\" b=\"0\" i=\"1\"/><a:t>Tendance</a:t></a:r>", parts[1]);
+            Assert.Contains("<a:t>Mois record</a:t>", parts[2]);
+            Assert.Contains("<sheet name=\"Remarques\"", parts[3]);
+            Assert.Contains("<sheet name=\"Données\"", parts[3]);
+        }
+
+        [Fact]
+        public void FormulaToAnExternalWorkbookIsLeftAsItWas()
+        {
+            string chart = Merge(Translate(Extract()))[1];
+            Assert.Contains("<c:f>[1]Data!$B$1</c:f>", chart);
+            Assert.Contains("<c:f>'Données'!$B$2:$B$4</c:f>", chart);
+        }
+
+        [Fact]
+        public void ChartLabelCountMismatchIsRefused()
+        {
+            string stream = Extract();
+            int start = stream.IndexOf(Tag + "<x-axis>");
+            string label = stream.Substring(start, stream.IndexOf("</x-axis>\n", start) + "</x-axis>\n".Length - start);
+            Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream.Insert(start, label)));
+            Assert.Contains("mismatch", exception.Message);
+        }
+    }
+}
