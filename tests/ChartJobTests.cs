@@ -90,6 +90,7 @@ namespace ExcelFilter.Tests
             Assert.Contains("<a:t>Montant</a:t>", parts[0]);
             Assert.Contains("<c:f>'Données'!B1</c:f>", parts[0]);
             Assert.Contains("<c:f>'Données'!$A$2:$A$4</c:f>", parts[0]);
+            Assert.DoesNotContain("'Data'!", parts[0]);
             Assert.Contains("<a:r><a:rPr lang=\"en-US\" sz=\"1400\" b=\"0\" i=\"1\"/><a:t>Tendance</a:t></a:r>", parts[1]);
             Assert.Contains("<a:t>Mois record</a:t>", parts[2]);
             Assert.Contains("<sheet name=\"Remarques\"", parts[3]);
