@@ -12,6 +12,7 @@ namespace ExcelFilter.Tests
     /// "Month" and "Amount", series on 'Data', a text box "Peak month" in its user-shapes drawing) and
     /// the chart sheet "Notes" (header "Chart header") whose chart "Trend" (14 pt, not bold by its
     /// paragraph's default, italic by its run) has a series name in an external workbook, [1]Data!$B$1.
+    /// After the chart, "Data" has a shape linked to http://example.com/.
     /// </summary>
     [Collection("Jobs")]
     public class ChartJobTests : IDisposable
@@ -39,7 +40,8 @@ namespace ExcelFilter.Tests
         }
 
         /// <summary>
-        /// Merges the stream and returns the target's two charts, the chart's drawing and workbook.xml.
+        /// Merges the stream and returns the target's two charts, the chart's drawing, workbook.xml and
+        /// the sheet's drawing relations.
         /// </summary>
         private string[] Merge(string stream)
         {
@@ -47,7 +49,7 @@ namespace ExcelFilter.Tests
             string target = Path.Combine(folder, "target.xlsx");
             File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
             Program.Merge(source, streamFile, target, settings, 1036);
-            string[] parts = { "xl/charts/chart1.xml", "xl/charts/chart2.xml", "xl/drawings/drawing3.xml", "xl/workbook.xml" };
+            string[] parts = { "xl/charts/chart1.xml", "xl/charts/chart2.xml", "xl/drawings/drawing3.xml", "xl/workbook.xml", "xl/drawings/_rels/drawing1.xml.rels" };
             using (ZipArchive zip = ZipFile.OpenRead(target))
             {
                 for (int i = 0; i < parts.Length; i++)
@@ -65,7 +67,7 @@ namespace ExcelFilter.Tests
         {
             return stream.Replace("TEXT\tSales by month", "TEXT\tVentes par mois").Replace("TEXT\tMonth\n", "TEXT\tMois\n")
                 .Replace("TEXT\tAmount", "TEXT\tMontant").Replace("TEXT\tTrend", "TEXT\tTendance").Replace("TEXT\tPeak month", "TEXT\tMois record")
-                .Replace("TEXT\tData\n", "TEXT\tDonnées\n").Replace("TEXT\tNotes\n", "TEXT\tRemarques\n");
+                .Replace("TEXT\tData\n", "TEXT\tDonnées\n").Replace("TEXT\thttp://example.com/", "TEXT\thttp://example.fr/").Replace("TEXT\tNotes\n", "TEXT\tRemarques\n");
         }
 
         [Fact]
@@ -95,6 +97,7 @@ namespace ExcelFilter.Tests
             Assert.Contains("<a:t>Mois record</a:t>", parts[2]);
             Assert.Contains("<sheet name=\"Remarques\"", parts[3]);
             Assert.Contains("<sheet name=\"Données\"", parts[3]);
+            Assert.Contains("Target=\"http://example.fr/\"", parts[4]);
         }
 
         [Fact]

@@ -2208,6 +2208,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: Start of visitChart");
 
             CChart srcChart = ((ChartWrapper)srcChartWrapper).Chart;
+            string sheetDrawingTarget = drawingTarget;
+            Hashtable sheetRelationTable = relationTable_Drawing;
 
             if (((ChartWrapper)tgtChartWrapper).ChartSummary != null)
             {
@@ -2242,7 +2244,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                                                 // drawingTarget is switched to the chart's
                                                 // user-shapes drawing, so shapes on the chart
                                                 // register hyperlinks in that drawing's table. The
-                                                // sheet visitor restores its own drawing afterwards.
+                                                // sheet's drawing is restored at the end.
                                                 drawingTarget = drawingTarget_i.Substring(drawingTarget_i.LastIndexOf("/") + 1);
                                             }
                                         }
@@ -2291,6 +2293,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     enumerateShapeCollection(((ChartWrapper)srcChartWrapper).ShapeCollection, ((ChartWrapper)tgtChartWrapper).ShapeCollection);
                 }
             }
+            drawingTarget = sheetDrawingTarget;
+            relationTable_Drawing = sheetRelationTable;
 
 
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: End of visitChart");
