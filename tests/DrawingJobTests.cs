@@ -21,7 +21,7 @@ namespace ExcelFilter.Tests
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxdrw" + Guid.NewGuid().ToString("N"));
-        private readonly string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Drawings.xlsx");
+        private string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Drawings.xlsx");
         private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
         public DrawingJobTests()
@@ -114,6 +114,29 @@ namespace ExcelFilter.Tests
             stream = stream.Remove(member, stream.IndexOf("</autoshape>\n", member) + "</autoshape>\n".Length - member);
             Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream));
             Assert.Contains("mismatch", exception.Message);
+        }
+
+        [Fact]
+        public void RenameReachesAShapeLinkToThatSheet()
+        {
+            string linked = Path.Combine(folder, "linked.xlsx");
+            string name = "xl/drawings/_rels/drawing1.xml.rels";
+            File.Copy(source, linked);
+            using (ZipArchive zip = ZipFile.Open(linked, ZipArchiveMode.Update))
+            {
+                string xml;
+                using (StreamReader reader = new StreamReader(zip.GetEntry(name).Open()))
+                {
+                    xml = reader.ReadToEnd();
+                }
+                zip.GetEntry(name).Delete();
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open()))
+                {
+                    writer.Write(xml.Replace("Target=\"http://example.com/\"", "Target=\"#Shapes!B2\""));
+                }
+            }
+            source = linked;
+            Assert.Contains("Target=\"#'Mes formes'!B2\"", Merge(Extract().Replace("TEXT\tShapes\n", "TEXT\tMes formes\n"))[1]);
         }
     }
 }

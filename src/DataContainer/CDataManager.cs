@@ -894,22 +894,9 @@ namespace Office12.Excel.DataContainer
             hlink.Type = hlink.RId == null ? FactoryConst.INTERNAL_TYPE : FactoryConst.HLINK_EXTERNAL_TYPE;
             sheet.SheetHlinkCollection = sheet.SheetHlinkCollection ?? new ArrayList();
             sheet.SheetHlinkCollection.Add(hlink);
-            CDocumentCollection document = root as CDocumentCollection;
-            if (hlink.Type != FactoryConst.INTERNAL_TYPE || hlink.Location == null || document.WorkBook == null || document.WorkBook.SheetSummaryList == null)
+            if (hlink.Type == FactoryConst.INTERNAL_TYPE)
             {
-                return;
-            }
-            string sheetName = Utility.GetSheetNameFromAbsoluteReferences(hlink.Location);
-            foreach (CWorkSheetSummary summary in document.WorkBook.SheetSummaryList)
-            {
-                if (summary.SheetName == sheetName)
-                {
-                    string key = Utility.ConvertHTMLEntityToXMLEntity(summary.SheetName);
-                    document.SheetNameReferencedHyperLinkList = document.SheetNameReferencedHyperLinkList ?? new Hashtable();
-                    ArrayList links = document.SheetNameReferencedHyperLinkList[key] as ArrayList ?? new ArrayList();
-                    links.Add(hlink);
-                    document.SheetNameReferencedHyperLinkList[key] = links;
-                }
+                ((CDocumentCollection)root).AddSheetNameReferencedHyperLink(hlink, hlink.Location);
             }
         }
 

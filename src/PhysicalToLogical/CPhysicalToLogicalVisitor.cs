@@ -280,6 +280,15 @@ namespace Office12.Excel.PhysicalToLogical
                 hlink.Target = relation.Target;
                 hlinkWrapper.Type = relation.TargetMode == "" ? null : relation.TargetMode;
             }
+            if (relation != null && relation.Target != null && relation.Target.StartsWith("#"))
+            {
+                // A link to a place in the workbook: its drawing is the one whose relation it names.
+                foreach (DictionaryEntry entry in documentCollection.Drawing)
+                {
+                    hlink.SourceURL = entry.Value == drawing ? (string)entry.Key : hlink.SourceURL;
+                }
+                documentCollection.AddSheetNameReferencedHyperLink(hlink, relation.Target.Substring(1));
+            }
             hlinkWrapper.RId = hlink.RId;
             hlinkWrapper.Target = GetContent(hlink.Target);
             hlinkWrapper.ScreenTip = GetContent(Utility.ConvertXMLEntityToHTMLEntity(hlink.ScreenTip));

@@ -1,4 +1,7 @@
 using System.Collections;
+using Office12.Excel.Common;
+using Office12.Excel.DataContainer.Phyical.Components;
+using Office12.Excel.DataContainer.Phyical.Property;
 using Office12.Excel.DataContainer.Phyical.FileSystem;
 using Office12.Excel.Factory;
 
@@ -110,6 +113,26 @@ namespace Office12.Excel.DataContainer.Phyical
         {
             get { return sheetNameReferenceList; }
             set { sheetNameReferenceList = value; }
+        }
+
+        /// <summary>
+        /// Lists a hyperlink under the sheet its reference names (a sheet of the workbook), keyed
+        /// as the copy visitor looks it up, so that a rename of that sheet reaches it.
+        /// </summary>
+        public void AddSheetNameReferencedHyperLink(CHlinkPropterty link, string reference)
+        {
+            string sheetName = Utility.GetSheetNameFromAbsoluteReferences(reference);
+            foreach (CWorkSheetSummary summary in (workBook == null ? null : workBook.SheetSummaryList) ?? new ArrayList())
+            {
+                if (reference != null && summary.SheetName == sheetName)
+                {
+                    string key = Utility.ConvertHTMLEntityToXMLEntity(summary.SheetName);
+                    sheetNameReferencedHyperLinkList = sheetNameReferencedHyperLinkList ?? new Hashtable();
+                    ArrayList links = sheetNameReferencedHyperLinkList[key] as ArrayList ?? new ArrayList();
+                    links.Add(link);
+                    sheetNameReferencedHyperLinkList[key] = links;
+                }
+            }
         }
     }
 }
