@@ -25,6 +25,11 @@ namespace ExampleHost
 
         public static int Main(string[] args)
         {
+            // As on Windows, TEMP names the folder where the filter logs when no log path is given.
+            if (Environment.GetEnvironmentVariable("TEMP") == null)
+            {
+                Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
+            }
             try
             {
                 if (args.Length >= 3 && args[0] == "extract")
