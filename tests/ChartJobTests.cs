@@ -12,14 +12,16 @@ namespace ExcelFilter.Tests
     /// "Month" and "Amount", series on 'Data', a text box "Peak month" in its user-shapes drawing) and
     /// the chart sheet "Notes" (header "Chart header") whose chart "Trend" (14 pt, not bold by its
     /// paragraph's default, italic by its run) has a series name in an external workbook, [1]Data!$B$1.
-    /// After the chart, "Data" has a shape linked to http://example.com/.
+    /// After the chart, "Data" has a shape linked to http://example.com/. Data/ChartAreas.xlsx is the
+    /// same but for the chart's title, in three runs "Sales", " " and "by month", and its category
+    /// formula, two areas ('Data'!$A$2:$A$3,'Data'!$A$4).
     /// </summary>
     [Collection("Jobs")]
     public class ChartJobTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxchart" + Guid.NewGuid().ToString("N"));
-        private readonly string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Charts.xlsx");
+        private string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Charts.xlsx");
         private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
         public ChartJobTests()
@@ -106,6 +108,17 @@ namespace ExcelFilter.Tests
             string chart = Merge(Translate(Extract()))[1];
             Assert.Contains("<c:f>[1]Data!$B$1</c:f>", chart);
             Assert.Contains("<c:f>'Données'!$B$2:$B$4</c:f>", chart);
+        }
+
+        [Fact]
+        public void SpaceOnlyRunsStayAndARenameReachesEveryAreaOfAFormula()
+        {
+            source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ChartAreas.xlsx");
+            string stream = Extract();
+            Assert.Contains("<cf Lang=\"en-US\">\nTEXT\t \n", stream);
+            string chart = Merge(Translate(stream))[0];
+            Assert.Contains("<a:t> </a:t>", chart);
+            Assert.Contains("<c:f>('Données'!$A$2:$A$3,'Données'!$A$4)</c:f>", chart);
         }
 
         [Fact]

@@ -139,6 +139,15 @@ namespace Office12.Excel.Common
         }
 
         /// <summary>
+        /// The areas of a chart formula: "('A'!$B$2,'B,C'!$B$4)" gives "('A'!$B$2" and "'B,C'!$B$4)"
+        /// (a comma inside a quoted sheet name does not split).
+        /// </summary>
+        public static string[] SplitAreas(string formula)
+        {
+            return System.Text.RegularExpressions.Regex.Split(formula ?? "", ",(?=(?:[^']*'[^']*')*[^']*$)");
+        }
+
+        /// <summary>
         /// Reduces a formula such as "'My ''Sheet'''!$A$1:$B$2" to the escaped sheet name "My
         /// 'Sheet'".
         /// </summary>

@@ -314,6 +314,7 @@ namespace Office12.Excel.FilterControllerFramework
                 }
                 EnsureInsideZipFolder(path);
                 xpathDoc = new XmlDocument();
+                xpathDoc.PreserveWhitespace = true;
                 xpathDoc.Load(path);
                 int indexOfSlash = tpath.LastIndexOf("/");
                 string strSheetName = tpath.Substring(indexOfSlash + 1);

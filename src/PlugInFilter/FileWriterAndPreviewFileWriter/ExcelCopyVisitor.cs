@@ -2964,7 +2964,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             foreach (CSheetNameReference sheetNameReference in sheetReferences)
             {
                 string referenceText = Utility.ConvertHTMLEntityToXMLEntity(sheetNameReference.Content);
-                referenceText = ReplaceOldSheetNameWithNew(referenceText, oldSheetName, newSheetName);
+                string[] areas = Utility.SplitAreas(referenceText);
+                for (int i = 0; i < areas.Length; i++)
+                {
+                    areas[i] = ReplaceOldSheetNameWithNew(areas[i], oldSheetName, newSheetName);
+                }
+                referenceText = string.Join(",", areas);
                 if (!referenceText.Equals(Utility.ConvertHTMLEntityToXMLEntity(sheetNameReference.Content)))
                 {
                     sheetNameReference.Content = referenceText;

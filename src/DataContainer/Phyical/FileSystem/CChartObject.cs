@@ -11,7 +11,7 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
 
         /// <summary>
         /// The references of the chart's formulas (CSheetNameReference); set, each is listed also
-        /// in the document's SheetNameReferenceList under the sheet it names, so a rename reaches it.
+        /// in the document's SheetNameReferenceList under each sheet its areas name, so a rename reaches it.
         /// </summary>
         public ArrayList AbsoluteReferenceList
         {
@@ -22,11 +22,17 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
                 CDocumentCollection document = Parent as CDocumentCollection;
                 foreach (CSheetNameReference reference in (document == null ? null : value) ?? new ArrayList())
                 {
-                    string sheetName = Utility.GetSheetNameFromAbsoluteReferences(reference.Content) ?? "";
-                    document.SheetNameReferenceList = document.SheetNameReferenceList ?? new Hashtable();
-                    ArrayList references = document.SheetNameReferenceList[sheetName] as ArrayList ?? new ArrayList();
-                    references.Add(reference);
-                    document.SheetNameReferenceList[sheetName] = references;
+                    foreach (string area in Utility.SplitAreas(reference.Content))
+                    {
+                        string sheetName = Utility.GetSheetNameFromAbsoluteReferences(area.TrimStart('(')) ?? "";
+                        document.SheetNameReferenceList = document.SheetNameReferenceList ?? new Hashtable();
+                        ArrayList references = document.SheetNameReferenceList[sheetName] as ArrayList ?? new ArrayList();
+                        if (!references.Contains(reference))
+                        {
+                            references.Add(reference);
+                        }
+                        document.SheetNameReferenceList[sheetName] = references;
+                    }
                 }
             }
         }
