@@ -13,8 +13,9 @@ namespace ExcelFilter.Tests
     /// the chart sheet "Notes" (header "Chart header") whose chart "Trend" (14 pt, not bold by its
     /// paragraph's default, italic by its run) has a series name in an external workbook, [1]Data!$B$1.
     /// After the chart, "Data" has a shape linked to http://example.com/. Data/ChartAreas.xlsx is the
-    /// same but for the chart's title, in three runs "Sales", " " and "by month", and its category
-    /// formula, two areas ('Data'!$A$2:$A$3,'Data'!$A$4).
+    /// same but for the sheet's name, "R&amp;D", the chart's title, in three runs "Sales", " " and
+    /// "by month", its category formula, two areas ('R&amp;D'!$A$2:$A$3,'R&amp;D'!$A$4), and the
+    /// shape's link, to #'R&amp;D'!A1.
     /// </summary>
     [Collection("Jobs")]
     public class ChartJobTests : IDisposable
@@ -111,14 +112,16 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void SpaceOnlyRunsStayAndARenameReachesEveryAreaOfAFormula()
+        public void SpaceOnlyRunsStayAndARenameReachesEveryAreaOfAFormulaAndNamesWithEntities()
         {
             source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ChartAreas.xlsx");
             string stream = Extract();
             Assert.Contains("<cf Lang=\"en-US\">\nTEXT\t \n", stream);
-            string chart = Merge(Translate(stream))[0];
-            Assert.Contains("<a:t> </a:t>", chart);
-            Assert.Contains("<c:f>('Données'!$A$2:$A$3,'Données'!$A$4)</c:f>", chart);
+            string[] parts = Merge(stream.Replace("TEXT\tR&D\n", "TEXT\tR&D <2>\n"));
+            Assert.Contains("<a:t> </a:t>", parts[0]);
+            Assert.Contains("<c:f>('R&amp;D &lt;2&gt;'!$A$2:$A$3,'R&amp;D &lt;2&gt;'!$A$4)</c:f>", parts[0]);
+            Assert.Contains("<c:f>'R&amp;D &lt;2&gt;'!$B$2:$B$4</c:f>", parts[1]);
+            Assert.Contains("Target=\"#'R&amp;D &lt;2&gt;'!A1\"", parts[4]);
         }
 
         [Fact]

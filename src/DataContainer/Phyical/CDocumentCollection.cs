@@ -126,7 +126,7 @@ namespace Office12.Excel.DataContainer.Phyical
             {
                 if (reference != null && summary.SheetName == sheetName)
                 {
-                    string key = Utility.ConvertHTMLEntityToXMLEntity(summary.SheetName);
+                    string key = summary.SheetName;
                     sheetNameReferencedHyperLinkList = sheetNameReferencedHyperLinkList ?? new Hashtable();
                     ArrayList links = sheetNameReferencedHyperLinkList[key] as ArrayList ?? new ArrayList();
                     links.Add(link);

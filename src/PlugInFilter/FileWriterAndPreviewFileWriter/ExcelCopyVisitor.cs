@@ -2727,7 +2727,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             IDictionaryEnumerator sheetNamelistDict = sheetNameList.GetEnumerator();
             while (sheetNamelistDict.MoveNext())
             {
-                string oldSheetName = (string)sheetNamelistDict.Key;
+                string oldSheetName = Utility.ConvertXMLEntityToHTMLEntity((string)sheetNamelistDict.Key);
                 string newSheetName = (string)sheetNamelistDict.Value;
                 if (!oldSheetName.Equals(newSheetName))
                 {
