@@ -2967,7 +2967,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 string[] areas = Utility.SplitAreas(referenceText);
                 for (int i = 0; i < areas.Length; i++)
                 {
-                    areas[i] = ReplaceOldSheetNameWithNew(areas[i], oldSheetName, newSheetName);
+                    if (Utility.GetSheetNameFromAbsoluteReferences(Utility.ConvertXMLEntityToHTMLEntity(areas[i]).TrimStart('(')) == oldSheetName)
+                        areas[i] = ReplaceOldSheetNameWithNew(areas[i], oldSheetName, newSheetName);
                 }
                 referenceText = string.Join(",", areas);
                 if (!referenceText.Equals(Utility.ConvertHTMLEntityToXMLEntity(sheetNameReference.Content)))
