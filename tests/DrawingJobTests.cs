@@ -116,13 +116,14 @@ namespace ExcelFilter.Tests
             Assert.Contains("mismatch", exception.Message);
         }
 
-        [Fact]
-        public void RenameReachesAShapeLinkToThatSheet()
+        /// <summary>
+        /// Makes the source a copy of Drawings.xlsx with texts replaced in that part (old, new, ...).
+        /// </summary>
+        private void ChangeSource(string name, params string[] replacements)
         {
-            string linked = Path.Combine(folder, "linked.xlsx");
-            string name = "xl/drawings/_rels/drawing1.xml.rels";
-            File.Copy(source, linked);
-            using (ZipArchive zip = ZipFile.Open(linked, ZipArchiveMode.Update))
+            string changed = Path.Combine(folder, "changed.xlsx");
+            File.Copy(source, changed);
+            using (ZipArchive zip = ZipFile.Open(changed, ZipArchiveMode.Update))
             {
                 string xml;
                 using (StreamReader reader = new StreamReader(zip.GetEntry(name).Open()))
@@ -130,13 +131,31 @@ namespace ExcelFilter.Tests
                     xml = reader.ReadToEnd();
                 }
                 zip.GetEntry(name).Delete();
+                for (int i = 0; i < replacements.Length; i += 2)
+                {
+                    xml = xml.Replace(replacements[i], replacements[i + 1]);
+                }
                 using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open()))
                 {
-                    writer.Write(xml.Replace("Target=\"http://example.com/\"", "Target=\"#Shapes!B2\""));
+                    writer.Write(xml);
                 }
             }
-            source = linked;
+            source = changed;
+        }
+
+        [Fact]
+        public void RenameReachesAShapeLinkToThatSheet()
+        {
+            ChangeSource("xl/drawings/_rels/drawing1.xml.rels", "Target=\"http://example.com/\"", "Target=\"#Shapes!B2\"");
             Assert.Contains("Target=\"#'Mes formes'!B2\"", Merge(Extract().Replace("TEXT\tShapes\n", "TEXT\tMes formes\n"))[1]);
+        }
+
+        [Fact]
+        public void RunColourOtherThanRgbSchemeOrSystemIsNotWrittenAsASchemeColour()
+        {
+            ChangeSource("xl/drawings/drawing1.xml", "<a:rPr lang=\"en-US\" sz=\"1100\"/><a:t>Member two",
+                "<a:rPr lang=\"en-US\" sz=\"1100\"><a:solidFill><a:prstClr val=\"black\"/></a:solidFill></a:rPr><a:t>Member two");
+            Assert.Contains("<a:rPr lang=\"en-US\"/><a:t>Member two", Merge(Extract())[0]);
         }
     }
 }

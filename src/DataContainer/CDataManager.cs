@@ -1009,7 +1009,8 @@ namespace Office12.Excel.DataContainer
 
         /// <summary>
         /// Sets a CCharFormatting member of the current object from a drawing run's a:rPr, in
-        /// drawing units as they are; an empty node-set leaves it null.
+        /// drawing units as they are (a colour as RGB, scheme or system colour, others not); an empty
+        /// node-set leaves it null.
         /// </summary>
         public void setShapeFormatting(string name, XPathNodeIterator nodes)
         {
@@ -1029,8 +1030,8 @@ namespace Office12.Excel.DataContainer
             format.CapsType = GetDrawingValue(rPr, "@cap");
             format.Spacing = GetDrawingNumber(rPr, "@spc");
             format.BaseLineOffset = (int)GetDrawingNumber(rPr, "@baseline");
-            format.FontColor = GetDrawingValue(rPr, "a:solidFill/*/@val");
-            format.UnderLineColor = GetDrawingValue(rPr, "a:uFill/a:solidFill/*/@val");
+            format.FontColor = GetDrawingValue(rPr, "a:solidFill/a:srgbClr/@val | a:solidFill/a:schemeClr/@val | a:solidFill/a:sysClr/@val");
+            format.UnderLineColor = GetDrawingValue(rPr, "a:uFill/a:solidFill/a:srgbClr/@val | a:uFill/a:solidFill/a:schemeClr/@val | a:uFill/a:solidFill/a:sysClr/@val");
             format.FontName = GetDrawingValue(rPr, "a:latin/@typeface");
             if (rPr.SelectSingleNode("a:ea | a:cs", drawingNamespaces) != null)
             {
