@@ -151,11 +151,11 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void RunColourOtherThanRgbSchemeOrSystemIsNotWrittenAsASchemeColour()
+        public void RunTypefacesStayAndAPresetColourIsNotWrittenAsASchemeColour()
         {
-            ChangeSource("xl/drawings/drawing1.xml", "<a:rPr lang=\"en-US\" sz=\"1100\"/><a:t>Member two",
-                "<a:rPr lang=\"en-US\" sz=\"1100\"><a:solidFill><a:prstClr val=\"black\"/></a:solidFill></a:rPr><a:t>Member two");
-            Assert.Contains("<a:rPr lang=\"en-US\"/><a:t>Member two", Merge(Extract())[0]);
+            ChangeSource("xl/drawings/drawing1.xml", "<a:rPr lang=\"en-US\" sz=\"1100\"/><a:t>Member two", "<a:rPr lang=\"en-US\" sz=\"1100\"><a:solidFill>"
+                + "<a:prstClr val=\"black\"/></a:solidFill><a:ea typeface=\"MS Mincho\"/><a:cs typeface=\"Tahoma\"/></a:rPr><a:t>Member two");
+            Assert.Contains("<a:rPr lang=\"en-US\"><a:ea typeface=\"MS Mincho\"/><a:cs typeface=\"Tahoma\"/></a:rPr><a:t>Member two", Merge(Extract())[0]);
         }
     }
 }

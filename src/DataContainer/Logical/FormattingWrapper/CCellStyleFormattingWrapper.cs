@@ -122,6 +122,21 @@ namespace Office12.Excel.DataContainer.Logical.FormattingWrapper
             set { fontType = value; }
         }
 
+        /// <summary>
+        /// FontType's East Asian and complex-script typefaces, so the stream's cf tag carries them.
+        /// </summary>
+        public string EATypeFace
+        {
+            get { return fontType == null ? null : fontType.EATypeFace; }
+            set { (fontType = fontType ?? new CFontType()).EATypeFace = value; }
+        }
+
+        public string CSTypeFace
+        {
+            get { return fontType == null ? null : fontType.CSTypeFace; }
+            set { (fontType = fontType ?? new CFontType()).CSTypeFace = value; }
+        }
+
         public bool EqualizeCharHeight
         {
             get { return equalizeCharHeight; }
