@@ -89,6 +89,22 @@ namespace ExcelFilter.Tests
             Assert.Contains("<tableColumn id=\"1\" name=\"Nom\" />", parts[2]);
         }
 
+        /// <summary>
+        /// Data/SheetNames.xlsx: sheets "Sales &amp; 'Q1' data" and "Notes" (A1 links to the first),
+        /// print titles of two ranges and a name summing a cell of each sheet.
+        /// </summary>
+        [Fact]
+        public void RenamedSheetsReachEveryReferenceToThem()
+        {
+            string source = Source("SheetNames.xlsx");
+            string stream = Extract(source, Defaults).Replace("TEXT\tSales & 'Q1' data\n", "TEXT\tVentes d'été\n")
+                .Replace("TEXT\tNotes\n", "TEXT\tNotes & co\n");
+            string[] parts = Merge(source, stream, Defaults, "xl/workbook.xml", "xl/worksheets/sheet2.xml");
+            Assert.Contains(">'Ventes d''été'!$A:$A,'Ventes d''été'!$1:$1</definedName>", parts[0]);
+            Assert.Contains(">SUM('Notes &amp; co'!$B$1,'Ventes d''été'!$B$1)</definedName>", parts[0]);
+            Assert.Contains("location=\"'Ventes d''été'!A1\"", parts[1]);
+        }
+
         [Fact]
         public void MacroSheetIsExtractedAndMerged()
         {

@@ -2849,6 +2849,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 return;
             }
+            string locationSheetName = newSheetName;
             // Apostrophes in the new name are doubled only when the first one is past index 0. A
             // leading apostrophe is already rejected by CheckSheetNameIsValid when the sheet is
             // visited.
@@ -2871,7 +2872,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 {
                     if (referenceObject.Equals("CCell"))
                     {
-                        hlinkProp.Location = ReplaceOldSheetNameWithNewSheetName(srcsheetName, newSheetName, Utility.ConvertHTMLEntityToXMLEntity(hlinkProp.Location));
+                        hlinkProp.Location = ReplaceOldSheetNameWithNew(Utility.ConvertHTMLEntityToXMLEntity(hlinkProp.Location), Utility.ConvertXMLEntityToHTMLEntity(srcsheetName), locationSheetName);
                     }
                     else if (referenceObject.Equals("CShape"))
                     {
@@ -2991,55 +2992,17 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
         }
         /// <summary>
-        /// Rewrites the sheet part of one formula or defined-name reference. Only the text before
-        /// the last "!" is searched, and the new name is always wrapped in apostrophes, with any
-        /// apostrophes inside it doubled. For example, "SUM(Sheet1!A1)" with old "Sheet1" and new
-        /// "Bob's" gives len = 10, innerContent = "SUM(Sheet1" and innerPos = 4. The character
-        /// before innerPos is "(", so replacePos stays 4 and the result is "SUM('Bob''s'!A1)". Text
-        /// with no "!", or whose prefix does not contain the old name, comes back unchanged.
+        /// Rewrites the sheet part of each reference in a formula or defined name that names the
+        /// old sheet, quoted (apostrophes doubled inside) or not, before its "!". The new name is
+        /// always wrapped in apostrophes, with any apostrophes inside it doubled. For example,
+        /// "SUM(Sheet1!A1,'Sheet1'!B1)" with old "Sheet1" and new "Bob's" gives
+        /// "SUM('Bob''s'!A1,'Bob''s'!B1)". Other text comes back unchanged.
         /// </summary>
         private static string ReplaceOldSheetNameWithNew(string absoluteReferences, string oldSheetName, string newSheetName)
         {
-            int len = -1;
-            int innerPos = -1;
-            string innerContent = absoluteReferences;
-            len = absoluteReferences.LastIndexOf("!");
-            if (len == -1)
-            {
-                return absoluteReferences;
-            }
-            innerContent = innerContent.Substring(0, len);
-            // Doubled apostrophes in the quoted prefix are collapsed before searching, because
-            // oldSheetName is held in its plain form. innerPos therefore indexes the collapsed
-            // prefix, not the original string.
-            innerContent = innerContent.Replace("''", "'");
-            innerPos = innerContent.IndexOf(oldSheetName);
-            if (innerPos == -1)
-            {
-                return absoluteReferences;
-            }
-            StringBuilder sb = new StringBuilder(newSheetName);
-            sb.Replace("'", "''");
-            sb.Insert(0, "'");
-            sb.Append("'");
-            // This branch handles a name that is not at the start, such as one after a function
-            // call. When an apostrophe sits just before the name, replacePos backs up one place so
-            // the opening apostrophe is not doubled by the one sb adds.
-            if (innerPos > 0 && !innerContent.StartsWith("'"))
-            {
-                int replacePos = innerPos;
-                if (innerContent.Substring(innerPos - 1, 1).Equals("'"))
-                {
-                    replacePos = innerPos - 1;
-                }
-                absoluteReferences = absoluteReferences.Substring(0, replacePos) + sb.ToString() + absoluteReferences.Substring(len);
-            }
-            else
-            {
-                absoluteReferences = sb.ToString() + absoluteReferences.Substring(len);
-            }
-
-            return absoluteReferences;
+            string quotedName = "'" + newSheetName.Replace("'", "''") + "'!";
+            return Regex.Replace(absoluteReferences, @"('(?:[^']|'')+'|[^\s'!,;:(){}=+\-*/^<>&""\[\]$]+)!",
+                match => match.Groups[1].Value.Trim('\'').Replace("''", "'") == oldSheetName ? quotedName : match.Value);
         }
         #endregion
 
