@@ -105,6 +105,21 @@ namespace ExcelFilter.Tests
             Assert.Contains("location=\"'Ventes d''été'!A1\"", parts[1]);
         }
 
+        /// <summary>
+        /// Data/Phonetic.xlsx: A1 "東京", A2 "大阪" and, in a hidden row, A3 "京都", each with its reading.
+        /// </summary>
+        [Fact]
+        public void TextsLeftAsTheyWereKeepTheirPhoneticRuns()
+        {
+            string source = Source("Phonetic.xlsx");
+            string stream = Extract(source, Defaults).Replace("TEXT\t大阪\n", "TEXT\tOsaka\n");
+            string strings = Merge(source, stream, Defaults, "xl/sharedStrings.xml")[0];
+            Assert.Contains("<t>東京</t><rPh sb=\"0\" eb=\"2\"", strings);
+            Assert.Contains("<t>キョウト</t></rPh><phoneticPr fontId=\"1\"", strings);
+            Assert.Contains("<si><t>Osaka</t></si>", strings);
+            Assert.DoesNotContain("オオサカ", strings);
+        }
+
         [Fact]
         public void MacroSheetIsExtractedAndMerged()
         {

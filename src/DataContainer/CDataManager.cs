@@ -251,19 +251,23 @@ namespace Office12.Excel.DataContainer
         /// </summary>
         public void setOuterXml(string name, XPathNodeIterator nodes)
         {
-            if (!nodes.MoveNext())
+            if (nodes.MoveNext())
             {
-                return;
+                GetProperty(current, name).SetValue(current, GetOuterXml(nodes.Current), null);
             }
+        }
+
+        private static string GetOuterXml(XPathNavigator node)
+        {
             StringBuilder xml = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.OmitXmlDeclaration = true;
             settings.ConformanceLevel = ConformanceLevel.Fragment;
             using (XmlWriter writer = XmlWriter.Create(xml, settings))
             {
-                writer.WriteNode(nodes.Current.Clone(), true);
+                writer.WriteNode(node.Clone(), true);
             }
-            GetProperty(current, name).SetValue(current, xml.ToString(), null);
+            return xml.ToString();
         }
 
         /// <summary>
@@ -455,12 +459,27 @@ namespace Office12.Excel.DataContainer
         }
 
         /// <summary>
-        /// The current object's GetXmlString(), or "" when it has none.
+        /// The si elements of the current shared strings, given the phonetic runs and properties
+        /// (rPh, phoneticPr) of the source si elements by their text.
         /// </summary>
-        public string getXmlString()
+        public string sharedStringsXml(XPathNodeIterator sourceStrings)
         {
-            MethodInfo method = current == null ? null : current.GetType().GetMethod("GetXmlString", Type.EmptyTypes);
-            return method == null ? "" : (string)method.Invoke(current, null) ?? "";
+            Dictionary<string, string> phonetics = new Dictionary<string, string>();
+            while (sourceStrings.MoveNext())
+            {
+                StringBuilder text = new StringBuilder();
+                StringBuilder phonetic = new StringBuilder();
+                foreach (XPathNavigator child in sourceStrings.Current.SelectChildren(XPathNodeType.Element))
+                {
+                    bool isText = child.LocalName == "t" || child.LocalName == "r";
+                    (isText ? text : phonetic).Append(isText ? child.Value : GetOuterXml(child));
+                }
+                if (phonetic.Length > 0 && !phonetics.ContainsKey(text.ToString()))
+                {
+                    phonetics[text.ToString()] = phonetic.ToString();
+                }
+            }
+            return ((CShareString)current).GetXmlString(phonetics);
         }
 
         /// <summary>
