@@ -2841,6 +2841,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 throw new Exception("The worksheet cannot be empty for the following sheet: " + srcsheetName);
             }
+            // A cell link's location is held as the sheet gave it, so its names are plain text.
+            string locationSourceName = Utility.ConvertXMLEntityToHTMLEntity(srcsheetName);
+            string locationSheetName = newSheetName;
             // Both names are compared and written in XML-entity form, which is the form the stored
             // references use.
             newSheetName = Utility.ConvertHTMLEntityToXMLEntity(newSheetName);
@@ -2849,7 +2852,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 return;
             }
-            string locationSheetName = newSheetName;
             // Apostrophes in the new name are doubled only when the first one is past index 0. A
             // leading apostrophe is already rejected by CheckSheetNameIsValid when the sheet is
             // visited.
@@ -2872,7 +2874,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 {
                     if (referenceObject.Equals("CCell"))
                     {
-                        hlinkProp.Location = ReplaceOldSheetNameWithNew(Utility.ConvertHTMLEntityToXMLEntity(hlinkProp.Location), Utility.ConvertXMLEntityToHTMLEntity(srcsheetName), locationSheetName);
+                        hlinkProp.Location = ReplaceOldSheetNameWithNew(hlinkProp.Location, locationSourceName, locationSheetName);
                     }
                     else if (referenceObject.Equals("CShape"))
                     {
