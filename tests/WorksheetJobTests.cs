@@ -106,18 +106,20 @@ namespace ExcelFilter.Tests
         }
 
         /// <summary>
-        /// Data/Phonetic.xlsx: A1 "東京", A2 "大阪" and, in a hidden row, A3 "京都", each with its reading.
+        /// Data/SharedStrings.xlsx: A1 "東京", A2 "大阪" and, in a hidden row, A3 "京都", each with its
+        /// reading; A4 "Red" in indexed colour 10 (red) and " plain".
         /// </summary>
         [Fact]
-        public void TextsLeftAsTheyWereKeepTheirPhoneticRuns()
+        public void TextsKeepTheirReadingsWhenUnchangedAndTheirIndexedColours()
         {
-            string source = Source("Phonetic.xlsx");
+            string source = Source("SharedStrings.xlsx");
             string stream = Extract(source, Defaults).Replace("TEXT\t大阪\n", "TEXT\tOsaka\n");
             string strings = Merge(source, stream, Defaults, "xl/sharedStrings.xml")[0];
             Assert.Contains("<t>東京</t><rPh sb=\"0\" eb=\"2\"", strings);
             Assert.Contains("<t>キョウト</t></rPh><phoneticPr fontId=\"1\"", strings);
             Assert.Contains("<si><t>Osaka</t></si>", strings);
             Assert.DoesNotContain("オオサカ", strings);
+            Assert.Contains("<color rgb=\"FFFF0000\"/><sz val=\"11\"/></rPr><t>Red</t>", strings);
         }
 
         [Fact]

@@ -706,6 +706,15 @@ namespace Office12.Excel.DataContainer
             return format;
         }
 
+        /// <summary>
+        /// The RGB values of the indexed colours 0 to 63 (the copy keeps only indexes above 65, so
+        /// these are read as their colour).
+        /// </summary>
+        private const string IndexedColors = "000000FFFFFFFF000000FF000000FFFFFF00FF00FF00FFFF000000FFFFFFFF000000FF000000FFFFFF00FF00FF00FFFF"
+            + "800000008000000080808000800080008080C0C0C08080809999FF993366FFFFCCCCFFFF660066FF80800066CCCCCCFF000080FF00FFFFFF0000FFFF"
+            + "8000808000000080800000FF00CCFFCCFFFFCCFFCCFFFF9999CCFFFF99CCCC99FFFFCC993366FF33CCCC99CC00FFCC00FF9900FF6600666699969696"
+            + "003366339966003300333300993300993366333399333333";
+
         private void ReadColor(XPathNavigator color, CCharFormatting format)
         {
             string theme = color.GetAttribute("theme", "");
@@ -724,6 +733,10 @@ namespace Office12.Excel.DataContainer
             if (int.TryParse(indexed, out indexedValue))
             {
                 format.IndexedFontColor = indexedValue;
+                if (rgb == "" && theme == "" && indexedValue >= 0 && indexedValue < IndexedColors.Length / 6)
+                {
+                    format.FontColor = IndexedColors.Substring(indexedValue * 6, 6);
+                }
             }
             if (tint != "")
             {
