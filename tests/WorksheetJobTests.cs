@@ -122,14 +122,19 @@ namespace ExcelFilter.Tests
             Assert.Contains("<color rgb=\"FFFF0000\"/><sz val=\"11\"/></rPr><t>Red</t>", strings);
         }
 
+        /// <summary>
+        /// Data/MacroSheet.xlsx: TwoSheets.xlsx with "Notes" a macro sheet, its hidden row 2 holding
+        /// "Hidden macro text".
+        /// </summary>
         [Fact]
         public void MacroSheetIsExtractedAndMerged()
         {
             string source = Source("MacroSheet.xlsx");
             string stream = Extract(source, Defaults);
             Assert.Contains("<macrosheet>\nTAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t<name>\nTEXT\tNotes\n", stream);
-            string[] parts = Merge(source, stream.Replace("TEXT\tSecond sheet", "TEXT\tZweites Blatt"), Defaults, "xl/sharedStrings.xml");
-            Assert.Contains("<t>Zweites Blatt</t>", parts[0]);
+            string[] parts = Merge(source, stream.Replace("TEXT\tSecond sheet", "TEXT\tZweites Blatt"), Defaults, "xl/sharedStrings.xml", "xl/macrosheets/sheet1.xml");
+            Assert.Contains("<t>Zweites Blatt</t></si><si><t>Hidden macro text</t></si></sst>", parts[0]);
+            Assert.Contains("<c r=\"A2\" t=\"s\"><v>7</v></c>", parts[1]);
         }
 
         [Theory]

@@ -2521,6 +2521,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             enumerateHeaderFooterCollection(((CMacroSheetWrapper)srcmacroSheetWrapper).FooterCollection, ((CMacroSheetWrapper)tgtmacroSheetWrapper).FooterCollection);
 
+            // Hidden rows get their original strings back here, as on a worksheet.
+            if (!settingWrapper.HiddenContentProcessing.Equals("On"))
+            {
+                enumerateHiddenRowCollection(((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RowCollection ?? new ArrayList());
+            }
+
             string tgtDrawingTarget = null;
             if (((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RelationsTable != null)
                 foreach (CRelation value in ((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RelationsTable.Values)
