@@ -89,14 +89,52 @@ namespace ExcelFilter.Tests
             Assert.Contains("<tableColumn id=\"1\" name=\"Nom\" />", parts[2]);
         }
 
+        /// <summary>
+        /// Data/SheetNames.xlsx: sheets "Sales &amp; 'Q1' data" and "Notes" (A1 links to the first),
+        /// print titles of two ranges and a name summing a cell of each sheet.
+        /// </summary>
+        [Fact]
+        public void RenamedSheetsReachEveryReferenceToThem()
+        {
+            string source = Source("SheetNames.xlsx");
+            string stream = Extract(source, Defaults).Replace("TEXT\tSales & 'Q1' data\n", "TEXT\tVentes d'été\n")
+                .Replace("TEXT\tNotes\n", "TEXT\tNotes & co\n");
+            string[] parts = Merge(source, stream, Defaults, "xl/workbook.xml", "xl/worksheets/sheet2.xml");
+            Assert.Contains(">'Ventes d''été'!$A:$A,'Ventes d''été'!$1:$1</definedName>", parts[0]);
+            Assert.Contains(">SUM('Notes &amp; co'!$B$1,'Ventes d''été'!$B$1)</definedName>", parts[0]);
+            Assert.Contains("location=\"'Ventes d''été'!A1\"", parts[1]);
+        }
+
+        /// <summary>
+        /// Data/SharedStrings.xlsx: A1 "東京", A2 "大阪" and, in a hidden row, A3 "京都", each with its
+        /// reading; A4 "Red" in indexed colour 10 (red) and " plain".
+        /// </summary>
+        [Fact]
+        public void TextsKeepTheirReadingsWhenUnchangedAndTheirIndexedColours()
+        {
+            string source = Source("SharedStrings.xlsx");
+            string stream = Extract(source, Defaults).Replace("TEXT\t大阪\n", "TEXT\tOsaka\n");
+            string strings = Merge(source, stream, Defaults, "xl/sharedStrings.xml")[0];
+            Assert.Contains("<t>東京</t><rPh sb=\"0\" eb=\"2\"", strings);
+            Assert.Contains("<t>キョウト</t></rPh><phoneticPr fontId=\"1\"", strings);
+            Assert.Contains("<si><t>Osaka</t></si>", strings);
+            Assert.DoesNotContain("オオサカ", strings);
+            Assert.Contains("<color rgb=\"FFFF0000\"/><sz val=\"11\"/></rPr><t>Red</t>", strings);
+        }
+
+        /// <summary>
+        /// Data/MacroSheet.xlsx: TwoSheets.xlsx with "Notes" a macro sheet, its hidden row 2 holding
+        /// "Hidden macro text".
+        /// </summary>
         [Fact]
         public void MacroSheetIsExtractedAndMerged()
         {
             string source = Source("MacroSheet.xlsx");
             string stream = Extract(source, Defaults);
             Assert.Contains("<macrosheet>\nTAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t<name>\nTEXT\tNotes\n", stream);
-            string[] parts = Merge(source, stream.Replace("TEXT\tSecond sheet", "TEXT\tZweites Blatt"), Defaults, "xl/sharedStrings.xml");
-            Assert.Contains("<t>Zweites Blatt</t>", parts[0]);
+            string[] parts = Merge(source, stream.Replace("TEXT\tSecond sheet", "TEXT\tZweites Blatt"), Defaults, "xl/sharedStrings.xml", "xl/macrosheets/sheet1.xml");
+            Assert.Contains("<t>Zweites Blatt</t></si><si><t>Hidden macro text</t></si></sst>", parts[0]);
+            Assert.Contains("<c r=\"A2\" t=\"s\"><v>7</v></c>", parts[1]);
         }
 
         [Theory]

@@ -251,19 +251,23 @@ namespace Office12.Excel.DataContainer
         /// </summary>
         public void setOuterXml(string name, XPathNodeIterator nodes)
         {
-            if (!nodes.MoveNext())
+            if (nodes.MoveNext())
             {
-                return;
+                GetProperty(current, name).SetValue(current, GetOuterXml(nodes.Current), null);
             }
+        }
+
+        private static string GetOuterXml(XPathNavigator node)
+        {
             StringBuilder xml = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.OmitXmlDeclaration = true;
             settings.ConformanceLevel = ConformanceLevel.Fragment;
             using (XmlWriter writer = XmlWriter.Create(xml, settings))
             {
-                writer.WriteNode(nodes.Current.Clone(), true);
+                writer.WriteNode(node.Clone(), true);
             }
-            GetProperty(current, name).SetValue(current, xml.ToString(), null);
+            return xml.ToString();
         }
 
         /// <summary>
@@ -455,12 +459,27 @@ namespace Office12.Excel.DataContainer
         }
 
         /// <summary>
-        /// The current object's GetXmlString(), or "" when it has none.
+        /// The si elements of the current shared strings, given the phonetic runs and properties
+        /// (rPh, phoneticPr) of the source si elements by their text.
         /// </summary>
-        public string getXmlString()
+        public string sharedStringsXml(XPathNodeIterator sourceStrings)
         {
-            MethodInfo method = current == null ? null : current.GetType().GetMethod("GetXmlString", Type.EmptyTypes);
-            return method == null ? "" : (string)method.Invoke(current, null) ?? "";
+            Dictionary<string, string> phonetics = new Dictionary<string, string>();
+            while (sourceStrings.MoveNext())
+            {
+                StringBuilder text = new StringBuilder();
+                StringBuilder phonetic = new StringBuilder();
+                foreach (XPathNavigator child in sourceStrings.Current.SelectChildren(XPathNodeType.Element))
+                {
+                    bool isText = child.LocalName == "t" || child.LocalName == "r";
+                    (isText ? text : phonetic).Append(isText ? child.Value : GetOuterXml(child));
+                }
+                if (phonetic.Length > 0 && !phonetics.ContainsKey(text.ToString()))
+                {
+                    phonetics[text.ToString()] = phonetic.ToString();
+                }
+            }
+            return ((CShareString)current).GetXmlString(phonetics);
         }
 
         /// <summary>
@@ -687,6 +706,15 @@ namespace Office12.Excel.DataContainer
             return format;
         }
 
+        /// <summary>
+        /// The RGB values of the indexed colours 0 to 63 (the copy keeps only indexes above 65, so
+        /// these are read as their colour).
+        /// </summary>
+        private const string IndexedColors = "000000FFFFFFFF000000FF000000FFFFFF00FF00FF00FFFF000000FFFFFFFF000000FF000000FFFFFF00FF00FF00FFFF"
+            + "800000008000000080808000800080008080C0C0C08080809999FF993366FFFFCCCCFFFF660066FF80800066CCCCCCFF000080FF00FFFFFF0000FFFF"
+            + "8000808000000080800000FF00CCFFCCFFFFCCFFCCFFFF9999CCFFFF99CCCC99FFFFCC993366FF33CCCC99CC00FFCC00FF9900FF6600666699969696"
+            + "003366339966003300333300993300993366333399333333";
+
         private void ReadColor(XPathNavigator color, CCharFormatting format)
         {
             string theme = color.GetAttribute("theme", "");
@@ -705,6 +733,10 @@ namespace Office12.Excel.DataContainer
             if (int.TryParse(indexed, out indexedValue))
             {
                 format.IndexedFontColor = indexedValue;
+                if (rgb == "" && theme == "" && indexedValue >= 0 && indexedValue < IndexedColors.Length / 6)
+                {
+                    format.FontColor = IndexedColors.Substring(indexedValue * 6, 6);
+                }
             }
             if (tint != "")
             {
