@@ -2973,13 +2973,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             foreach (CSheetNameReference sheetNameReference in sheetReferences)
             {
                 string referenceText = Utility.ConvertHTMLEntityToXMLEntity(sheetNameReference.Content);
-                string[] areas = Utility.SplitAreas(referenceText);
-                for (int i = 0; i < areas.Length; i++)
-                {
-                    if (Utility.GetSheetNameFromAbsoluteReferences(Utility.ConvertXMLEntityToHTMLEntity(areas[i]).TrimStart('(')) == oldSheetName)
-                        areas[i] = ReplaceOldSheetNameWithNew(areas[i], oldSheetName, newSheetName);
-                }
-                referenceText = string.Join(",", areas);
+                referenceText = ReplaceOldSheetNameWithNew(referenceText, oldSheetName, newSheetName);
                 if (!referenceText.Equals(Utility.ConvertHTMLEntityToXMLEntity(sheetNameReference.Content)))
                 {
                     sheetNameReference.Content = referenceText;
