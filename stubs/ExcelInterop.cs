@@ -7,7 +7,7 @@ using System.Xml;
 
 namespace Drarovex.Interop.Excel
 {
-    public enum XlWindowState { xlMaximized, xlMinimized, xlNormal }
+    public enum XlWindowState { xlMaximized, xlNormal }
 
     public interface Window
     {
@@ -19,9 +19,9 @@ namespace Drarovex.Interop.Excel
         double Height { get; set; }
     }
 
-    public interface Worksheet { string Name { get; } void Activate(); }
+    public interface Worksheet { void Activate(); }
 
-    public interface Sheets { int Count { get; } Worksheet this[object index] { get; } }
+    public interface Sheets { Worksheet this[object index] { get; } }
 
     public interface Workbook
     {
@@ -125,14 +125,12 @@ namespace Drarovex.Interop.Excel
             public string FullName { get { return fullName; } }
             public bool Saved { get; set; }
             public Sheets Sheets { get { return this; } }
-            public int Count { get { return sheets.Count; } }
 
             public Worksheet this[object index]
             {
                 get
                 {
-                    string name = index as string;
-                    if (name == null) { return sheets[Convert.ToInt32(index) - 1]; }
+                    string name = (string)index;
                     WorksheetImpl found = sheets.Find(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
                     if (found == null) { throw new ArgumentException("No sheet named " + name); }
                     return found;

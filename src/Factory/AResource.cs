@@ -41,11 +41,6 @@ namespace Office12.Excel.Factory
             mIsRoot = value;
         }
 
-        public bool isRoot()
-        {
-            return mIsRoot;
-        }
-
         public AResource getContext()
         {
             return mContextObj;

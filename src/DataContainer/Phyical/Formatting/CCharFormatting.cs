@@ -173,14 +173,6 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         }
 
         /// <summary>
-        /// The theme index of a color/@theme read from the source, or null.
-        /// </summary>
-        public string ThemeColor
-        {
-            get { return themeColor; }
-        }
-
-        /// <summary>
         /// Sets FontColor to the colour that a theme index resolves to and remembers the index, so
         /// that an unchanged colour is written back as the theme reference.
         /// </summary>
