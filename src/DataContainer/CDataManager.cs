@@ -573,8 +573,8 @@ namespace Office12.Excel.DataContainer
             relations.Sort(CompareRelationIds);
             foreach (CRelation relation in relations)
             {
-                xml.Append("<Relationship Id=\"" + EscapeAttribute(relation.Id) + "\" Type=\"" + EscapeAttribute(relation.Type)
-                    + "\" Target=\"" + EscapeAttribute(relation.Target) + "\"");
+                xml.Append("<Relationship Id=\"" + Utility.ConvertHTMLEntityToXMLEntity(relation.Id) + "\" Type=\"" + Utility.ConvertHTMLEntityToXMLEntity(relation.Type)
+                    + "\" Target=\"" + Utility.ConvertHTMLEntityToXMLEntity(relation.Target) + "\"");
                 if ("External".Equals(relation.TargetMode))
                 {
                     xml.Append(" TargetMode=\"External\"");
@@ -888,11 +888,6 @@ namespace Office12.Excel.DataContainer
             string digitsB = b.Substring(prefixB.Length).TrimStart('0');
             result = digitsA.Length.CompareTo(digitsB.Length);
             return result != 0 ? result : string.CompareOrdinal(a, b);
-        }
-
-        private static string EscapeAttribute(string value)
-        {
-            return (value ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         #endregion

@@ -266,7 +266,7 @@ namespace Office12.Excel.PhysicalToLogical
         {
             if (shape.AltText != null && !string.IsNullOrEmpty(shape.AltText.Content))
             {
-                shapeWrapper.AltText = GetContent(shape.AltText.Content);
+                shapeWrapper.AltText = CContentWrapper.GetContent(shape.AltText.Content);
             }
             CObjectHLink hlink = shape.Hlink;
             if (hlink == null)
@@ -290,8 +290,8 @@ namespace Office12.Excel.PhysicalToLogical
                 documentCollection.AddSheetNameReferencedHyperLink(hlink, relation.Target.Substring(1));
             }
             hlinkWrapper.RId = hlink.RId;
-            hlinkWrapper.Target = GetContent(hlink.Target);
-            hlinkWrapper.ScreenTip = GetContent(Utility.ConvertXMLEntityToHTMLEntity(hlink.ScreenTip));
+            hlinkWrapper.Target = CContentWrapper.GetContent(hlink.Target);
+            hlinkWrapper.ScreenTip = CContentWrapper.GetContent(Utility.ConvertXMLEntityToHTMLEntity(hlink.ScreenTip));
             shapeWrapper.Hlink = hlinkWrapper;
             return shapeWrapper;
         }
@@ -313,12 +313,12 @@ namespace Office12.Excel.PhysicalToLogical
                     {
                         if (charRun is CParaFormatting)
                         {
-                            paraCollection.Add(GetContent("\r\n"));
+                            paraCollection.Add(CContentWrapper.GetContent("\r\n"));
                         }
                         else if (charRun.CharProperty != null && !string.IsNullOrEmpty(charRun.CharProperty.Content))
                         {
                             paraCollection.Add(GetShapeCharProperty(charRun.CharProperty.CharFormatting));
-                            paraCollection.Add(GetContent(charRun.CharProperty.Content));
+                            paraCollection.Add(CContentWrapper.GetContent(charRun.CharProperty.Content));
                         }
                     }
                     CParaPropertyWrapper paraPropertyWrapper = new CParaPropertyWrapper();
@@ -506,8 +506,8 @@ namespace Office12.Excel.PhysicalToLogical
             hlinkWrapper.CellSpan = hlink.CellSpan;
             hlinkWrapper.RId = hlink.RId;
             hlinkWrapper.Type = hlink.Type;
-            hlinkWrapper.Target = FactoryConst.INTERNAL_TYPE.Equals(hlink.Type) ? null : GetContent(hlink.Target);
-            hlinkWrapper.ScreenTip = GetContent(hlink.ScreenTip);
+            hlinkWrapper.Target = FactoryConst.INTERNAL_TYPE.Equals(hlink.Type) ? null : CContentWrapper.GetContent(hlink.Target);
+            hlinkWrapper.ScreenTip = CContentWrapper.GetContent(hlink.ScreenTip);
             return hlinkWrapper.Target == null && hlinkWrapper.ScreenTip == null ? null : hlinkWrapper;
         }
 
@@ -587,11 +587,11 @@ namespace Office12.Excel.PhysicalToLogical
                 {
                     if (i > 0)
                     {
-                        paraWrapper.Run.Add(GetContent("\r\n"));
+                        paraWrapper.Run.Add(CContentWrapper.GetContent("\r\n"));
                     }
                     if (lines[i].Length > 0)
                     {
-                        paraWrapper.Run.Add(GetContent(lines[i]));
+                        paraWrapper.Run.Add(CContentWrapper.GetContent(lines[i]));
                     }
                 }
             }
@@ -619,17 +619,6 @@ namespace Office12.Excel.PhysicalToLogical
             cellStyle.CharSet = charFormatting.CharSet;
             cellStyle.FontFamily = charFormatting.FontFamily;
             return charPropertyWrapper;
-        }
-
-        private static CContentWrapper GetContent(string content)
-        {
-            if (content == null)
-            {
-                return null;
-            }
-            CContentWrapper contentWrapper = new CContentWrapper();
-            contentWrapper.Content = content;
-            return contentWrapper;
         }
 
         private static void AddShape(AResourceWrapper parentWrapper, AResourceWrapper shapeWrapper)

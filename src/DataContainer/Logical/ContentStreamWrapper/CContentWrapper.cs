@@ -9,5 +9,19 @@ namespace Office12.Excel.DataContainer.Logical.ContentStreamWrapper
             get { return content; }
             set { content = value; }
         }
+
+        /// <summary>
+        /// A content wrapper holding the text; null for null text.
+        /// </summary>
+        public static CContentWrapper GetContent(string content)
+        {
+            if (content == null)
+            {
+                return null;
+            }
+            CContentWrapper contentWrapper = new CContentWrapper();
+            contentWrapper.Content = content;
+            return contentWrapper;
+        }
     }
 }

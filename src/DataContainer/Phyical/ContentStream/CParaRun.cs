@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Text;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical.Formatting;
 using Office12.Excel.DataContainer.Phyical.Property;
 using Office12.Excel.Factory;
@@ -35,7 +36,7 @@ namespace Office12.Excel.DataContainer.Phyical.ContentStream
                 else if (run.CharProperty != null && !string.IsNullOrEmpty(run.CharProperty.Content))
                 {
                     xml.Append("<a:r>" + (run.CharProperty.CharFormatting == null ? "" : run.CharProperty.CharFormatting.GetShapeRunPropertiesXml())
-                        + "<a:t>" + CParaFormatting.Escape(run.CharProperty.Content) + "</a:t></a:r>");
+                        + "<a:t>" + Utility.ConvertHTMLEntityToXMLEntity(run.CharProperty.Content) + "</a:t></a:r>");
                 }
             }
             return xml.Append("</a:p>").ToString();

@@ -1,4 +1,5 @@
 using System.Text;
+using Office12.Excel.Common;
 using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer.Phyical.Formatting
@@ -233,7 +234,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             }
             if (!string.IsNullOrEmpty(fontTintColor))
             {
-                attributes += " tint=\"" + Escape(fontTintColor) + "\"";
+                attributes += " tint=\"" + Utility.ConvertHTMLEntityToXMLEntity(fontTintColor) + "\"";
             }
             xml.Append("<color" + attributes + "/>");
         }
@@ -299,7 +300,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         {
             if (!string.IsNullOrEmpty(value))
             {
-                xml.Append("<" + element + " val=\"" + Escape(value) + "\"/>");
+                xml.Append("<" + element + " val=\"" + Utility.ConvertHTMLEntityToXMLEntity(value) + "\"/>");
             }
         }
 
@@ -313,11 +314,6 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
                 }
             }
             return value.Length > 0;
-        }
-
-        private static string Escape(string value)
-        {
-            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         /// <summary>
@@ -361,7 +357,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             {
                 return;
             }
-            string fill = "<a:" + (IsMadeOf(color, "0123456789ABCDEFabcdef") && color.Length == 6 ? "srgbClr" : "schemeClr") + " val=\"" + Escape(color) + "\"/>";
+            string fill = "<a:" + (IsMadeOf(color, "0123456789ABCDEFabcdef") && color.Length == 6 ? "srgbClr" : "schemeClr") + " val=\"" + Utility.ConvertHTMLEntityToXMLEntity(color) + "\"/>";
             xml.Append(element == "uFill" ? "<a:uFill><a:solidFill>" + fill + "</a:solidFill></a:uFill>" : "<a:solidFill>" + fill + "</a:solidFill>");
         }
 
@@ -369,7 +365,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         {
             if (!string.IsNullOrEmpty(typeFace))
             {
-                xml.Append("<a:" + element + " typeface=\"" + Escape(typeFace) + "\"/>");
+                xml.Append("<a:" + element + " typeface=\"" + Utility.ConvertHTMLEntityToXMLEntity(typeFace) + "\"/>");
             }
         }
 

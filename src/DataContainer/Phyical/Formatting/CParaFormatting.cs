@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.Property;
 
@@ -202,7 +203,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             }
             if (bulletTypeFace != null)
             {
-                children.Append("<a:buFont typeface=\"" + Escape(bulletTypeFace) + "\"/>");
+                children.Append("<a:buFont typeface=\"" + Utility.ConvertHTMLEntityToXMLEntity(bulletTypeFace) + "\"/>");
             }
             if (bulletFace == "NumberType")
             {
@@ -210,7 +211,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             }
             else if (bulletFace == "NormalType" && bulletChar != null)
             {
-                children.Append("<a:buChar char=\"" + Escape(bulletChar) + "\"/>");
+                children.Append("<a:buChar char=\"" + Utility.ConvertHTMLEntityToXMLEntity(bulletChar) + "\"/>");
             }
             if (attributes.Length == 0 && children.Length == 0)
             {
@@ -236,13 +237,8 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         {
             if (!string.IsNullOrEmpty(value))
             {
-                xml.Append(" " + name + "=\"" + Escape(value) + "\"");
+                xml.Append(" " + name + "=\"" + Utility.ConvertHTMLEntityToXMLEntity(value) + "\"");
             }
-        }
-
-        internal static string Escape(string value)
-        {
-            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 }
                 if (isText)
                 {
-                    runs.Add(GetContent(child.Value));
+                    runs.Add(CContentWrapper.GetContent(child.Value));
                 }
                 else if (child.NodeType != XPathNodeType.Element)
                 {
@@ -62,7 +62,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 }
                 else if (child.Name == WriterConst.BR_CHAR)
                 {
-                    runs.Add(GetContent("\r\n"));
+                    runs.Add(CContentWrapper.GetContent("\r\n"));
                 }
                 else if (child.Name == PARAGRAPH_NODE)
                 {
@@ -91,13 +91,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             }
             list.Add(item);
             return list;
-        }
-
-        protected static CContentWrapper GetContent(string content)
-        {
-            CContentWrapper contentWrapper = new CContentWrapper();
-            contentWrapper.Content = content;
-            return contentWrapper;
         }
     }
 }

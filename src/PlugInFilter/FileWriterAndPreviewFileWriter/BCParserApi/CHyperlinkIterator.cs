@@ -22,8 +22,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             XPathNodeIterator children = navObj.SelectChildren(XPathNodeType.Element);
             while (children.MoveNext())
             {
-                CContentWrapper content = new CContentWrapper();
-                content.Content = children.Current.Value;
+                CContentWrapper content = CContentWrapper.GetContent(children.Current.Value);
                 if (children.Current.Name == WriterConst.ADDRESS)
                 {
                     hlinkObj.Target = content;

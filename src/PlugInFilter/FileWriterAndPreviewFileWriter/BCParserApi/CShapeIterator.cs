@@ -79,7 +79,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             CChartSummaryWrapper chartSummary = owner is ChartWrapper ? ((ChartWrapper)owner).ChartSummary : null;
             if (child.Name == WriterConst.ALTERNATIVETEXT)
             {
-                ((AShapeWrapper)owner).AltText = GetContent(child.Value);
+                ((AShapeWrapper)owner).AltText = CContentWrapper.GetContent(child.Value);
             }
             else if (chartSummary != null && (child.Name == FactoryConst.CHART_TITLE || child.Name == FactoryConst.CHART_XAXIS
                 || child.Name == FactoryConst.CHART_YAXIS || child.Name == FactoryConst.CHART_ZAXIS))
