@@ -139,6 +139,19 @@ namespace Office12.Excel.Common
         }
 
         /// <summary>
+        /// The list with the item added; a new list when it is null.
+        /// </summary>
+        public static System.Collections.ArrayList AddToList(System.Collections.ArrayList list, object item)
+        {
+            if (list == null)
+            {
+                list = new System.Collections.ArrayList();
+            }
+            list.Add(item);
+            return list;
+        }
+
+        /// <summary>
         /// The areas of a chart formula: "('A'!$B$2,'B,C'!$B$4)" gives "('A'!$B$2" and "'B,C'!$B$4)"
         /// (a comma inside a quoted sheet name does not split).
         /// </summary>

@@ -58,7 +58,7 @@ namespace Office12.Excel.PhysicalToLogical
                     macroSheetWrapper.CellCollection = GetCellCollection(macroSheet.RowCollection, null);
                     SetHeaderFooter(macroSheetWrapper, macroSheet.HeaderFooter);
                     VisitDrawingAndOLEObjects(macroSheet, macroSheet.RefObjectCollection, macroSheetWrapper);
-                    wrapperCollection.MacroSheetCollection = AddToList(wrapperCollection.MacroSheetCollection, SetSheet(macroSheetWrapper, summary));
+                    wrapperCollection.MacroSheetCollection = Utility.AddToList(wrapperCollection.MacroSheetCollection, SetSheet(macroSheetWrapper, summary));
                 }
                 else if (document.ChartSheetCollection != null && document.ChartSheetCollection.ContainsKey(summary.FileName))
                 {
@@ -67,7 +67,7 @@ namespace Office12.Excel.PhysicalToLogical
                     chartSheetWrapper.ChartSheet = chartSheet;
                     SetHeaderFooter(chartSheetWrapper, chartSheet.HeaderFooter);
                     VisitDrawingAndOLEObjects(chartSheet, null, chartSheetWrapper);
-                    wrapperCollection.ChartSheetCollection = AddToList(wrapperCollection.ChartSheetCollection, SetSheet(chartSheetWrapper, summary));
+                    wrapperCollection.ChartSheetCollection = Utility.AddToList(wrapperCollection.ChartSheetCollection, SetSheet(chartSheetWrapper, summary));
                 }
                 else if (document.WorkSheetCollection != null && document.WorkSheetCollection.ContainsKey(summary.FileName))
                 {
@@ -83,12 +83,12 @@ namespace Office12.Excel.PhysicalToLogical
                     {
                         if (hlink.CellSpan != null && hlink.CellSpan.Contains(FactoryConst.HLINK_SPAN_DIVIDER) && GetHlink(hlink) != null)
                         {
-                            workSheetWrapper.SheetHlink = AddToList(workSheetWrapper.SheetHlink, GetHlink(hlink));
+                            workSheetWrapper.SheetHlink = Utility.AddToList(workSheetWrapper.SheetHlink, GetHlink(hlink));
                         }
                     }
                     SetHeaderFooter(workSheetWrapper, workSheet.HeaderFooter);
                     VisitDrawingAndOLEObjects(workSheet, workSheet.RefObjectCollection, workSheetWrapper);
-                    wrapperCollection.WorkSheetCollection = AddToList(wrapperCollection.WorkSheetCollection, SetSheet(workSheetWrapper, summary));
+                    wrapperCollection.WorkSheetCollection = Utility.AddToList(wrapperCollection.WorkSheetCollection, SetSheet(workSheetWrapper, summary));
                 }
             }
             return wrapperCollection;
@@ -170,7 +170,7 @@ namespace Office12.Excel.PhysicalToLogical
             COLEObjectSummaryWrapper oleObjectWrapper = new COLEObjectSummaryWrapper();
             oleObjectWrapper.OLE = oleObject;
             CWorkSheetWrapper sheetWrapper = (CWorkSheetWrapper)parentWrapper;
-            sheetWrapper.OleSummaryWrapperCollection = AddToList(sheetWrapper.OleSummaryWrapperCollection, SetShape(oleObjectWrapper, oleObject));
+            sheetWrapper.OleSummaryWrapperCollection = Utility.AddToList(sheetWrapper.OleSummaryWrapperCollection, SetShape(oleObjectWrapper, oleObject));
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace Office12.Excel.PhysicalToLogical
                 CChartLabelWrapper labelWrapper = new CChartLabelWrapper();
                 labelWrapper.RefPhysicalObject = label;
                 labelWrapper.Run = GetParaCollection(new ArrayList { label.RunCollection ?? new CContainerStream() });
-                labelWrappers = AddToList(labelWrappers, labelWrapper);
+                labelWrappers = Utility.AddToList(labelWrappers, labelWrapper);
             }
             return labelWrappers;
         }
@@ -445,7 +445,7 @@ namespace Office12.Excel.PhysicalToLogical
                         cellWrapper.SheetHlink = hlink.CellSpan == cell.CellId ? GetHlink(hlink) : cellWrapper.SheetHlink;
                     }
                     cellWrapper.CommentWrapper = GetComment(comments, cell.CellId);
-                    cellCollection = AddToList(cellCollection, cellWrapper);
+                    cellCollection = Utility.AddToList(cellCollection, cellWrapper);
                 }
             }
             foreach (CCommentCollection comment in (comments == null ? null : comments.CommentCollection) ?? new ArrayList())
@@ -456,7 +456,7 @@ namespace Office12.Excel.PhysicalToLogical
                     cellWrapper.IsEmpty = true;
                     cellWrapper.LocationId = comment.CellId;
                     cellWrapper.CommentWrapper = GetComment(comments, comment.CellId);
-                    cellCollection = AddToList(cellCollection, cellWrapper);
+                    cellCollection = Utility.AddToList(cellCollection, cellWrapper);
                 }
             }
             return cellCollection;
@@ -538,11 +538,11 @@ namespace Office12.Excel.PhysicalToLogical
                 }
                 if (headerFooter.Type.EndsWith(FactoryConst.HEADER_TYPE))
                 {
-                    sheetWrapper.HeaderCollection = AddToList(sheetWrapper.HeaderCollection, headerFooterWrapper);
+                    sheetWrapper.HeaderCollection = Utility.AddToList(sheetWrapper.HeaderCollection, headerFooterWrapper);
                 }
                 else
                 {
-                    sheetWrapper.FooterCollection = AddToList(sheetWrapper.FooterCollection, headerFooterWrapper);
+                    sheetWrapper.FooterCollection = Utility.AddToList(sheetWrapper.FooterCollection, headerFooterWrapper);
                 }
             }
         }
@@ -626,11 +626,11 @@ namespace Office12.Excel.PhysicalToLogical
             CMacroSheetWrapper macroSheetWrapper = parentWrapper as CMacroSheetWrapper;
             if (macroSheetWrapper != null)
             {
-                macroSheetWrapper.ShapeCollection = AddToList(macroSheetWrapper.ShapeCollection, shapeWrapper);
+                macroSheetWrapper.ShapeCollection = Utility.AddToList(macroSheetWrapper.ShapeCollection, shapeWrapper);
             }
             else if (parentWrapper is CChartSheetWrapper)
             {
-                ((CChartSheetWrapper)parentWrapper).ShapeCollection = AddToList(((CChartSheetWrapper)parentWrapper).ShapeCollection, shapeWrapper);
+                ((CChartSheetWrapper)parentWrapper).ShapeCollection = Utility.AddToList(((CChartSheetWrapper)parentWrapper).ShapeCollection, shapeWrapper);
             }
             else if (parentWrapper is ChartWrapper)
             {
@@ -638,22 +638,12 @@ namespace Office12.Excel.PhysicalToLogical
             }
             else if (parentWrapper is CWorkSheetWrapper)
             {
-                ((CWorkSheetWrapper)parentWrapper).CellShapeCollection = AddToList(((CWorkSheetWrapper)parentWrapper).CellShapeCollection, shapeWrapper);
+                ((CWorkSheetWrapper)parentWrapper).CellShapeCollection = Utility.AddToList(((CWorkSheetWrapper)parentWrapper).CellShapeCollection, shapeWrapper);
             }
             else if (parentWrapper is CShapeGroupWrapper)
             {
-                ((CShapeGroupWrapper)parentWrapper).ShapeCollection = AddToList(((CShapeGroupWrapper)parentWrapper).ShapeCollection, shapeWrapper);
+                ((CShapeGroupWrapper)parentWrapper).ShapeCollection = Utility.AddToList(((CShapeGroupWrapper)parentWrapper).ShapeCollection, shapeWrapper);
             }
-        }
-
-        private static ArrayList AddToList(ArrayList list, object item)
-        {
-            if (list == null)
-            {
-                list = new ArrayList();
-            }
-            list.Add(item);
-            return list;
         }
     }
 }

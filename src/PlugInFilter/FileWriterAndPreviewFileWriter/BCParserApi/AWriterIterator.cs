@@ -82,15 +82,5 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         {
             CWriterFactory.GetIterator(child.Name).BuildObj(owner, child, factory);
         }
-
-        protected static ArrayList Add(ArrayList list, AResourceWrapper item)
-        {
-            if (list == null)
-            {
-                list = new ArrayList();
-            }
-            list.Add(item);
-            return list;
-        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Xml.XPath;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Logical.ComponentsWrapper;
 using Office12.Excel.DataContainer.Logical.ContentStreamWrapper;
 using Office12.Excel.DataContainer.Logical.Sheet;
@@ -24,12 +25,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             if (parentObj is CMacroSheetWrapper)
             {
                 CMacroSheetWrapper macroSheetObj = (CMacroSheetWrapper)parentObj;
-                macroSheetObj.CellCollection = Add(macroSheetObj.CellCollection, cellObj);
+                macroSheetObj.CellCollection = Utility.AddToList(macroSheetObj.CellCollection, cellObj);
             }
             else if (parentObj is CWorkSheetWrapper)
             {
                 CWorkSheetWrapper workSheetObj = (CWorkSheetWrapper)parentObj;
-                workSheetObj.CellShapeCollection = Add(workSheetObj.CellShapeCollection, cellObj);
+                workSheetObj.CellShapeCollection = Utility.AddToList(workSheetObj.CellShapeCollection, cellObj);
             }
             else
             {

@@ -91,16 +91,16 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
                 switch (child.Name)
                 {
                     case FactoryConst.CHART_TITLE:
-                        chartSummary.TitleRunCollection = Add(chartSummary.TitleRunCollection, label);
+                        chartSummary.TitleRunCollection = Utility.AddToList(chartSummary.TitleRunCollection, label);
                         break;
                     case FactoryConst.CHART_XAXIS:
-                        chartSummary.XAxisRunCollection = Add(chartSummary.XAxisRunCollection, label);
+                        chartSummary.XAxisRunCollection = Utility.AddToList(chartSummary.XAxisRunCollection, label);
                         break;
                     case FactoryConst.CHART_YAXIS:
-                        chartSummary.YAxisRunCollection = Add(chartSummary.YAxisRunCollection, label);
+                        chartSummary.YAxisRunCollection = Utility.AddToList(chartSummary.YAxisRunCollection, label);
                         break;
                     default:
-                        chartSummary.ZAxisRunCollection = Add(chartSummary.ZAxisRunCollection, label);
+                        chartSummary.ZAxisRunCollection = Utility.AddToList(chartSummary.ZAxisRunCollection, label);
                         break;
                 }
             }
@@ -114,27 +114,27 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
         {
             if (shapeObj is COLEObjectSummaryWrapper && parentObj is CWorkSheetWrapper)
             {
-                ((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection = Add(((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection, shapeObj);
+                ((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection = Utility.AddToList(((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection, shapeObj);
             }
             else if (parentObj is CMacroSheetWrapper)
             {
-                ((CMacroSheetWrapper)parentObj).ShapeCollection = Add(((CMacroSheetWrapper)parentObj).ShapeCollection, shapeObj);
+                ((CMacroSheetWrapper)parentObj).ShapeCollection = Utility.AddToList(((CMacroSheetWrapper)parentObj).ShapeCollection, shapeObj);
             }
             else if (parentObj is CChartSheetWrapper)
             {
-                ((CChartSheetWrapper)parentObj).ShapeCollection = Add(((CChartSheetWrapper)parentObj).ShapeCollection, shapeObj);
+                ((CChartSheetWrapper)parentObj).ShapeCollection = Utility.AddToList(((CChartSheetWrapper)parentObj).ShapeCollection, shapeObj);
             }
             else if (parentObj is ChartWrapper)
             {
-                ((ChartWrapper)parentObj).ShapeCollection = Add(((ChartWrapper)parentObj).ShapeCollection, shapeObj);
+                ((ChartWrapper)parentObj).ShapeCollection = Utility.AddToList(((ChartWrapper)parentObj).ShapeCollection, shapeObj);
             }
             else if (parentObj is CWorkSheetWrapper)
             {
-                ((CWorkSheetWrapper)parentObj).CellShapeCollection = Add(((CWorkSheetWrapper)parentObj).CellShapeCollection, shapeObj);
+                ((CWorkSheetWrapper)parentObj).CellShapeCollection = Utility.AddToList(((CWorkSheetWrapper)parentObj).CellShapeCollection, shapeObj);
             }
             else if (parentObj is CShapeGroupWrapper)
             {
-                ((CShapeGroupWrapper)parentObj).ShapeCollection = Add(((CShapeGroupWrapper)parentObj).ShapeCollection, shapeObj);
+                ((CShapeGroupWrapper)parentObj).ShapeCollection = Utility.AddToList(((CShapeGroupWrapper)parentObj).ShapeCollection, shapeObj);
             }
             else if (parentObj is CSmartArtWrapper)
             {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Xml.XPath;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Logical;
 using Office12.Excel.DataContainer.Logical.Sheet;
 using Office12.Excel.Factory;
@@ -23,11 +24,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             IterateComponentList(worksheetObj, navObj, factory);
             if (isChartSheet)
             {
-                docObj.ChartSheetCollection = Add(docObj.ChartSheetCollection, worksheetObj);
+                docObj.ChartSheetCollection = Utility.AddToList(docObj.ChartSheetCollection, worksheetObj);
             }
             else
             {
-                docObj.WorkSheetCollection = Add(docObj.WorkSheetCollection, worksheetObj);
+                docObj.WorkSheetCollection = Utility.AddToList(docObj.WorkSheetCollection, worksheetObj);
             }
         }
     }
