@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.IO.Compression;
-using System.Text;
-using ExampleHost;
 using Xunit;
 
 namespace ExcelFilter.Tests
@@ -21,25 +17,17 @@ namespace ExcelFilter.Tests
     public class ChartJobTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxchart" + Guid.NewGuid().ToString("N"));
-        private string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Charts.xlsx");
-        private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
-
-        public ChartJobTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
+        private readonly WorksheetJobTests job = new WorksheetJobTests();
+        private string source = WorksheetJobTests.Source("Charts.xlsx");
 
         public void Dispose()
         {
-            Directory.Delete(folder, true);
+            job.Dispose();
         }
 
         private string Extract()
         {
-            string stream = Path.Combine(folder, "stream.txt");
-            Program.Extract(source, stream, settings, 1036);
-            return File.ReadAllText(stream, Encoding.UTF8);
+            return job.Extract(source, WorksheetJobTests.Defaults);
         }
 
         /// <summary>
@@ -48,22 +36,8 @@ namespace ExcelFilter.Tests
         /// </summary>
         private string[] Merge(string stream)
         {
-            string streamFile = Path.Combine(folder, "translated.txt");
-            string target = Path.Combine(folder, "target.xlsx");
-            File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
-            Program.Merge(source, streamFile, target, settings, 1036);
-            string[] parts = { "xl/charts/chart1.xml", "xl/charts/chart2.xml", "xl/drawings/drawing3.xml", "xl/workbook.xml", "xl/drawings/_rels/drawing1.xml.rels" };
-            using (ZipArchive zip = ZipFile.OpenRead(target))
-            {
-                for (int i = 0; i < parts.Length; i++)
-                {
-                    using (StreamReader reader = new StreamReader(zip.GetEntry(parts[i]).Open()))
-                    {
-                        parts[i] = reader.ReadToEnd();
-                    }
-                }
-            }
-            return parts;
+            return job.Merge(source, stream, WorksheetJobTests.Defaults, "xl/charts/chart1.xml", "xl/charts/chart2.xml",
+                "xl/drawings/drawing3.xml", "xl/workbook.xml", "xl/drawings/_rels/drawing1.xml.rels");
         }
 
         private static string Translate(string stream)
@@ -114,7 +88,7 @@ namespace ExcelFilter.Tests
         [Fact]
         public void SpaceOnlyRunsStayAndARenameReachesEveryAreaOfAFormulaAndNamesWithEntities()
         {
-            source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ChartAreas.xlsx");
+            source = WorksheetJobTests.Source("ChartAreas.xlsx");
             string stream = Extract();
             Assert.Contains("<cf Lang=\"en-US\">\nTEXT\t \n", stream);
             string[] parts = Merge(stream.Replace("TEXT\tR&D\n", "TEXT\tR&D <2>\n"));

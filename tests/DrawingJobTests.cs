@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Text;
-using ExampleHost;
 using Xunit;
 
 namespace ExcelFilter.Tests
@@ -20,25 +18,17 @@ namespace ExcelFilter.Tests
     public class DrawingJobTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxdrw" + Guid.NewGuid().ToString("N"));
-        private string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Drawings.xlsx");
-        private readonly string settings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
-
-        public DrawingJobTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
+        private readonly WorksheetJobTests job = new WorksheetJobTests();
+        private string source = WorksheetJobTests.Source("Drawings.xlsx");
 
         public void Dispose()
         {
-            Directory.Delete(folder, true);
+            job.Dispose();
         }
 
         private string Extract()
         {
-            string stream = Path.Combine(folder, "stream.txt");
-            Program.Extract(source, stream, settings, 1036);
-            return File.ReadAllText(stream, Encoding.UTF8);
+            return job.Extract(source, WorksheetJobTests.Defaults);
         }
 
         /// <summary>
@@ -46,22 +36,8 @@ namespace ExcelFilter.Tests
         /// </summary>
         private string[] Merge(string stream)
         {
-            string streamFile = Path.Combine(folder, "translated.txt");
-            string target = Path.Combine(folder, "target.xlsx");
-            File.WriteAllText(streamFile, stream, new UTF8Encoding(false));
-            Program.Merge(source, streamFile, target, settings, 1036);
-            string[] parts = { "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels", "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml", "xl/drawings/vmlDrawing1.vml" };
-            using (ZipArchive zip = ZipFile.OpenRead(target))
-            {
-                for (int i = 0; i < parts.Length; i++)
-                {
-                    using (StreamReader reader = new StreamReader(zip.GetEntry(parts[i]).Open()))
-                    {
-                        parts[i] = reader.ReadToEnd();
-                    }
-                }
-            }
-            return parts;
+            return job.Merge(source, stream, WorksheetJobTests.Defaults, "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels",
+                "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml", "xl/drawings/vmlDrawing1.vml");
         }
 
         [Fact]
@@ -121,7 +97,7 @@ namespace ExcelFilter.Tests
         /// </summary>
         private void ChangeSource(string name, params string[] replacements)
         {
-            string changed = Path.Combine(folder, "changed.xlsx");
+            string changed = Path.Combine(job.folder, "changed.xlsx");
             File.Copy(source, changed);
             using (ZipArchive zip = ZipFile.Open(changed, ZipArchiveMode.Update))
             {

@@ -24,8 +24,8 @@ namespace ExcelFilter.Tests
     public class PreviewAndRefusalTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxpreviewtest" + Guid.NewGuid().ToString("N"));
-        private static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
-        private static readonly string Source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "TwoSheets.xlsx");
+        private static readonly string Defaults = WorksheetJobTests.Defaults;
+        private static readonly string Source = WorksheetJobTests.Source("TwoSheets.xlsx");
 
         public PreviewAndRefusalTests()
         {
@@ -50,7 +50,7 @@ namespace ExcelFilter.Tests
         [InlineData("Charts.xlsx")]
         public void PreviewShowsTheCursorSheetOfTheTemporaryTargetAndTidyUpDeletesIt(string name)
         {
-            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
+            string source = WorksheetJobTests.Source(name);
             string stream = Path.Combine(folder, "stream.txt");
             Program.Extract(source, stream, Defaults, 1036);
             File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tRemarques\n"), new UTF8Encoding(false));

@@ -15,7 +15,7 @@ namespace ExcelFilter.Tests
     [Collection("Jobs")]
     public class WorksheetJobTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxjob" + Guid.NewGuid().ToString("N"));
+        internal readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxjob" + Guid.NewGuid().ToString("N"));
         internal static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
         public WorksheetJobTests()
