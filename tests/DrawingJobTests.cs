@@ -130,8 +130,8 @@ namespace ExcelFilter.Tests
         public void RunTypefacesStayAndAPresetColourIsNotWrittenAsASchemeColour()
         {
             ChangeSource("xl/drawings/drawing1.xml", "<a:rPr lang=\"en-US\" sz=\"1100\"/><a:t>Member two", "<a:rPr lang=\"en-US\" sz=\"1100\"><a:solidFill>"
-                + "<a:prstClr val=\"black\"/></a:solidFill><a:ea typeface=\"MS Mincho\"/><a:cs typeface=\"Tahoma\"/></a:rPr><a:t>Member two");
-            Assert.Contains("<a:rPr lang=\"en-US\"><a:ea typeface=\"MS Mincho\"/><a:cs typeface=\"Tahoma\"/></a:rPr><a:t>Member two", Merge(Extract())[0]);
+                + "<a:prstClr val=\"black\"/></a:solidFill><a:ea typeface=\"Serif EA\"/><a:cs typeface=\"Sans CS\"/></a:rPr><a:t>Member two");
+            Assert.Contains("<a:rPr lang=\"en-US\"><a:ea typeface=\"Serif EA\"/><a:cs typeface=\"Sans CS\"/></a:rPr><a:t>Member two", Merge(Extract())[0]);
         }
     }
 }
