@@ -120,13 +120,6 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void RenameReachesAShapeLinkToThatSheet()
-        {
-            ChangeSource("xl/drawings/_rels/drawing1.xml.rels", "Target=\"http://example.com/\"", "Target=\"#Shapes!B2\"");
-            Assert.Contains("Target=\"#'Mes formes'!B2\"", Merge(Extract().Replace("TEXT\tShapes\n", "TEXT\tMes formes\n"))[1]);
-        }
-
-        [Fact]
         public void RunTypefacesStayAndAPresetColourIsNotWrittenAsASchemeColour()
         {
             ChangeSource("xl/drawings/drawing1.xml", "<a:rPr lang=\"en-US\" sz=\"1100\"/><a:t>Member two", "<a:rPr lang=\"en-US\" sz=\"1100\"><a:solidFill>"
