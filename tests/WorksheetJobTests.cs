@@ -167,6 +167,19 @@ namespace ExcelFilter.Tests
             Assert.Contains("<t>Texte caché</t>", Merge(source, stream, settings, "xl/sharedStrings.xml")[0]);
         }
 
+        [Theory]
+        [InlineData("On", "Arial")]
+        [InlineData("Off", "Calibri")]
+        public void FontMappingRulesForTheTargetLanguageApplyOnlyWhenFontMappingIsOn(string mapping, string font)
+        {
+            string source = Source("TwoSheets.xlsx");
+            string settings = Defaults.Replace("<FontMapping>Off", "<FontMapping>" + mapping).Replace("<FontMappingRules>",
+                "<FontMappingRules><FontMapping lcid=\"1036\"><Font>Calibri</Font><ApplyFont>Arial</ApplyFont></FontMapping>");
+            string[] parts = Merge(source, Extract(source, settings), settings, "xl/styles.xml", "xl/sharedStrings.xml");
+            Assert.Contains("<name val=\"" + font + "\"", parts[0]);
+            Assert.Contains("<rFont val=\"" + font + "\"", parts[1]);
+        }
+
         [Fact]
         public void SoftReturnGivesTheCellAWrapTextStyle()
         {

@@ -335,7 +335,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
         private Hashtable GetFontMappingRule(CDocumentCollectionWrapper srcCollectionWrapper)
         {
-            if (srcCollectionWrapper.SettingWrapperObj == null) return null;
+            if (srcCollectionWrapper.SettingWrapperObj == null || srcCollectionWrapper.SettingWrapperObj.FontMapping == "Off") return null;
 
             return srcCollectionWrapper.SettingWrapperObj.FontMappingRules;
         }
