@@ -62,11 +62,14 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void HeaderOver255CharactersIsRefused()
+        public void HeaderOver255CharactersIsRefusedOrCutWithMakeShorter()
         {
             string stream = job.Extract(source, WorksheetJobTests.Defaults).Replace("TEXT\t Report ", "TEXT\t" + new string('x', 240));
             Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream));
             Assert.Contains("cannot be longer than 255 characters", exception.Message);
+            string shorter = WorksheetJobTests.Defaults.Replace(">BreakConversion<", ">MakeShorter<");
+            string sheet = job.Merge(source, stream, shorter, "xl/worksheets/sheet1.xml")[0];
+            Assert.Matches("<oddHeader>[^<]{255}</oddHeader>", sheet.Replace("&amp;", "&").Replace("&quot;", "\""));
         }
 
         [Fact]

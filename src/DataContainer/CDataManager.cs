@@ -994,7 +994,7 @@ namespace Office12.Excel.DataContainer
 
         /// <summary>
         /// The current sheet's header or footer string of that type rebuilt from its runs, or the
-        /// original; longer than FactoryConst.HEADER_FOOTER_LENGTH it is refused.
+        /// original; longer than FactoryConst.HEADER_FOOTER_LENGTH it is cut with MakeShorter, else refused.
         /// </summary>
         public string headerFooterText(string type, string original)
         {
@@ -1012,6 +1012,10 @@ namespace Office12.Excel.DataContainer
             string text = headerFooter.GetHeaderFooterString(font == null || font.FontSize == null ? "11" : font.FontSize);
             if (text.Length > FactoryConst.HEADER_FOOTER_LENGTH)
             {
+                if (Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.WriterImpl.textExceedingExcelLimitSetting == FactoryConst.SETTING_MAKE_SHORTTER)
+                {
+                    return text.Substring(0, FactoryConst.HEADER_FOOTER_LENGTH);
+                }
                 throw new Exception(FactoryConst.HEADER_FOOTER_LENGTH_EXCEPTION);
             }
             return text;
