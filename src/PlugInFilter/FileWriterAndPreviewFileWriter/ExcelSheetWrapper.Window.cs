@@ -7,6 +7,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// <summary>
         /// Opens the file in Excel and shows the named sheet; the kind (worksheet, chartsheet or
         /// macrosheet) needs no other handling, since every kind is in the workbook's sheet list.
+        /// The name comes in XML-escaped form, as the wrappers keep it.
         /// </summary>
         private void ActivateWindow(string filePath, string sheetName, string sheetType)
         {
@@ -14,7 +15,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             m_excelWorkbook.Activate();
             if (!string.IsNullOrEmpty(sheetName))
             {
-                m_excelWorkbook.Sheets[sheetName].Activate();
+                m_excelWorkbook.Sheets[Office12.Excel.Common.Utility.ConvertXMLEntityToHTMLEntity(sheetName)].Activate();
             }
         }
     }
