@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Text;
 using Drarovex.Interop.Excel;
 using ExampleHost;
+using Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter;
 using Xunit;
 
 namespace ExcelFilter.Tests
@@ -60,6 +61,18 @@ namespace ExcelFilter.Tests
             string shown = Assert.Single(ApplicationClass.Shown);
             Assert.Matches(@"^Excel: showing sheet R&D <notes> of .*xlsxpreview.~\w+\.drarovex\.preview\.xlsx$", shown);
             Assert.False(File.Exists(shown.Substring(shown.IndexOf(" of ") + 4)));
+        }
+
+        [Fact]
+        public void PreviewInAFolderWithATildeDeletesTheOldPreviewsThere()
+        {
+            string previews = Path.Combine(folder, "a~1");
+            Directory.CreateDirectory(previews);
+            File.WriteAllText(Path.Combine(previews, "~old.drarovex.preview.xlsx"), "");
+            WriterImpl writer = new WriterImpl(Path.Combine(previews, "~new.drarovex.preview.xlsx"), Defaults, 1033, 0, "", null, true);
+            StreamFile.Replay(Stream(), Source, writer, 1);
+            writer.TidyUp();
+            Assert.Empty(Directory.GetFiles(previews));
         }
 
         [Theory]

@@ -46,17 +46,14 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         public static string textExceedingExcelLimitSetting = "";
 
         /// <summary>
-        /// Everything before the first '~' in the target path becomes the preview temp prefix, e.g.
-        /// "C:\t\a~1.xlsx" gives "C:\t\a". The logging settings are static, so the last writer
+        /// Everything before the last '~' in the target path becomes the preview temp prefix, e.g.
+        /// "C:\t~1\a~1.xlsx" gives "C:\t~1\a". The logging settings are static, so the last writer
         /// built sets them for all.
         /// </summary>
         public WriterImpl(string filePath, string SettingsString, int Lcid, short Codepage, string ScanInfo, IInput Input,bool bIsPreview)
         {
             mTgtFileName = filePath;
-            string[] temppath;
-
-            temppath = mTgtFileName.Split('~');
-            temp_path= temppath[0];
+            temp_path= mTgtFileName.Contains("~") ? mTgtFileName.Remove(mTgtFileName.LastIndexOf('~')) : mTgtFileName;
 
 
             CParser.GetSettings(SettingsString);
