@@ -62,7 +62,7 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
-        public void HeaderOver255CharactersIsRefusedOrCutWithMakeShorter()
+        public void HeaderOver255CharactersIsRefusedOrCutWithMakeShorterOrLeftWithSkip()
         {
             string stream = job.Extract(source, WorksheetJobTests.Defaults).Replace("TEXT\t Report ", "TEXT\t" + new string('x', 240));
             Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream));
@@ -70,6 +70,8 @@ namespace ExcelFilter.Tests
             string shorter = WorksheetJobTests.Defaults.Replace(">BreakConversion<", ">MakeShorter<");
             string sheet = job.Merge(source, stream, shorter, "xl/worksheets/sheet1.xml")[0];
             Assert.Matches("<oddHeader>[^<]{255}</oddHeader>", sheet.Replace("&amp;", "&").Replace("&quot;", "\""));
+            string skip = WorksheetJobTests.Defaults.Replace(">BreakConversion<", ">Skip<");
+            Assert.Contains("<oddHeader>&amp;C&amp;\"Arial,Bold\"&amp;14 Report &amp;P of &amp;N</oddHeader>", job.Merge(source, stream, skip, "xl/worksheets/sheet1.xml")[0]);
         }
 
         [Fact]

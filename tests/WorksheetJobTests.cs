@@ -142,6 +142,7 @@ namespace ExcelFilter.Tests
         [InlineData("'Ventes", "BreakConversion", "invalid character Quot")]
         [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "BreakConversion", "longer than the allowed 31 characters")]
         [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "MakeShorter", null)]
+        [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "Skip", null)]
         public void SheetNamesAreCheckedAndCut(string name, string limitSetting, string error)
         {
             string source = Source("TwoSheets.xlsx");
@@ -154,7 +155,7 @@ namespace ExcelFilter.Tests
             }
             else
             {
-                Assert.Contains("<sheet name=\"" + name.Substring(0, 31) + "\"", Merge(source, stream, settings, "xl/workbook.xml")[0]);
+                Assert.Contains("<sheet name=\"" + (limitSetting == "Skip" ? "Sales" : name.Substring(0, 31)) + "\"", Merge(source, stream, settings, "xl/workbook.xml")[0]);
             }
         }
 

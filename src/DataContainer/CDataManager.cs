@@ -994,7 +994,8 @@ namespace Office12.Excel.DataContainer
 
         /// <summary>
         /// The current sheet's header or footer string of that type rebuilt from its runs, or the
-        /// original; longer than FactoryConst.HEADER_FOOTER_LENGTH it is cut with MakeShorter, else refused.
+        /// original; longer than FactoryConst.HEADER_FOOTER_LENGTH it is cut with MakeShorter, the
+        /// original with Skip, else refused.
         /// </summary>
         public string headerFooterText(string type, string original)
         {
@@ -1012,9 +1013,14 @@ namespace Office12.Excel.DataContainer
             string text = headerFooter.GetHeaderFooterString(font == null || font.FontSize == null ? "11" : font.FontSize);
             if (text.Length > FactoryConst.HEADER_FOOTER_LENGTH)
             {
-                if (Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.WriterImpl.textExceedingExcelLimitSetting == FactoryConst.SETTING_MAKE_SHORTTER)
+                string limit = Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.WriterImpl.textExceedingExcelLimitSetting;
+                if (limit == FactoryConst.SETTING_MAKE_SHORTTER)
                 {
                     return text.Substring(0, FactoryConst.HEADER_FOOTER_LENGTH);
+                }
+                if (limit == FactoryConst.SETTING_SKIP)
+                {
+                    return original;
                 }
                 throw new Exception(FactoryConst.HEADER_FOOTER_LENGTH_EXCEPTION);
             }

@@ -2688,8 +2688,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         }
         /// <summary>
         /// Names over 31 characters either throw or are cut to their first 31 characters. With
-        /// "MakeShorter", a 40-character name keeps characters 0 to 30. Any other setting value
-        /// leaves the long name as it is.
+        /// "MakeShorter", a 40-character name keeps characters 0 to 30. With "Skip" the source name
+        /// is kept. Any other setting value leaves the long name as it is.
         /// </summary>
         private String CheckForSheetNameLengthExceeded(String newSheetName, String srcsheetName)
         {
@@ -2702,6 +2702,10 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 else if (settingWrapper.TextExceedingExcelLimit.Equals("MakeShorter"))
                 {
                     newSheetName = newSheetName.Substring(0, 31); ;
+                }
+                else if (settingWrapper.TextExceedingExcelLimit.Equals(FactoryConst.SETTING_SKIP))
+                {
+                    newSheetName = Utility.ConvertXMLEntityToHTMLEntity(srcsheetName);
                 }
             }
             return newSheetName;
