@@ -55,11 +55,11 @@ namespace ExcelFilter.Tests
             string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
             string stream = Path.Combine(folder, "stream.txt");
             Program.Extract(source, stream, Defaults, 1036);
-            File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tR&D <notes>\n"), new UTF8Encoding(false));
+            File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tR&D <notes> and more than 31 characters\n"), new UTF8Encoding(false));
             ApplicationClass.Shown.Clear();
-            Program.Preview(source, stream, Defaults, 1033, false, false, 2);
+            Program.Preview(source, stream, Defaults.Replace(">BreakConversion<", ">MakeShorter<"), 1033, false, false, 2);
             string shown = Assert.Single(ApplicationClass.Shown);
-            Assert.Matches(@"^Excel: showing sheet R&D <notes> of .*xlsxpreview.~\w+\.drarovex\.preview\.xlsx$", shown);
+            Assert.Matches(@"^Excel: showing sheet R&D <notes> and more than 31 ch of .*xlsxpreview.~\w+\.drarovex\.preview\.xlsx$", shown);
             Assert.False(File.Exists(shown.Substring(shown.IndexOf(" of ") + 4)));
         }
 

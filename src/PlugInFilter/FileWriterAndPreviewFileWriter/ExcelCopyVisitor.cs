@@ -219,6 +219,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                             throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
                         }
 
+                        // The call is made on the source object, so the visit methods receive the
+                        // source first and the translated target second. It comes first, so a
+                        // previewed sheet's name is the one the visit checked and cut.
+                        srcWrapObj.Accept(this, tgtWrapObj);
+
                         if (tgtWrapObj.GetType().Name.Equals("CWorkSheetWrapper") || tgtWrapObj.GetType().Name.Equals("CChartSheetWrapper") || tgtWrapObj.GetType().Name.Equals("CMacroSheetWrapper"))
                         {
 
@@ -243,9 +248,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                                 }
                             }
                         }
-                        // The call is made on the source object, so the visit methods receive the
-                        // source first and the translated target second.
-                        srcWrapObj.Accept(this, tgtWrapObj);
 
                     }
                     else
