@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using Drarovex.Interop.Excel;
 using ExampleHost;
+using Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter;
 using Xunit;
 
 namespace ExcelFilter.Tests
@@ -53,28 +55,50 @@ namespace ExcelFilter.Tests
             string source = WorksheetJobTests.Source(name);
             string stream = Path.Combine(folder, "stream.txt");
             Program.Extract(source, stream, Defaults, 1036);
-            File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tRemarques\n"), new UTF8Encoding(false));
+            File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tR&D <notes> and more than 31 characters\n"), new UTF8Encoding(false));
             ApplicationClass.Shown.Clear();
-            Program.Preview(source, stream, Defaults, 1033, false, false, 2);
+            Program.Preview(source, stream, Defaults.Replace(">BreakConversion<", ">MakeShorter<"), 1033, false, false, 2);
             string shown = Assert.Single(ApplicationClass.Shown);
-            Assert.Matches(@"^Excel: showing sheet Remarques of .*xlsxpreview.~\w+\.drarovex\.preview\.xlsx$", shown);
+            Assert.Matches(@"^Excel: showing sheet R&D <notes> and more than 31 ch of .*xlsxpreview.~\w+\.drarovex\.preview\.xlsx$", shown);
             Assert.False(File.Exists(shown.Substring(shown.IndexOf(" of ") + 4)));
         }
 
+        [Fact]
+        public void PreviewInAFolderWithATildeDeletesTheOldPreviewsThere()
+        {
+            string previews = Path.Combine(folder, "a~1");
+            Directory.CreateDirectory(previews);
+            File.WriteAllText(Path.Combine(previews, "~old.drarovex.preview.xlsx"), "");
+            WriterImpl writer = new WriterImpl(Path.Combine(previews, "~new.drarovex.preview.xlsx"), Defaults, 1033, 0, "", null, true);
+            StreamFile.Replay(Stream(), Source, writer, 1);
+            writer.TidyUp();
+            Assert.Empty(Directory.GetFiles(previews));
+        }
+
         [Theory]
-        [InlineData("extract", true, "This file could not be opened because it is password protected.")]
-        [InlineData("merge", true, "This file could not be opened because it is password protected.")]
-        [InlineData("extract", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        [InlineData("merge", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        public void EncryptedAndTextFilesAreRefusedWithTheVerifiersMessage(string command, bool encrypted, string message)
+        [InlineData("extract", "ole", "This file could not be opened because it is password protected.")]
+        [InlineData("merge", "ole", "This file could not be opened because it is password protected.")]
+        [InlineData("extract", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("merge", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("extract", "zip", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("merge", "zip", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        public void EncryptedTextAndNonWorkbookFilesAreRefusedWithTheVerifiersMessage(string command, string kind, string message)
         {
             string stream = Stream();
             string bad = Path.Combine(folder, "bad.xlsx");
-            if (encrypted)
+            if (kind == "ole")
             {
                 byte[] oleHeader = new byte[512];
                 new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 }.CopyTo(oleHeader, 0);
                 File.WriteAllBytes(bad, oleHeader);
+            }
+            else if (kind == "zip")
+            {
+                using (ZipArchive zip = ZipFile.Open(bad, ZipArchiveMode.Create))
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("[Content_Types].xml").Open()))
+                {
+                    writer.Write("<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"/>");
+                }
             }
             else
             {

@@ -142,6 +142,7 @@ namespace ExcelFilter.Tests
         [InlineData("'Ventes", "BreakConversion", "invalid character Quot")]
         [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "BreakConversion", "longer than the allowed 31 characters")]
         [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "MakeShorter", null)]
+        [InlineData("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789", "Skip", null)]
         public void SheetNamesAreCheckedAndCut(string name, string limitSetting, string error)
         {
             string source = Source("TwoSheets.xlsx");
@@ -154,7 +155,7 @@ namespace ExcelFilter.Tests
             }
             else
             {
-                Assert.Contains("<sheet name=\"" + name.Substring(0, 31) + "\"", Merge(source, stream, settings, "xl/workbook.xml")[0]);
+                Assert.Contains("<sheet name=\"" + (limitSetting == "Skip" ? "Sales" : name.Substring(0, 31)) + "\"", Merge(source, stream, settings, "xl/workbook.xml")[0]);
             }
         }
 
@@ -165,6 +166,19 @@ namespace ExcelFilter.Tests
             string settings = Defaults.Replace("<HiddenContentProcessing>Off", "<HiddenContentProcessing>On");
             string stream = Extract(source, settings).Replace("TEXT\tHidden text", "TEXT\tTexte caché");
             Assert.Contains("<t>Texte caché</t>", Merge(source, stream, settings, "xl/sharedStrings.xml")[0]);
+        }
+
+        [Theory]
+        [InlineData("On", "Arial")]
+        [InlineData("Off", "Calibri")]
+        public void FontMappingRulesForTheTargetLanguageApplyOnlyWhenFontMappingIsOn(string mapping, string font)
+        {
+            string source = Source("TwoSheets.xlsx");
+            string settings = Defaults.Replace("<FontMapping>Off", "<FontMapping>" + mapping).Replace("<FontMappingRules>",
+                "<FontMappingRules><FontMapping lcid=\"1036\"><Font>Calibri</Font><ApplyFont>Arial</ApplyFont></FontMapping>");
+            string[] parts = Merge(source, Extract(source, settings), settings, "xl/styles.xml", "xl/sharedStrings.xml");
+            Assert.Contains("<name val=\"" + font + "\"", parts[0]);
+            Assert.Contains("<rFont val=\"" + font + "\"", parts[1]);
         }
 
         [Fact]

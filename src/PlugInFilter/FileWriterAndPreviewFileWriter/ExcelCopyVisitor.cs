@@ -219,6 +219,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                             throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
                         }
 
+                        // The call is made on the source object, so the visit methods receive the
+                        // source first and the translated target second. It comes first, so a
+                        // previewed sheet's name is the one the visit checked and cut.
+                        srcWrapObj.Accept(this, tgtWrapObj);
+
                         if (tgtWrapObj.GetType().Name.Equals("CWorkSheetWrapper") || tgtWrapObj.GetType().Name.Equals("CChartSheetWrapper") || tgtWrapObj.GetType().Name.Equals("CMacroSheetWrapper"))
                         {
 
@@ -243,9 +248,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                                 }
                             }
                         }
-                        // The call is made on the source object, so the visit methods receive the
-                        // source first and the translated target second.
-                        srcWrapObj.Accept(this, tgtWrapObj);
 
                     }
                     else
@@ -2688,8 +2690,8 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         }
         /// <summary>
         /// Names over 31 characters either throw or are cut to their first 31 characters. With
-        /// "MakeShorter", a 40-character name keeps characters 0 to 30. Any other setting value
-        /// leaves the long name as it is.
+        /// "MakeShorter", a 40-character name keeps characters 0 to 30. With "Skip" the source name
+        /// is kept. Any other setting value leaves the long name as it is.
         /// </summary>
         private String CheckForSheetNameLengthExceeded(String newSheetName, String srcsheetName)
         {
@@ -2702,6 +2704,10 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 else if (settingWrapper.TextExceedingExcelLimit.Equals("MakeShorter"))
                 {
                     newSheetName = newSheetName.Substring(0, 31); ;
+                }
+                else if (settingWrapper.TextExceedingExcelLimit.Equals(FactoryConst.SETTING_SKIP))
+                {
+                    newSheetName = Utility.ConvertXMLEntityToHTMLEntity(srcsheetName);
                 }
             }
             return newSheetName;
