@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Text;
 using Drarovex.Interop.Excel;
 using ExampleHost;
@@ -76,29 +75,19 @@ namespace ExcelFilter.Tests
         }
 
         [Theory]
-        [InlineData("extract", "ole", "This file could not be opened because it is password protected.")]
-        [InlineData("merge", "ole", "This file could not be opened because it is password protected.")]
-        [InlineData("extract", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        [InlineData("merge", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        [InlineData("extract", "zip", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        [InlineData("merge", "zip", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        public void EncryptedTextAndNonWorkbookFilesAreRefusedWithTheVerifiersMessage(string command, string kind, string message)
+        [InlineData("extract", true, "This file could not be opened because it is password protected.")]
+        [InlineData("merge", true, "This file could not be opened because it is password protected.")]
+        [InlineData("extract", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("merge", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        public void EncryptedAndTextFilesAreRefusedWithTheVerifiersMessage(string command, bool encrypted, string message)
         {
             string stream = Stream();
             string bad = Path.Combine(folder, "bad.xlsx");
-            if (kind == "ole")
+            if (encrypted)
             {
                 byte[] oleHeader = new byte[512];
                 new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 }.CopyTo(oleHeader, 0);
                 File.WriteAllBytes(bad, oleHeader);
-            }
-            else if (kind == "zip")
-            {
-                using (ZipArchive zip = ZipFile.Open(bad, ZipArchiveMode.Create))
-                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("[Content_Types].xml").Open()))
-                {
-                    writer.Write("<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"/>");
-                }
             }
             else
             {

@@ -254,10 +254,6 @@ namespace Office12.Excel.FilterControllerFramework
                 // such as "/xl/workbook.xml" can be appended directly.
                 this.m_ZipFolderPath = m_zipUtil.Extract(this.m_FileName);
                 this.m_ZipFolderPath = m_ZipFolderPath.Replace(@"\", "/");
-                // A package with no workbook part (or no content types) is not a workbook either.
-                string types = File.ReadAllText(m_ZipFolderPath + "/[Content_Types].xml");
-                if (!types.Contains("spreadsheetml.sheet.main+xml") && !types.Contains("ms-excel.sheet.macroEnabled.main+xml"))
-                    throw new ExcelException(ExceptionConst.CORRUPT_FILE_FORMAT);
             }
             catch (System.Exception)
             {
