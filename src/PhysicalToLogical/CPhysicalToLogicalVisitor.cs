@@ -98,7 +98,7 @@ namespace Office12.Excel.PhysicalToLogical
         {
             CConnectionShapeWrapper connectionShapeWrapper = new CConnectionShapeWrapper();
             connectionShapeWrapper.ConnectionShape = connectionShape;
-            AddShape(parentWrapper, SetShape(connectionShapeWrapper, connectionShape));
+            SetShape(connectionShapeWrapper, connectionShape).AddToParent(parentWrapper);
         }
 
         public void VisitShape(CShape shape, AResourceWrapper parentWrapper)
@@ -106,7 +106,7 @@ namespace Office12.Excel.PhysicalToLogical
             CShapeWrapper shapeWrapper = new CShapeWrapper();
             shapeWrapper.Shape = shape;
             shapeWrapper.ParaCollection = GetParaCollection(shape.ParaCollection);
-            AddShape(parentWrapper, SetShape(shapeWrapper, shape));
+            SetShape(shapeWrapper, shape).AddToParent(parentWrapper);
         }
 
         public void VisitTextBox(CTextBox textBox, AResourceWrapper parentWrapper)
@@ -114,7 +114,7 @@ namespace Office12.Excel.PhysicalToLogical
             CTextBoxWrapper textBoxWrapper = new CTextBoxWrapper();
             textBoxWrapper.TextBox = textBox;
             textBoxWrapper.ParaCollection = GetParaCollection(textBox.ParaCollection);
-            AddShape(parentWrapper, SetShape(textBoxWrapper, textBox));
+            SetShape(textBoxWrapper, textBox).AddToParent(parentWrapper);
         }
 
         public void VisitWordArt(CWordArt wordArt, AResourceWrapper parentWrapper)
@@ -122,7 +122,7 @@ namespace Office12.Excel.PhysicalToLogical
             CWordArtWrapper wordArtWrapper = new CWordArtWrapper();
             wordArtWrapper.WordArt = wordArt;
             wordArtWrapper.ParaCollection = GetParaCollection(wordArt.ParaCollection);
-            AddShape(parentWrapper, SetShape(wordArtWrapper, wordArt));
+            SetShape(wordArtWrapper, wordArt).AddToParent(parentWrapper);
         }
 
         public void VisitShapeGroup(CShapeGroup shapeGroup, AResourceWrapper parentWrapper)
@@ -130,14 +130,14 @@ namespace Office12.Excel.PhysicalToLogical
             CShapeGroupWrapper shapeGroupWrapper = new CShapeGroupWrapper();
             shapeGroupWrapper.ShapeGrp = shapeGroup;
             VisitAll(shapeGroup.ShapeCollection, shapeGroupWrapper);
-            AddShape(parentWrapper, SetShape(shapeGroupWrapper, shapeGroup));
+            SetShape(shapeGroupWrapper, shapeGroup).AddToParent(parentWrapper);
         }
 
         public void VisitPicture(CPicture picture, AResourceWrapper parentWrapper)
         {
             CPictureWrapper pictureWrapper = new CPictureWrapper();
             pictureWrapper.Picture = picture;
-            AddShape(parentWrapper, SetShape(pictureWrapper, picture));
+            SetShape(pictureWrapper, picture).AddToParent(parentWrapper);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Office12.Excel.PhysicalToLogical
             smartArtWrapper.SmartArtDataWrapper = new ArrayList();
             CRelation relation = drawing.RelationsTable == null || smartArt.Rdm == null ? null : drawing.RelationsTable[smartArt.Rdm] as CRelation;
             CDiagramData diagramData = relation == null || documentCollection.DiagramDataCollection == null ? null
-                : documentCollection.DiagramDataCollection[GetFileName(relation.Target)] as CDiagramData;
+                : documentCollection.DiagramDataCollection[Utility.getFileName(relation.Target)] as CDiagramData;
             if (diagramData != null && diagramData.CSmartArtData != null)
             {
                 smartArt.SmartArtData = diagramData.CSmartArtData;
@@ -162,15 +162,14 @@ namespace Office12.Excel.PhysicalToLogical
                     smartArtWrapper.SmartArtDataWrapper.Add(smartArtDataWrapper);
                 }
             }
-            AddShape(parentWrapper, SetShape(smartArtWrapper, smartArt));
+            SetShape(smartArtWrapper, smartArt).AddToParent(parentWrapper);
         }
 
         public void VisitOLEObject(COLEObjectSummary oleObject, AResourceWrapper parentWrapper)
         {
             COLEObjectSummaryWrapper oleObjectWrapper = new COLEObjectSummaryWrapper();
             oleObjectWrapper.OLE = oleObject;
-            CWorkSheetWrapper sheetWrapper = (CWorkSheetWrapper)parentWrapper;
-            sheetWrapper.OleSummaryWrapperCollection = Utility.AddToList(sheetWrapper.OleSummaryWrapperCollection, SetShape(oleObjectWrapper, oleObject));
+            SetShape(oleObjectWrapper, oleObject).AddToParent(parentWrapper);
         }
 
         /// <summary>
@@ -184,7 +183,7 @@ namespace Office12.Excel.PhysicalToLogical
             chartWrapper.Rid = chart.Rid;
             CRelation relation = drawing.RelationsTable == null || chart.Rid == null ? null : drawing.RelationsTable[chart.Rid] as CRelation;
             CChartObject chartObject = relation == null || documentCollection.ChartObjectCollection == null ? null
-                : documentCollection.ChartObjectCollection[GetFileName(relation.Target)] as CChartObject;
+                : documentCollection.ChartObjectCollection[Utility.getFileName(relation.Target)] as CChartObject;
             chartWrapper.ChartSummary = new CChartSummaryWrapper();
             if (chartObject != null && chartObject.ChartSummary != null)
             {
@@ -198,7 +197,7 @@ namespace Office12.Excel.PhysicalToLogical
             foreach (CRelation chartRelation in chartObject == null || chartObject.RelationsTable == null ? new ArrayList() : new ArrayList(chartObject.RelationsTable.Values))
             {
                 drawing = chartRelation.Type != FactoryConst.CHART_USERSHAPE_FILEMAP || documentCollection.Drawing == null ? null
-                    : documentCollection.Drawing[GetFileName(chartRelation.Target)] as CDrawing;
+                    : documentCollection.Drawing[Utility.getFileName(chartRelation.Target)] as CDrawing;
                 if (drawing != null)
                 {
                     chartWrapper.ShapeCollection = new ArrayList();
@@ -206,7 +205,7 @@ namespace Office12.Excel.PhysicalToLogical
                 }
             }
             drawing = sheetDrawing;
-            AddShape(parentWrapper, SetShape(chartWrapper, chart));
+            SetShape(chartWrapper, chart).AddToParent(parentWrapper);
         }
 
         private static ArrayList GetChartLabels(ArrayList labels)
@@ -232,7 +231,7 @@ namespace Office12.Excel.PhysicalToLogical
             {
                 if (relation.Type == FactoryConst.DRAWING_TYPE && documentCollection.Drawing != null)
                 {
-                    drawing = documentCollection.Drawing[GetFileName(relation.Target)] as CDrawing;
+                    drawing = documentCollection.Drawing[Utility.getFileName(relation.Target)] as CDrawing;
                 }
             }
             if (drawing != null)
@@ -399,11 +398,6 @@ namespace Office12.Excel.PhysicalToLogical
             return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : 0;
         }
 
-        private static string GetFileName(string target)
-        {
-            return target == null ? "" : target.Substring(target.LastIndexOf('/') + 1);
-        }
-
         private static CWorkSheetWrapper SetSheet(CWorkSheetWrapper sheetWrapper, CWorkSheetSummary summary)
         {
             sheetWrapper.SheetName = summary.SheetName;
@@ -475,7 +469,7 @@ namespace Office12.Excel.PhysicalToLogical
             {
                 if (relation.Type == FactoryConst.COMMENTS_TYPE && relation.Target != null)
                 {
-                    return documentCollection.Comment[relation.Target.Substring(relation.Target.LastIndexOf('/') + 1)] as CComments;
+                    return documentCollection.Comment[Utility.getFileName(relation.Target)] as CComments;
                 }
             }
             return null;
@@ -619,31 +613,6 @@ namespace Office12.Excel.PhysicalToLogical
             cellStyle.CharSet = charFormatting.CharSet;
             cellStyle.FontFamily = charFormatting.FontFamily;
             return charPropertyWrapper;
-        }
-
-        private static void AddShape(AResourceWrapper parentWrapper, AResourceWrapper shapeWrapper)
-        {
-            CMacroSheetWrapper macroSheetWrapper = parentWrapper as CMacroSheetWrapper;
-            if (macroSheetWrapper != null)
-            {
-                macroSheetWrapper.ShapeCollection = Utility.AddToList(macroSheetWrapper.ShapeCollection, shapeWrapper);
-            }
-            else if (parentWrapper is CChartSheetWrapper)
-            {
-                ((CChartSheetWrapper)parentWrapper).ShapeCollection = Utility.AddToList(((CChartSheetWrapper)parentWrapper).ShapeCollection, shapeWrapper);
-            }
-            else if (parentWrapper is ChartWrapper)
-            {
-                ((ChartWrapper)parentWrapper).ShapeCollection.Add(shapeWrapper);
-            }
-            else if (parentWrapper is CWorkSheetWrapper)
-            {
-                ((CWorkSheetWrapper)parentWrapper).CellShapeCollection = Utility.AddToList(((CWorkSheetWrapper)parentWrapper).CellShapeCollection, shapeWrapper);
-            }
-            else if (parentWrapper is CShapeGroupWrapper)
-            {
-                ((CShapeGroupWrapper)parentWrapper).ShapeCollection = Utility.AddToList(((CShapeGroupWrapper)parentWrapper).ShapeCollection, shapeWrapper);
-            }
         }
     }
 }

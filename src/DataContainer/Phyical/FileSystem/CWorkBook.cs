@@ -1,4 +1,5 @@
 using System.Collections;
+using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical.Components;
 
 namespace Office12.Excel.DataContainer.Phyical.FileSystem
@@ -85,7 +86,7 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
         private static string GetPartFileName(string target)
         {
             string path = target.Replace('\\', '/');
-            string fileName = path.Substring(path.LastIndexOf('/') + 1);
+            string fileName = Utility.getFileName(path);
             if (path.Contains("chartsheets/"))
             {
                 return "ChartSheet_" + fileName;

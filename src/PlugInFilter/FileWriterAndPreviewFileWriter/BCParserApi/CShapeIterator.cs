@@ -51,7 +51,10 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             }
             BuildRuns(paraCollection ?? new ArrayList(), navObj, factory, shapeObj);
             SetLineBreaks(paraCollection);
-            AddShape(parentObj, shapeObj);
+            if (!shapeObj.AddToParent(parentObj))
+            {
+                throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
+            }
         }
 
         /// <summary>
@@ -107,42 +110,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             else
             {
                 base.BuildChild(owner, child, factory);
-            }
-        }
-
-        private static void AddShape(AResourceWrapper parentObj, AShapeWrapper shapeObj)
-        {
-            if (shapeObj is COLEObjectSummaryWrapper && parentObj is CWorkSheetWrapper)
-            {
-                ((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection = Utility.AddToList(((CWorkSheetWrapper)parentObj).OleSummaryWrapperCollection, shapeObj);
-            }
-            else if (parentObj is CMacroSheetWrapper)
-            {
-                ((CMacroSheetWrapper)parentObj).ShapeCollection = Utility.AddToList(((CMacroSheetWrapper)parentObj).ShapeCollection, shapeObj);
-            }
-            else if (parentObj is CChartSheetWrapper)
-            {
-                ((CChartSheetWrapper)parentObj).ShapeCollection = Utility.AddToList(((CChartSheetWrapper)parentObj).ShapeCollection, shapeObj);
-            }
-            else if (parentObj is ChartWrapper)
-            {
-                ((ChartWrapper)parentObj).ShapeCollection = Utility.AddToList(((ChartWrapper)parentObj).ShapeCollection, shapeObj);
-            }
-            else if (parentObj is CWorkSheetWrapper)
-            {
-                ((CWorkSheetWrapper)parentObj).CellShapeCollection = Utility.AddToList(((CWorkSheetWrapper)parentObj).CellShapeCollection, shapeObj);
-            }
-            else if (parentObj is CShapeGroupWrapper)
-            {
-                ((CShapeGroupWrapper)parentObj).ShapeCollection = Utility.AddToList(((CShapeGroupWrapper)parentObj).ShapeCollection, shapeObj);
-            }
-            else if (parentObj is CSmartArtWrapper)
-            {
-                ((CSmartArtWrapper)parentObj).SmartArtDataWrapper.Add(shapeObj);
-            }
-            else
-            {
-                throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
         }
     }
