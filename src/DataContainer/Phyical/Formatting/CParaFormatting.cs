@@ -4,6 +4,7 @@ using System.Text;
 using Office12.Excel.Common;
 using Office12.Excel.DataContainer.Phyical.ContentStream;
 using Office12.Excel.DataContainer.Phyical.Property;
+using Office12.Excel.Factory;
 
 namespace Office12.Excel.DataContainer.Phyical.Formatting
 {
@@ -175,7 +176,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
         /// </summary>
         public string GetXmlString()
         {
-            if (paraType == "a:br")
+            if (paraType == FactoryConst.PARABREAK_NODE)
             {
                 return "<a:br/>";
             }
@@ -189,7 +190,7 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             StringBuilder children = new StringBuilder();
             if (!string.IsNullOrEmpty(lineSpacing))
             {
-                children.Append("<a:lnSpc><a:" + (lineSpacingType == "percent" ? "spcPct" : "spcPts") + " val=\"" + lineSpacing + "\"/></a:lnSpc>");
+                children.Append("<a:lnSpc><a:" + (lineSpacingType == FactoryConst.PARA_LINESPACE_TYPE ? "spcPct" : "spcPts") + " val=\"" + lineSpacing + "\"/></a:lnSpc>");
             }
             AppendSpacing(children, "spcBef", spaceBefore);
             AppendSpacing(children, "spcAft", spaceAfter);
@@ -205,11 +206,11 @@ namespace Office12.Excel.DataContainer.Phyical.Formatting
             {
                 children.Append("<a:buFont typeface=\"" + Utility.ConvertHTMLEntityToXMLEntity(bulletTypeFace) + "\"/>");
             }
-            if (bulletFace == "NumberType")
+            if (bulletFace == FactoryConst.BULLET_NUMBER_TYPE)
             {
                 children.Append("<a:buAutoNum type=\"" + bulletType + "\"" + (bulletStartValue == null ? "" : " startAt=\"" + bulletStartValue + "\"") + "/>");
             }
-            else if (bulletFace == "NormalType" && bulletChar != null)
+            else if (bulletFace == FactoryConst.BULLET_NORMAL_TYPE && bulletChar != null)
             {
                 children.Append("<a:buChar char=\"" + Utility.ConvertHTMLEntityToXMLEntity(bulletChar) + "\"/>");
             }
