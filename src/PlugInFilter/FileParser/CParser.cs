@@ -25,7 +25,6 @@ namespace Office12.Excel.PlugInFilter.FileParser
 
         public void Parse(string fileName, string settingsString, int lcid, IOutput output)
         {
-            GetSettings(settingsString);
             CDocumentExtractImpl extractor = new CDocumentExtractImpl();
             try
             {
