@@ -62,6 +62,27 @@ namespace ExcelFilter.Tests
         }
 
         [Fact]
+        public void CommentsHeadersFootersAndAltTextsStayAsTheyAreWhenTheirSettingsAreOff()
+        {
+            string off = WorksheetJobTests.Defaults.Replace("<CommentProcessing>On", "<CommentProcessing>Off")
+                .Replace("<HeaderFooterProcessing>On", "<HeaderFooterProcessing>Off").Replace("<AlternativeTextForGraphics>On", "<AlternativeTextForGraphics>Off");
+            string stream = job.Extract(source, off);
+            Assert.DoesNotContain("<comment>", stream);
+            Assert.DoesNotMatch("header|footer", stream);
+            string[] parts = job.Merge(source, stream.Replace("TEXT\tCommented", "TEXT\tCommenté"), off, "xl/comments1.xml", "xl/worksheets/sheet1.xml", "xl/sharedStrings.xml");
+            Assert.Contains("<t>Check this value</t>", parts[0]);
+            Assert.Contains("<oddHeader>&amp;C&amp;\"Arial,Bold\"&amp;14 Report &amp;P of &amp;N</oddHeader><oddFooter>&amp;LPrinted &amp;D&amp;R&amp;F</oddFooter>", parts[1]);
+            Assert.Contains("<t>Commenté</t>", parts[2]);
+            string drawings = WorksheetJobTests.Source("Drawings.xlsx");
+            stream = job.Extract(drawings, off);
+            Assert.DoesNotContain("<alternativetext>", stream);
+            parts = job.Merge(drawings, stream.Replace("TEXT\tFirst paragraph", "TEXT\tPremier paragraphe"), off, "xl/drawings/drawing1.xml", "xl/worksheets/sheet1.xml");
+            Assert.Contains("Premier paragraphe", parts[0]);
+            Assert.Contains("descr=\"A connector\"", parts[0]);
+            Assert.Contains("altText=\"An embedded file\"", parts[1]);
+        }
+
+        [Fact]
         public void HeaderOver255CharactersIsRefusedOrCutWithMakeShorterOrLeftWithSkip()
         {
             string stream = job.Extract(source, WorksheetJobTests.Defaults).Replace("TEXT\t Report ", "TEXT\t" + new string('x', 240));

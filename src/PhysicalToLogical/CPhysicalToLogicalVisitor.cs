@@ -20,18 +20,26 @@ namespace Office12.Excel.PhysicalToLogical
     /// <summary>
     /// Builds the logical wrappers of a workbook from its physical model: the sheets in workbook
     /// order, each with the translatable objects in the order the reader sends them. Hidden sheets,
-    /// rows and cells are left out unless HiddenContentProcessing is On, as the merge expects.
+    /// rows and cells are left out unless HiddenContentProcessing is On, as the merge expects; so are
+    /// comments, headers and footers, and alternative text when CommentProcessing,
+    /// HeaderFooterProcessing or AlternativeTextForGraphics is Off.
     /// </summary>
     public class CPhysicalToLogicalVisitor : IPhysicalToLogicalConversionVisitor
     {
         private CDocumentCollection documentCollection;
         private bool processHidden;
+        private bool processComments;
+        private bool processHeaderFooter;
+        private bool processAltText;
         private CDrawing drawing;
 
         public CDocumentCollectionWrapper BuildWrapperCollection(CDocumentCollection document, SettingWrapper settingWrapper)
         {
             documentCollection = document;
             processHidden = settingWrapper != null && "On".Equals(settingWrapper.HiddenContentProcessing);
+            processComments = settingWrapper == null || !"Off".Equals(settingWrapper.CommentProcessing);
+            processHeaderFooter = settingWrapper == null || !"Off".Equals(settingWrapper.HeaderFooterProcessing);
+            processAltText = settingWrapper == null || !"Off".Equals(settingWrapper.AlternativeTextForGraphics);
             CDocumentCollectionWrapper wrapperCollection = new CDocumentCollectionWrapper();
             wrapperCollection.DocumentCollection = document;
             wrapperCollection.SettingWrapperObj = settingWrapper;
@@ -263,7 +271,7 @@ namespace Office12.Excel.PhysicalToLogical
         /// </summary>
         private AShapeWrapper SetShape(AShapeWrapper shapeWrapper, AShape shape)
         {
-            if (shape.AltText != null && !string.IsNullOrEmpty(shape.AltText.Content))
+            if (processAltText && shape.AltText != null && !string.IsNullOrEmpty(shape.AltText.Content))
             {
                 shapeWrapper.AltText = CContentWrapper.GetContent(shape.AltText.Content);
             }
@@ -461,7 +469,7 @@ namespace Office12.Excel.PhysicalToLogical
         /// </summary>
         private CComments GetComments(CWorkSheet sheet)
         {
-            if (sheet == null || sheet.RelationsTable == null || documentCollection.Comment == null)
+            if (sheet == null || !processComments || sheet.RelationsTable == null || documentCollection.Comment == null)
             {
                 return null;
             }
@@ -509,9 +517,9 @@ namespace Office12.Excel.PhysicalToLogical
         /// The sheet's headers and footers in the order of their keys (FactoryConst ORDER_*), each
         /// with its sections' runs.
         /// </summary>
-        private static void SetHeaderFooter(CWorkSheetWrapper sheetWrapper, Hashtable headerFooterTable)
+        private void SetHeaderFooter(CWorkSheetWrapper sheetWrapper, Hashtable headerFooterTable)
         {
-            if (headerFooterTable == null)
+            if (headerFooterTable == null || !processHeaderFooter)
             {
                 return;
             }

@@ -14,6 +14,9 @@ namespace Office12.Excel.DataContainer.Logical
         private string displayFormatting;
         private string fontAdaptation;
         private string colorAdaptation;
+        private string commentProcessing;
+        private string headerFooterProcessing;
+        private string alternativeTextForGraphics;
 
         public Hashtable FontMappingRules
         {
@@ -73,6 +76,24 @@ namespace Office12.Excel.DataContainer.Logical
         {
             get { return colorAdaptation; }
             set { colorAdaptation = value; }
+        }
+
+        public string CommentProcessing
+        {
+            get { return commentProcessing; }
+            set { commentProcessing = value; }
+        }
+
+        public string HeaderFooterProcessing
+        {
+            get { return headerFooterProcessing; }
+            set { headerFooterProcessing = value; }
+        }
+
+        public string AlternativeTextForGraphics
+        {
+            get { return alternativeTextForGraphics; }
+            set { alternativeTextForGraphics = value; }
         }
     }
 }
