@@ -56,7 +56,8 @@ namespace ExampleHost
             }
             catch (Exception exception)
             {
-                Console.Error.WriteLine(exception.Message);
+                // The filter's ExcelException keeps its message out of Message; its ToString is the message alone.
+                Console.Error.WriteLine(exception.GetType().Name == "ExcelException" ? exception.ToString() : exception.Message);
                 return 1;
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Drarovex.Interop.Excel;
 using ExampleHost;
@@ -75,15 +76,23 @@ namespace ExcelFilter.Tests
         }
 
         [Theory]
-        [InlineData("extract", true, "This file could not be opened because it is password protected.")]
-        [InlineData("merge", true, "This file could not be opened because it is password protected.")]
-        [InlineData("extract", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        [InlineData("merge", false, "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
-        public void EncryptedAndTextFilesAreRefusedWithTheVerifiersMessage(string command, bool encrypted, string message)
+        [InlineData("extract", "encrypted", "This file could not be opened because it is password protected.")]
+        [InlineData("merge", "encrypted", "This file could not be opened because it is password protected.")]
+        [InlineData("extract", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("merge", "text", "Unable to open the file, since it is not in Microsoft Office Excel file format.")]
+        [InlineData("extract", "settings", "The settings could not be loaded.")]
+        [InlineData("merge", "settings", "The settings could not be loaded.")]
+        public void EncryptedAndTextFilesAndBrokenSettingsAreRefusedWithTheFiltersMessage(string command, string kind, string message)
         {
             string stream = Stream();
             string bad = Path.Combine(folder, "bad.xlsx");
-            if (encrypted)
+            string settings = Path.Combine(folder, "bad.xml");
+            File.WriteAllText(settings, "<Logging>On</Logging><Broken>");
+            if (kind == "settings")
+            {
+                File.Copy(Source, bad);
+            }
+            else if (kind == "encrypted")
             {
                 byte[] oleHeader = new byte[512];
                 new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 }.CopyTo(oleHeader, 0);
@@ -95,6 +104,7 @@ namespace ExcelFilter.Tests
             }
             string[] args = command == "extract" ? new[] { command, bad, Path.Combine(folder, "out.txt") }
                                                  : new[] { command, bad, stream, Path.Combine(folder, "out.xlsx") };
+            args = kind == "settings" ? args.Concat(new[] { settings }).ToArray() : args;
             Assert.Equal(message, RunHost(args, 1).Trim());
         }
 
