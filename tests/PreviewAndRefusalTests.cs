@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Drarovex.Interop.Excel;
 using ExampleHost;
@@ -87,7 +86,7 @@ namespace ExcelFilter.Tests
             string stream = Stream();
             string bad = Path.Combine(folder, "bad.xlsx");
             string settings = Path.Combine(folder, "bad.xml");
-            File.WriteAllText(settings, "<Logging>On</Logging><Broken>");
+            File.WriteAllText(settings, kind == "settings" ? "<Logging>On</Logging><Broken>" : Defaults);
             if (kind == "settings")
             {
                 File.Copy(Source, bad);
@@ -102,9 +101,8 @@ namespace ExcelFilter.Tests
             {
                 File.WriteAllText(bad, "Name;Sales\n");
             }
-            string[] args = command == "extract" ? new[] { command, bad, Path.Combine(folder, "out.txt") }
-                                                 : new[] { command, bad, stream, Path.Combine(folder, "out.xlsx") };
-            args = kind == "settings" ? args.Concat(new[] { settings }).ToArray() : args;
+            string[] args = command == "extract" ? new[] { command, bad, Path.Combine(folder, "out.txt"), settings }
+                                                 : new[] { command, bad, stream, Path.Combine(folder, "out.xlsx"), settings };
             Assert.Equal(message, RunHost(args, 1).Trim());
         }
 
