@@ -112,7 +112,10 @@ namespace ExcelFilter.Tests
             string target = Path.Combine(folder, "target.xlsx");
             File.Copy(Source, target);
             File.SetAttributes(target, FileAttributes.ReadOnly);
-            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", target, Stream(), target }, 1).Trim());
+            string stream = Stream();
+            int unpacked = Directory.GetDirectories(Path.GetTempPath(), "xlsx_*").Length;
+            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", target, stream, target }, 1).Trim());
+            Assert.Equal(unpacked, Directory.GetDirectories(Path.GetTempPath(), "xlsx_*").Length);
             File.SetAttributes(target, FileAttributes.Normal);
         }
 
@@ -136,13 +139,14 @@ namespace ExcelFilter.Tests
         }
 
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void MergeWithLoggingOnWritesToLogPathOrToTemp(bool logPath)
+        [InlineData("\\")]
+        [InlineData("/")]
+        [InlineData(null)]
+        public void MergeWithLoggingOnWritesToLogPathOrToTemp(string separator)
         {
-            string log = Path.Combine(folder, logPath ? "filter.log" : "XLSX_LOG.txt");
+            string log = Path.Combine(folder, separator != null ? "filter.log" : "XLSX_LOG.txt");
             string settings = Defaults.Replace("<Logging>Off", "<Logging>On")
-                .Replace("<LogPath>", "<LogPath>" + (logPath ? folder + "\\filter.log" : ""));
+                .Replace("<LogPath>", "<LogPath>" + (separator != null ? folder + separator + "filter.log" : ""));
             string temp = Environment.GetEnvironmentVariable("TEMP");
             Environment.SetEnvironmentVariable("TEMP", folder);
             try

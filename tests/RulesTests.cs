@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Xml;
 using Drarovex.Interop.FilterFrameworkComApi;
 using ExcelFilter.Excel.PlugInFilter.LabelPieces;
 using Office12.Excel.Common;
@@ -33,7 +34,7 @@ namespace ExcelFilter.Tests
         public void FontMappingRulesMergeForRepeatedLcidWithoutOverwriting()
         {
             string rule = "<FontMapping lcid=\"1031\"><Font>{0}</Font><ApplyFont>{1}</ApplyFont></FontMapping>";
-            var it = new SettingIterator("<FontMappingRules>" + string.Format(rule, "Arial", "Tahoma")
+            var it = new SettingIterator("<FontMappingRules>" + string.Format(rule, "Arial</Font><Font>Arial", "Tahoma")
                 + string.Format(rule, "Calibri", "Verdana") + string.Format(rule, "Arial", "Courier")
                 + "</FontMappingRules>", 1031);
             var map = (Hashtable)((Hashtable)it.Settings["FontMappingRules"])["1031"];
@@ -72,6 +73,38 @@ namespace ExcelFilter.Tests
         }
     }
 
+    public class ChartReferenceTests
+    {
+        private const string Chart = "<c:chartSpace xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">"
+            + "<c:strRef><c:f>S!A1</c:f></c:strRef><c:numRef><c:f>S!B1</c:f></c:numRef></c:chartSpace>";
+
+        [Fact]
+        public void EachUpdateWritesTheChangedReferenceToItsOwnFormula()
+        {
+            var chart = new CChartObject();
+            var iterator = new CChartObjectIterator();
+            var doc = new XmlDocument();
+            doc.LoadXml(Chart);
+            iterator.BuildAbsoluteReferences(doc.CreateNavigator(), chart);
+            var reference = (CSheetNameReference)chart.AbsoluteReferenceList[1];
+            reference.Content = "T!B1";
+            reference.IsChanged = true;
+            for (int i = 0; i < 2; i++)
+            {
+                doc.LoadXml(Chart);
+                iterator.UpdateAbsoluteReferences(doc.CreateNavigator(), chart);
+                Assert.Equal("S!A1T!B1", doc.DocumentElement.InnerText);
+            }
+        }
+
+        [Fact]
+        public void ShapeReferenceIsDecodedOnceHoweverOftenItIsRead()
+        {
+            var reference = new CSheetNameReference { Content = "A&amp;amp;B", IsItFromShapeObject = true };
+            Assert.Equal(reference.GetXmlString(), reference.GetXmlString());
+        }
+    }
+
     public class TagLabelPieceTests
     {
         private static TagLabelPiece Piece(string content, ffTagEdge start, ffTagEdge end)
@@ -102,9 +135,12 @@ namespace ExcelFilter.Tests
         [InlineData(TagConst.TagType.TAG_INTERNAL_STANDALONE, ffTagEdge.ffTagEdgeOpen, ffTagEdge.ffTagEdgeOpen, ffTagHandling.ffTagInternal)]
         public void TagTypeSetsEdgesAndHandling(TagConst.TagType type, ffTagEdge start, ffTagEdge end, ffTagHandling handling)
         {
-            var p = new TagLabelPiece("<cf>", "cf", (short)type).GetTagProperty();
+            var piece = new TagLabelPiece("<cf>", "cf", (short)type);
+            var p = piece.GetTagProperty();
             Assert.Equal(new object[] { "<cf>", "cf", start, end, handling },
                 new object[] { p.TagContent, p.DisplayText, p.StartEdge, p.EndEdge, p.TagHandling });
+            Assert.Equal(new[] { type == TagConst.TagType.TAG_EXTERNAL_OPEN, handling == ffTagHandling.ffTagInternal },
+                new[] { piece.IsExternalTag(), piece.IsInternalTag() });
         }
 
         private static FormattingProperties Apply(string display, string adaptation, double size)

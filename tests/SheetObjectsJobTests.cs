@@ -8,7 +8,7 @@ namespace ExcelFilter.Tests
     /// Data/SheetObjects.xlsx: sheet "Data" with A1 commented "Check this value" (by Ann), A2 linked
     /// to http://example.com/page (tip "Open the page"), A3:B3 linked to a mail address with a
     /// subject (tip "Write to us"), A4 linked to Notes!A1, header "&amp;C&amp;"Arial,Bold"&amp;14
-    /// Report &amp;P of &amp;N" and footer "&amp;LPrinted &amp;D&amp;R&amp;F"; sheet "Notes".
+    /// Report &amp;P of &amp;N" and footer "&amp;LPrinted &amp;D&amp;R&amp;F"; macro sheet "Notes".
     /// </summary>
     [Collection("Jobs")]
     public class SheetObjectsJobTests : IDisposable

@@ -25,8 +25,7 @@ namespace Office12.Excel.Common
                     filePath = GetTempPath(@"C:\XLSX_LOG.txt");
                 }
 
-                // A path without a backslash makes LastIndexOf return -1, and the Substring call
-                // there throws.
+                // A bare file name has no folder, so it goes to TEMP.
                 if (!CheckDirectoryExists(filePath))
                 {
                     filePath = GetTempPath(filePath);
@@ -60,17 +59,16 @@ namespace Office12.Excel.Common
 
         private static bool CheckDirectoryExists(string filePath)
         {
-            string directoryPath = filePath.Substring(0, filePath.LastIndexOf(@"\"));
+            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(new char[] { '\\', '/' })));
             return (Directory.Exists(directoryPath));
         }
 
         private static string CheckAccessRightToPath(string filePath)
         {
-            string directoryPath = filePath.Substring(0, filePath.LastIndexOf(@"\"));
+            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(new char[] { '\\', '/' })));
             DirectoryInfo dirInfo = new DirectoryInfo(directoryPath);
-            // This is an exact comparison, so a folder with ReadOnly plus any other attribute is
-            // not redirected.
-            if (dirInfo.Attributes == FileAttributes.ReadOnly)
+            // ReadOnly is tested on its own, as a folder's attributes also hold Directory.
+            if ((dirInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
             {
                 filePath = GetTempPath(filePath);
             }
@@ -90,7 +88,7 @@ namespace Office12.Excel.Common
 
             // Keeps only the file name. For "D:\logs\a.txt" under TEMP "C:\Temp" this gives
             // "C:\Temp\a.txt".
-            tempFilePath += filePath.Substring(filePath.LastIndexOf(@"\") + 1);
+            tempFilePath += filePath.Substring(filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             return tempFilePath;
         }
     }

@@ -47,18 +47,18 @@ namespace Office12.Excel.Common
         }
 
         /// <summary>
-        /// Reverses ConvertHTMLEntityToXMLEntity. Because "&amp;amp;" is decoded first,
-        /// "&amp;amp;lt;" ends up as "&lt;" rather than "&amp;lt;".
+        /// Reverses ConvertHTMLEntityToXMLEntity. The ampersand is decoded last, so
+        /// "&amp;amp;lt;" ends up as "&amp;lt;".
         /// </summary>
         public static string ConvertXMLEntityToHTMLEntity( string conversionString )
         {
             if ( String.IsNullOrEmpty(conversionString) == true )
                 return conversionString;
 
-            conversionString = conversionString.Replace("&amp;", "&");
             conversionString = conversionString.Replace("&gt;", ">");
             conversionString = conversionString.Replace("&lt;", "<");
             conversionString = conversionString.Replace("&quot;", "\"");            
+            conversionString = conversionString.Replace("&amp;", "&");
             
             return conversionString;
         }

@@ -188,7 +188,7 @@ namespace Office12.Excel.FilterControllerFramework
                     if (m_DataManager.Current.RelationsTable != null)
                     {
                         XslCompiledTransform xslTransform2 = GetXslTransform("writerelationship.xsl");
-                        string path2 = GetRelsFilePath(ZipFolderPath + tpath);
+                        string path2 = GetRelsFilePath(path);
                         EnsureInsideZipFolder(path2);
                         xpathDoc.PreserveWhitespace = true;
                         xpathDoc.Load(path2);
@@ -203,7 +203,7 @@ namespace Office12.Excel.FilterControllerFramework
 
                         // The nested backward pass over the .rels targets replaces the table that
                         // was just used for writing.
-                        Hashtable relationsTable = SetRelationsTable(ZipFolderPath + tpath);
+                        Hashtable relationsTable = SetRelationsTable(path);
                         File.Delete(path);
                         writer = File.OpenWrite(path);
                         writer.Write(buffer.ToArray(), 0, (int)buffer.Length);
@@ -333,13 +333,13 @@ namespace Office12.Excel.FilterControllerFramework
                 xslTransform.Transform(xpathDoc, argsList, buffer);
                 // This recurses through the forward pass for every target of the part's .rels
                 // file, which loads child parts before the relations table is attached.
-                relationsTable = GetRelationsTable(ZipFolderPath + tpath);
+                relationsTable = GetRelationsTable(path);
                 if (relationsTable != null && m_DataManager.Current != null)
                     m_DataManager.Current.RelationsTable = relationsTable;
 
                 // VML drawings are registered only when the current node has a context table. The
                 // other child types below are attached to their parent under the part's file name.
-                if (fileMapType.Equals("http://schemas.openxmlformats.org/officeDocument/2006/relationships/vmlDrawing") && m_DataManager.Current.getContextTable() != null)
+                if (fileMapType.Equals("http://schemas.openxmlformats.org/officeDocument/2006/relationships/vmlDrawing") && m_DataManager.Current != null && m_DataManager.Current.getContextTable() != null)
                 {
                     m_DataManager.addCurrentToSetTable(strSheetName, "VMLDRAWCOL");
                 }
@@ -514,7 +514,8 @@ namespace Office12.Excel.FilterControllerFramework
             }
             finally
             {
-                reader = null;
+                if (reader != null)
+                    reader.Close();
             }
 
         }
@@ -577,7 +578,7 @@ namespace Office12.Excel.FilterControllerFramework
             public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
             {
                 Stream entity = null;
-                if ((absoluteUri != null) && string.IsNullOrEmpty(absoluteUri.AbsoluteUri))
+                if ((absoluteUri != null) && !string.IsNullOrEmpty(absoluteUri.AbsoluteUri))
                 {
                     Resourcer rcManager = new Resourcer(LoadMethod.FromCallingCode);
                     string path = Path.GetFileName(absoluteUri.AbsoluteUri);

@@ -42,7 +42,7 @@ namespace Office12.Excel.Parser
 
         /// <summary>
         /// Writes changed references back in the order they were built, trimming each group's
-        /// entries from the front of the list.
+        /// entries from the front of a copy of the list, so the chart keeps its list.
         /// </summary>
         public void UpdateAbsoluteReferences(XPathNavigator nav, AResource chartObject)
         {
@@ -53,7 +53,7 @@ namespace Office12.Excel.Parser
 
             int noOfItemsToBeRemoved = 0;
 
-            ArrayList arrObj = chartObj.AbsoluteReferenceList;
+            ArrayList arrObj = new ArrayList(chartObj.AbsoluteReferenceList);
             XmlNamespaceManager ns = GetNameSpace(nav);
 
             // Updating AR inside function reference 'multiLvlStrRef' tag

@@ -184,9 +184,9 @@ namespace Office12.Excel.Parser
                 XPathNavigator temp = fontMap.Clone();
                 if (temp.HasAttributes)
                 {
-                    // If there is no lcid attribute, the move fails and Value returns the
-                    // element's own text, which is then used as the key.
-                    temp.MoveToAttribute("lcid", "");
+                    // An element with no lcid attribute is skipped.
+                    if (!temp.MoveToAttribute("lcid", ""))
+                        continue;
 
                     // get the lcid attribute in the FontMapping tag
                     lcidattr = temp.Value;
@@ -313,9 +313,9 @@ namespace Office12.Excel.Parser
             IEnumerator itr = fontCollection.GetEnumerator();
             while (itr.MoveNext())
             {
-                // Add throws if a font is listed twice within one mapping for a new lcid, unlike
-                // the merge path, which skips it.
-                FontMappingTable.Add(itr.Current, applyFontVal);
+                // A font listed twice keeps its first mapping, as in the merge path.
+                if (!FontMappingTable.Contains(itr.Current))
+                    FontMappingTable.Add(itr.Current, applyFontVal);
             }
             return FontMappingTable;
         }

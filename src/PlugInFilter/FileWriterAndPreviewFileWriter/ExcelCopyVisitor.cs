@@ -715,16 +715,16 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     }
 
 
-                    if (color.RGBValue == "window")
+                    if (fontColor == "window")
                         themeColorRef = "01";
 
-                    if (color.RGBValue == "windowText")
+                    if (fontColor == "windowText")
                         themeColorRef = "00";
 
-                    if (color.RGBValue == "1F497D")
+                    if (fontColor == "1F497D")
                         themeColorRef = "02";
 
-                    if (color.RGBValue == "EEECE1")
+                    if (fontColor == "EEECE1")
                         themeColorRef = "03";
                 }
             }
@@ -2419,6 +2419,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 String newWorkSheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName_orig);
                 ((CWorkSheetWrapper)tgtchartSheetWrapper).SheetName = newWorkSheetName;
             }
+            sheetNameList[srcSheetName] = sheetName_orig;
 
             if (!srcSheetName.Equals(sheetName_orig) && workBookDefTable != null)
                 UpdateNewSheetName(ref workBookDefTable, srcSheetName, sheetName_orig);
@@ -2500,6 +2501,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 String newWorkSheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName);
                 ((CWorkSheetWrapper)tgtmacroSheetWrapper).SheetName = newWorkSheetName;
             }
+            sheetNameList[srcSheetName] = sheetName;
             if (!srcSheetName.Equals(sheetName) && workBookDefTable != null)
                 UpdateNewSheetName(ref workBookDefTable, srcSheetName, sheetName);
 
@@ -2662,8 +2664,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         }
 
         /// <summary>
-        /// Only the position of the last apostrophe is tested. A name is rejected when that
-        /// apostrophe is the first or the last character.
+        /// A name is rejected when its first or its last character is an apostrophe.
         /// </summary>
         private bool CheckForQuotAtBeginEndOfSheetName(string sheetName)
         {
@@ -2681,7 +2682,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 return false;
             }
 
-            if (((indexOf_ == 0) || (indexOf_ == (sheetName.Length - 1))))
+            if (((sheetName.IndexOf("'") == 0) || (indexOf_ == (sheetName.Length - 1))))
             {
                 return true;
             }

@@ -234,16 +234,40 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             Office12.Excel.Common.Logging.LogMessageToFile(isLoggingRequired, logFilePath, "CWriterImpl:: EndOfInput : Before Initializesetting call  ");
             xmlparser.Initialise(mSrcFileName, false, m_bPreview, _Settings, _LcID);
             Office12.Excel.Common.Logging.LogMessageToFile(isLoggingRequired, logFilePath, "CWriterImpl:: EndOfInput : Before Extractor parser call  ");
-             xmlparser.parse(mSrcFileName);
-                
-
             // copy visitor
             ExcelCopyVisitor visitor = new ExcelCopyVisitor();
             try
             {
-                // A mismatch between the source structure and the translated stream throws here;
-                // the parser is tidied before the exception is passed on.
+                xmlparser.parse(mSrcFileName);
+
+                // A mismatch between the source structure and the translated stream throws here,
+                // as may the parse, the read-only check and the update below; the parser is tidied
+                // before the exception is passed on.
                 visitor.VisitWrapperCollection((CDocumentCollectionWrapper)xmlparser.getWrapper(), (CDocumentCollectionWrapper)wrapperCollection);
+
+                //check whether the file is read only or not
+                if (mSrcFileName == mTgtFileName)
+                {
+                    FileAttributes attributes = System.IO.File.GetAttributes(mTgtFileName);
+                    if ((attributes & FileAttributes.ReadOnly) != 0)
+                    {
+                        throw new ApplicationException("The file could not be accessed because it is read-only.");
+                    }
+                }
+                // The target gets the source's extension when its own differs, e.g. "out" plus ".xlsx"
+                // gives "out.xlsx".
+                mTgtFileName = CheckExtention(mTgtFileName, mSrcFileName);
+            
+                //for font mapping
+                CFontMappingProcessor fontMappingProcessor = new CFontMappingProcessor();
+                // Font mapping changes the parsed source styles, so it must run before Update writes
+                // the target.
+                Hashtable rules = GetFontMappingRule((CDocumentCollectionWrapper)xmlparser.getWrapper());
+                CStyle style = GetStyleFromDocumentCollection((CDocumentCollection)xmlparser.GetPhysicalCollection());
+
+                fontMappingProcessor.UpdateStyles(rules, style);
+            
+                xmlparser.Update((CDocumentCollection)xmlparser.GetPhysicalCollection(), mSrcFileName, mTgtFileName);
             }
             catch (Exception exception)
             {
@@ -251,30 +275,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     xmlparser.tidyUp();
                 throw exception;                
             }
-
-            //check whether the file is read only or not
-            if (mSrcFileName == mTgtFileName)
-            {
-                FileAttributes attributes = System.IO.File.GetAttributes(mTgtFileName);
-                if ((attributes & FileAttributes.ReadOnly) != 0)
-                {
-                    throw new ApplicationException("The file could not be accessed because it is read-only.");
-                }
-            }
-            // The target gets the source's extension when its own differs, e.g. "out" plus ".xlsx"
-            // gives "out.xlsx".
-            mTgtFileName = CheckExtention(mTgtFileName, mSrcFileName);
-            
-            //for font mapping
-            CFontMappingProcessor fontMappingProcessor = new CFontMappingProcessor();
-            // Font mapping changes the parsed source styles, so it must run before Update writes
-            // the target.
-            Hashtable rules = GetFontMappingRule((CDocumentCollectionWrapper)xmlparser.getWrapper());
-            CStyle style = GetStyleFromDocumentCollection((CDocumentCollection)xmlparser.GetPhysicalCollection());
-
-            fontMappingProcessor.UpdateStyles(rules, style);
-            
-            xmlparser.Update((CDocumentCollection)xmlparser.GetPhysicalCollection(), mSrcFileName, mTgtFileName);
             if (xmlparser != null)
                 xmlparser.tidyUp();
 

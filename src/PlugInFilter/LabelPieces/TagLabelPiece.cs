@@ -57,7 +57,7 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
         /// <summary>
         /// Maximum font size used when resizing fonts to visible.
         /// </summary>
-        private byte m_maxFontSize;
+        private byte m_maxFontSize = byte.MaxValue;
         #endregion
 
 
@@ -417,9 +417,7 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
 
         /// <summary>
         /// Writes both the COM tag properties and the cached members, because later checks read
-        /// only the members. The edges are not copied into the members, so pieces built this way
-        /// keep the default edges for IsOpenTag and similar checks. An unknown tagType leaves the
-        /// edges and handling as they are.
+        /// only the members. An unknown tagType leaves the edges and handling as they are.
         /// </summary>
         public void SetTagProperties(string tagContent, string displayText, short tagType)
         {
@@ -466,6 +464,9 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
                     tagproperties.TagHandling = ffTagHandling.ffTagInternal;
                     break;
             }
+            this.m_eStartEdge = tagproperties.StartEdge;
+            this.m_eEndEdge = tagproperties.EndEdge;
+            this.m_eTagHandling = tagproperties.TagHandling;
         }
 
         /// <summary>
@@ -628,8 +629,8 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
         }
         /// <summary>
         /// Clamps the size into the configured minimum and maximum. A setting that does not parse
-        /// keeps the previously cached bound, which starts at 0. With a minimum of 8 and a maximum
-        /// of 72, a size of 0 becomes 8 and 100 becomes 72.
+        /// keeps the previously cached bound, which starts at 0 for the minimum and 255 for the
+        /// maximum. With a minimum of 8 and a maximum of 72, a size of 0 becomes 8 and 100 becomes 72.
         /// </summary>
         private byte ResizeFontToVisible(byte fontSize, SettingWrapper settingWrapper)
         {
@@ -729,14 +730,13 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
 
                 if (charFormat != null)
                 {
-                    // Bold is set whenever any IsBold value is present, even "0" or "off", unlike
-                    // italic, which checks for "on" or "1".
-                    if (charFormat.IsBold != null)
+                    // Bold, like italic, is on for "on" or "1".
+                    if (charFormat.IsBold != null && (charFormat.IsBold.Equals("on") || charFormat.IsBold.Equals("1")))
                     {
                         isBold = true;
                         SetBold(isBold);
                     }
-                    else if (charFormat.IsBold == null)
+                    else
                     {
                         isBold = false;
                         SetBold(isBold);

@@ -40,9 +40,7 @@ namespace Office12.Excel.DataContainer.Phyical.Components
         {
             if (isItFromShapeObject)
             {
-                // Decoding assigns back to the field, so each call decodes again. A second call
-                // turns "&amp;lt;" into "<".
-                content = Utility.ConvertXMLEntityToHTMLEntity(content);
+                return Utility.ConvertXMLEntityToHTMLEntity(content);
             }
             return content;
         }
