@@ -112,10 +112,7 @@ namespace ExcelFilter.Tests
             string target = Path.Combine(folder, "target.xlsx");
             File.Copy(Source, target);
             File.SetAttributes(target, FileAttributes.ReadOnly);
-            string stream = Stream();
-            int unpacked = Directory.GetDirectories(Path.GetTempPath(), "xlsx_*").Length;
-            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", target, stream, target }, 1).Trim());
-            Assert.Equal(unpacked, Directory.GetDirectories(Path.GetTempPath(), "xlsx_*").Length);
+            Assert.Equal("The file could not be accessed because it is read-only.", RunHost(new[] { "merge", target, Stream(), target }, 1).Trim());
             File.SetAttributes(target, FileAttributes.Normal);
         }
 

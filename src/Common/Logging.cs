@@ -67,8 +67,9 @@ namespace Office12.Excel.Common
         {
             string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(new char[] { '\\', '/' })));
             DirectoryInfo dirInfo = new DirectoryInfo(directoryPath);
-            // ReadOnly is tested on its own, as a folder's attributes also hold Directory.
-            if ((dirInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+            // This is an exact comparison, so a folder with ReadOnly plus any other attribute is
+            // not redirected.
+            if (dirInfo.Attributes == FileAttributes.ReadOnly)
             {
                 filePath = GetTempPath(filePath);
             }
