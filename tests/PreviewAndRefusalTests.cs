@@ -25,8 +25,8 @@ namespace ExcelFilter.Tests
     public class PreviewAndRefusalTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxpreviewtest" + Guid.NewGuid().ToString("N"));
-        private static readonly string Defaults = WorksheetJobTests.Defaults;
-        private static readonly string Source = WorksheetJobTests.Source("TwoSheets.xlsx");
+        private static readonly string Defaults = WorksheetTests.Defaults;
+        private static readonly string Source = WorksheetTests.Source("TwoSheets.xlsx");
 
         public PreviewAndRefusalTests()
         {
@@ -51,7 +51,7 @@ namespace ExcelFilter.Tests
         [InlineData("Charts.xlsx")]
         public void PreviewShowsTheCursorSheetOfTheTemporaryTargetAndTidyUpDeletesIt(string name)
         {
-            string source = WorksheetJobTests.Source(name);
+            string source = WorksheetTests.Source(name);
             string stream = Path.Combine(folder, "stream.txt");
             Program.Extract(source, stream, Defaults, 1036);
             File.WriteAllText(stream, File.ReadAllText(stream, Encoding.UTF8).Replace("TEXT\tNotes\n", "TEXT\tR&D <notes> and more than 31 characters\n"), new UTF8Encoding(false));

@@ -14,21 +14,21 @@ namespace ExcelFilter.Tests
     /// share a collection: the controller caches its stylesheets in one static table, so two
     /// extracts must not run at once.
     /// </summary>
-    [Collection("Jobs")]
-    public class DrawingJobTests : IDisposable
+    [Collection("Pipeline")]
+    public class DrawingTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
-        private readonly WorksheetJobTests job = new WorksheetJobTests();
-        private string source = WorksheetJobTests.Source("Drawings.xlsx");
+        private readonly WorksheetTests pipeline = new WorksheetTests();
+        private string source = WorksheetTests.Source("Drawings.xlsx");
 
         public void Dispose()
         {
-            job.Dispose();
+            pipeline.Dispose();
         }
 
         private string Extract()
         {
-            return job.Extract(source, WorksheetJobTests.Defaults);
+            return pipeline.Extract(source, WorksheetTests.Defaults);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace ExcelFilter.Tests
         /// </summary>
         private string[] Merge(string stream)
         {
-            return job.Merge(source, stream, WorksheetJobTests.Defaults, "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels",
+            return pipeline.Merge(source, stream, WorksheetTests.Defaults, "xl/drawings/drawing1.xml", "xl/drawings/_rels/drawing1.xml.rels",
                 "xl/diagrams/data1.xml", "xl/worksheets/sheet1.xml", "xl/drawings/vmlDrawing1.vml");
         }
 
@@ -97,7 +97,7 @@ namespace ExcelFilter.Tests
         /// </summary>
         private void ChangeSource(string name, params string[] replacements)
         {
-            string changed = Path.Combine(job.folder, "changed.xlsx");
+            string changed = Path.Combine(pipeline.folder, "changed.xlsx");
             File.Copy(source, changed);
             using (ZipArchive zip = ZipFile.Open(changed, ZipArchiveMode.Update))
             {

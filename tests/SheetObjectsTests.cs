@@ -10,27 +10,27 @@ namespace ExcelFilter.Tests
     /// subject (tip "Write to us"), A4 linked to Notes!A1, header "&amp;C&amp;"Arial,Bold"&amp;14
     /// Report &amp;P of &amp;N" and footer "&amp;LPrinted &amp;D&amp;R&amp;F"; macro sheet "Notes".
     /// </summary>
-    [Collection("Jobs")]
-    public class SheetObjectsJobTests : IDisposable
+    [Collection("Pipeline")]
+    public class SheetObjectsTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
-        private readonly WorksheetJobTests job = new WorksheetJobTests();
-        private readonly string source = WorksheetJobTests.Source("SheetObjects.xlsx");
+        private readonly WorksheetTests pipeline = new WorksheetTests();
+        private readonly string source = WorksheetTests.Source("SheetObjects.xlsx");
 
         public void Dispose()
         {
-            job.Dispose();
+            pipeline.Dispose();
         }
 
         private string[] Merge(string stream, params string[] parts)
         {
-            return job.Merge(source, stream, WorksheetJobTests.Defaults, parts);
+            return pipeline.Merge(source, stream, WorksheetTests.Defaults, parts);
         }
 
         [Fact]
         public void ExtractSendsCommentsHeadersFootersAndHyperlinks()
         {
-            string stream = job.Extract(source, WorksheetJobTests.Defaults);
+            string stream = pipeline.Extract(source, WorksheetTests.Defaults);
             Assert.Contains("TEXT\tCommented\n" + Tag + "<comment>\nTEXT\tCheck this value\n", stream);
             Assert.Contains(Tag + "<hlinkblock ref=\"A3:B3\">\n" + Tag + "<hyperlink CellSpan=\"A3:B3\" RId=\"rId2\" Type=\"External\">\n" + Tag + "<address>\nTEXT\tmailto:info@example.com\n", stream);
             Assert.Contains(Tag + "<emailsubject>\nTEXT\tPrice%20list\n", stream);
@@ -44,7 +44,7 @@ namespace ExcelFilter.Tests
         [Fact]
         public void MergeWritesTheTranslatedCommentHeaderFooterAndHyperlinks()
         {
-            string stream = job.Extract(source, WorksheetJobTests.Defaults);
+            string stream = pipeline.Extract(source, WorksheetTests.Defaults);
             foreach (string[] pair in new string[][] { new[] { "Check this value", "Vérifiez cette valeur" }, new[] { " Report ", " Rapport " },
                 new[] { "Printed ", "Imprimé le " }, new[] { "Open the page", "Ouvrir la page" }, new[] { "http://example.com/page", "http://example.fr/page" },
                 new[] { "Price%20list", "Liste des prix" }, new[] { "Notes\n", "Remarques\n" } })
@@ -64,19 +64,19 @@ namespace ExcelFilter.Tests
         [Fact]
         public void CommentsHeadersFootersAndAltTextsStayAsTheyAreWhenTheirSettingsAreOff()
         {
-            string off = WorksheetJobTests.Defaults.Replace("<CommentProcessing>On", "<CommentProcessing>Off")
+            string off = WorksheetTests.Defaults.Replace("<CommentProcessing>On", "<CommentProcessing>Off")
                 .Replace("<HeaderFooterProcessing>On", "<HeaderFooterProcessing>Off").Replace("<AlternativeTextForGraphics>On", "<AlternativeTextForGraphics>Off");
-            string stream = job.Extract(source, off);
+            string stream = pipeline.Extract(source, off);
             Assert.DoesNotContain("<comment>", stream);
             Assert.DoesNotMatch("header|footer", stream);
-            string[] parts = job.Merge(source, stream.Replace("TEXT\tCommented", "TEXT\tCommenté"), off, "xl/comments1.xml", "xl/worksheets/sheet1.xml", "xl/sharedStrings.xml");
+            string[] parts = pipeline.Merge(source, stream.Replace("TEXT\tCommented", "TEXT\tCommenté"), off, "xl/comments1.xml", "xl/worksheets/sheet1.xml", "xl/sharedStrings.xml");
             Assert.Contains("<t>Check this value</t>", parts[0]);
             Assert.Contains("<oddHeader>&amp;C&amp;\"Arial,Bold\"&amp;14 Report &amp;P of &amp;N</oddHeader><oddFooter>&amp;LPrinted &amp;D&amp;R&amp;F</oddFooter>", parts[1]);
             Assert.Contains("<t>Commenté</t>", parts[2]);
-            string drawings = WorksheetJobTests.Source("Drawings.xlsx");
-            stream = job.Extract(drawings, off);
+            string drawings = WorksheetTests.Source("Drawings.xlsx");
+            stream = pipeline.Extract(drawings, off);
             Assert.DoesNotContain("<alternativetext>", stream);
-            parts = job.Merge(drawings, stream.Replace("TEXT\tFirst paragraph", "TEXT\tPremier paragraphe"), off, "xl/drawings/drawing1.xml", "xl/worksheets/sheet1.xml");
+            parts = pipeline.Merge(drawings, stream.Replace("TEXT\tFirst paragraph", "TEXT\tPremier paragraphe"), off, "xl/drawings/drawing1.xml", "xl/worksheets/sheet1.xml");
             Assert.Contains("Premier paragraphe", parts[0]);
             Assert.Contains("descr=\"A connector\"", parts[0]);
             Assert.Contains("altText=\"An embedded file\"", parts[1]);
@@ -85,20 +85,20 @@ namespace ExcelFilter.Tests
         [Fact]
         public void HeaderOver255CharactersIsRefusedOrCutWithMakeShorterOrLeftWithSkip()
         {
-            string stream = job.Extract(source, WorksheetJobTests.Defaults).Replace("TEXT\t Report ", "TEXT\t" + new string('x', 240));
+            string stream = pipeline.Extract(source, WorksheetTests.Defaults).Replace("TEXT\t Report ", "TEXT\t" + new string('x', 240));
             Exception exception = Assert.ThrowsAny<Exception>(() => Merge(stream));
             Assert.Contains("cannot be longer than 255 characters", exception.Message);
-            string shorter = WorksheetJobTests.Defaults.Replace(">BreakConversion<", ">MakeShorter<");
-            string sheet = job.Merge(source, stream, shorter, "xl/worksheets/sheet1.xml")[0];
+            string shorter = WorksheetTests.Defaults.Replace(">BreakConversion<", ">MakeShorter<");
+            string sheet = pipeline.Merge(source, stream, shorter, "xl/worksheets/sheet1.xml")[0];
             Assert.Matches("<oddHeader>[^<]{255}</oddHeader>", sheet.Replace("&amp;", "&").Replace("&quot;", "\""));
-            string skip = WorksheetJobTests.Defaults.Replace(">BreakConversion<", ">Skip<");
-            Assert.Contains("<oddHeader>&amp;C&amp;\"Arial,Bold\"&amp;14 Report &amp;P of &amp;N</oddHeader>", job.Merge(source, stream, skip, "xl/worksheets/sheet1.xml")[0]);
+            string skip = WorksheetTests.Defaults.Replace(">BreakConversion<", ">Skip<");
+            Assert.Contains("<oddHeader>&amp;C&amp;\"Arial,Bold\"&amp;14 Report &amp;P of &amp;N</oddHeader>", pipeline.Merge(source, stream, skip, "xl/worksheets/sheet1.xml")[0]);
         }
 
         [Fact]
         public void FieldSurvivesAsItsCode()
         {
-            string stream = job.Extract(source, WorksheetJobTests.Defaults).Replace("<field value=\"[Date]\"/>", "<field value=\"[Tab]\"/>")
+            string stream = pipeline.Extract(source, WorksheetTests.Defaults).Replace("<field value=\"[Date]\"/>", "<field value=\"[Tab]\"/>")
                 .Replace("TEXT\tPrinted ", "TEXT\tA && B ");
             Assert.Contains("<oddFooter>&amp;LA &amp;&amp;&amp;&amp; B &amp;A&amp;R&amp;F</oddFooter>", Merge(stream, "xl/worksheets/sheet1.xml")[0]);
         }

@@ -13,21 +13,21 @@ namespace ExcelFilter.Tests
     /// "by month", its category formula, two areas ('R&amp;D'!$A$2:$A$3,'R&amp;D'!$A$4), and the
     /// shape's link, to #'R&amp;D'!A1.
     /// </summary>
-    [Collection("Jobs")]
-    public class ChartJobTests : IDisposable
+    [Collection("Pipeline")]
+    public class ChartTests : IDisposable
     {
         private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
-        private readonly WorksheetJobTests job = new WorksheetJobTests();
-        private string source = WorksheetJobTests.Source("Charts.xlsx");
+        private readonly WorksheetTests pipeline = new WorksheetTests();
+        private string source = WorksheetTests.Source("Charts.xlsx");
 
         public void Dispose()
         {
-            job.Dispose();
+            pipeline.Dispose();
         }
 
         private string Extract()
         {
-            return job.Extract(source, WorksheetJobTests.Defaults);
+            return pipeline.Extract(source, WorksheetTests.Defaults);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace ExcelFilter.Tests
         /// </summary>
         private string[] Merge(string stream)
         {
-            return job.Merge(source, stream, WorksheetJobTests.Defaults, "xl/charts/chart1.xml", "xl/charts/chart2.xml",
+            return pipeline.Merge(source, stream, WorksheetTests.Defaults, "xl/charts/chart1.xml", "xl/charts/chart2.xml",
                 "xl/drawings/drawing3.xml", "xl/workbook.xml", "xl/drawings/_rels/drawing1.xml.rels");
         }
 
@@ -88,7 +88,7 @@ namespace ExcelFilter.Tests
         [Fact]
         public void SpaceOnlyRunsStayAndARenameReachesEveryAreaOfAFormulaAndNamesWithEntities()
         {
-            source = WorksheetJobTests.Source("ChartAreas.xlsx");
+            source = WorksheetTests.Source("ChartAreas.xlsx");
             string stream = Extract();
             Assert.Contains("<cf Lang=\"en-US\">\nTEXT\t \n", stream);
             string[] parts = Merge(stream.Replace("TEXT\tR&D\n", "TEXT\tR&D <2>\n"));

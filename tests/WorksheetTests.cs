@@ -12,13 +12,13 @@ namespace ExcelFilter.Tests
     /// sheets "Sales" (A1 "Name" heads table T1, A3 rich text "Bold"+" plain", row 4 hidden with
     /// "Hidden text") and "Notes" (A1 "Second sheet"), defined name MyRange = Notes!$A$1.
     /// </summary>
-    [Collection("Jobs")]
-    public class WorksheetJobTests : IDisposable
+    [Collection("Pipeline")]
+    public class WorksheetTests : IDisposable
     {
-        internal readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxjob" + Guid.NewGuid().ToString("N"));
+        internal readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxtest" + Guid.NewGuid().ToString("N"));
         internal static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
-        public WorksheetJobTests()
+        public WorksheetTests()
         {
             Directory.CreateDirectory(folder);
         }
