@@ -199,12 +199,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// The lists must have equal counts and each pair must have the same runtime type;
         /// otherwise the target document is rejected as mismatched.
         /// </summary>
-        private void enumerateCollection(ArrayList srcWkSheetColl, ArrayList tgtWkSheetColl)
+        private void enumerateCollection(ArrayList srcCollection, ArrayList tgtCollection)
         {
-            if (srcWkSheetColl.Count == tgtWkSheetColl.Count)
+            if (srcCollection.Count == tgtCollection.Count)
             {
-                IEnumerator srcenum = srcWkSheetColl.GetEnumerator();
-                IEnumerator tgtenum = tgtWkSheetColl.GetEnumerator();
+                IEnumerator srcenum = srcCollection.GetEnumerator();
+                IEnumerator tgtenum = tgtCollection.GetEnumerator();
 
                 while (srcenum.MoveNext())
                 {
@@ -216,7 +216,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
                         if (!srcWrapObj.GetType().Equals(tgtWrapObj.GetType()))
                         {
-                            throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                            throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                         }
 
                         // The call is made on the source object, so the visit methods receive the
@@ -234,11 +234,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                             {
                                 srcWrapObj.IsForPreview = tgtWrapObj.IsForPreview;
                                 m_SheetNameForPreview = ((ASheet)tgtWrapObj).SheetName;
-                                if (((ASheet)tgtWrapObj).GetType().Name.Equals("CWorkSheetWrapper"))
+                                if (tgtWrapObj.GetType().Name.Equals("CWorkSheetWrapper"))
                                 {
                                     sheetType = "worksheet";
                                 }
-                                else if (((ASheet)tgtWrapObj).GetType().Name.Equals("CChartSheetWrapper"))
+                                else if (tgtWrapObj.GetType().Name.Equals("CChartSheetWrapper"))
                                 {
                                     sheetType = "chartsheet";
                                 }
@@ -258,7 +258,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             else
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
 
         }
@@ -282,16 +282,16 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                         if (tgtenum.MoveNext())
                         {
 
-                            AResourceWrapper srcWrapObj1 = (AResourceWrapper)srcenum.Current;
-                            AResourceWrapper tgtWrapObj1 = (AResourceWrapper)tgtenum.Current;
-                            if (!srcWrapObj1.GetType().Equals(tgtWrapObj1.GetType()))
+                            AResourceWrapper srcHlinkWrapper = (AResourceWrapper)srcenum.Current;
+                            AResourceWrapper tgtHlinkWrapper = (AResourceWrapper)tgtenum.Current;
+                            if (!srcHlinkWrapper.GetType().Equals(tgtHlinkWrapper.GetType()))
                             {
-                                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                             }
 
                             foreach (CSheetHlink shlink in workSheetHlinkColl)
                             {
-                                if (shlink.CellSpan == ((CHlinkPropertyWrapper)srcWrapObj1).CellSpan)
+                                if (shlink.CellSpan == ((CHlinkPropertyWrapper)srcHlinkWrapper).CellSpan)
                                 {
                                     // A fresh id is computed before each relation is added. Each
                                     // added relation raises the maximum, so two matching links
@@ -305,9 +305,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                                         shlink.RId = m_RId;
                                     }
 
-                                    if (((CHlinkPropertyWrapper)tgtWrapObj1).Target != null)
+                                    if (((CHlinkPropertyWrapper)tgtHlinkWrapper).Target != null)
                                     {
-                                        string target = ((CHlinkPropertyWrapper)tgtWrapObj1).Target.Content;
+                                        string target = ((CHlinkPropertyWrapper)tgtHlinkWrapper).Target.Content;
 
 
 
@@ -323,9 +323,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                                     }
 
 
-                                    if (((CHlinkPropertyWrapper)tgtWrapObj1).ScreenTip != null)
+                                    if (((CHlinkPropertyWrapper)tgtHlinkWrapper).ScreenTip != null)
                                     {
-                                        shlink.ScreenTip = ((CHlinkPropertyWrapper)tgtWrapObj1).ScreenTip.Content;
+                                        shlink.ScreenTip = ((CHlinkPropertyWrapper)tgtHlinkWrapper).ScreenTip.Content;
                                     }
 
 
@@ -351,7 +351,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 }
                 else
                 {
-                    throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                    throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                 }
             }
 
@@ -361,11 +361,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             if (srcShapeCollection == null && tgtShapeCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (tgtShapeCollection == null && srcShapeCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (srcShapeCollection != null)
             {
@@ -462,11 +462,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             if (srcCellCollection == null && tgtCellCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (tgtCellCollection == null && srcCellCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (srcCellCollection != null)
             {
@@ -478,11 +478,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             if (srcHeaderFooterCollection == null && tgtHeaderFooterCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (tgtHeaderFooterCollection == null && srcHeaderFooterCollection != null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (srcHeaderFooterCollection != null)
             {
@@ -497,16 +497,16 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         private void enumerateComment(CCommentWrapper commentWrap, string locationId)
         {
             CParaWrapper tgt_ParaWrapper = (CParaWrapper)(commentWrap.ContentStreamCollection);
-            CCommentCollection commntColln = new CCommentCollection();
-            commntColln.CellId = locationId;
-            commntColln.Author = commentWrap.Author;
+            CCommentCollection newComment = new CCommentCollection();
+            newComment.CellId = locationId;
+            newComment.Author = commentWrap.Author;
             CContainerStream stream = new CContainerStream();
             if (stream.CharRuns == null)
             {
                 stream.CharRuns = new ArrayList();
             }
             BuildContent(stream.CharRuns, tgt_ParaWrapper.Run, false, defaultCharProp);
-            commntColln.ContentStream = stream;
+            newComment.ContentStream = stream;
             if (worksheetComments != null && worksheetComments.CommentCollection != null)
             {
                 ArrayList list = worksheetComments.CommentCollection;
@@ -524,7 +524,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 if (index >= 0)
                 {
                     list.RemoveAt(index);
-                    list.Insert(index, commntColln);
+                    list.Insert(index, newComment);
                 }
 
                 worksheetComments.CommentCollection = list;
@@ -581,14 +581,14 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 {
                     // The suffix is compared as a number, not as text, so "rId10" ranks above
                     // "rId9".
-                    if (Convert.ToInt32(maxRid.Split(new String[] { "rId" }, StringSplitOptions.None)[1].ToString()) <= Convert.ToInt32(((CRelation)relationTable[relationTableEnum.Key]).Id.Split(new String[] { "rId" }, StringSplitOptions.None)[1].ToString()))
+                    if (Convert.ToInt32(maxRid.Split(new String[] { "rId" }, StringSplitOptions.None)[1]) <= Convert.ToInt32(((CRelation)relationTable[relationTableEnum.Key]).Id.Split(new String[] { "rId" }, StringSplitOptions.None)[1]))
                     {
                         maxRid = ((CRelation)relationTable[relationTableEnum.Key]).Id;
                     }
                 }
                 iCount++;
             }
-            return Convert.ToString("rId" + Convert.ToInt32(Convert.ToInt32(maxRid.Split(new string[] { "rId" }, StringSplitOptions.None)[1]) + 1));
+            return "rId" + (Convert.ToInt32(maxRid.Split(new string[] { "rId" }, StringSplitOptions.None)[1]) + 1);
         }
         /// <summary>
         /// Only runs that carry a tint get their color replaced by a theme reference. The color
@@ -596,13 +596,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// </summary>
         private void CheckFontTintColor(ArrayList runList)
         {
-            String fontColor = null;
             foreach (ACharRun charRun in runList)
             {
                 if (charRun != null && charRun.CharProperty != null && charRun.CharProperty.CharFormatting != null && charRun.CharProperty.CharFormatting.FontTintColor != null)
                 { 
-                    fontColor = resolveThemeColor(charRun.CharProperty.CharFormatting.FontColor);
-                    charRun.CharProperty.CharFormatting.FontColor = fontColor;
+                    charRun.CharProperty.CharFormatting.FontColor = resolveThemeColor(charRun.CharProperty.CharFormatting.FontColor);
                 }
             }
         }
@@ -613,61 +611,61 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// </summary>
         private CCharFormatting MergeCF(ArrayList tempCFList)
         {
-            CCharFormatting firstCF = null;
+            CCharFormatting mergedCF = null;
             for (int i = tempCFList.Count - 1; i >= 0; i--)
             {
-                if (firstCF == null)
+                if (mergedCF == null)
                 {
-                    firstCF = (CCharFormatting)tempCFList[i];
+                    mergedCF = (CCharFormatting)tempCFList[i];
                 }
                 else
                 {
-                    CCharFormatting nextCF = (CCharFormatting)tempCFList[i];
-                    if (firstCF.FontName == null && nextCF.FontName != null)
+                    CCharFormatting earlierCF = (CCharFormatting)tempCFList[i];
+                    if (mergedCF.FontName == null && earlierCF.FontName != null)
                     {
                         // Font names taken from earlier records go through font mapping. Names
                         // already on the last record were mapped when that record was built.
-                        firstCF.FontName = DeriveFontName(nextCF.FontName);
+                        mergedCF.FontName = DeriveFontName(earlierCF.FontName);
                     }
-                    if (firstCF.FontSize == null && nextCF.FontSize != null)
+                    if (mergedCF.FontSize == null && earlierCF.FontSize != null)
                     {
-                        firstCF.FontSize = nextCF.FontSize;
+                        mergedCF.FontSize = earlierCF.FontSize;
                     }
-                    if (firstCF.FontColor == null && nextCF.FontColor != null)
+                    if (mergedCF.FontColor == null && earlierCF.FontColor != null)
                     {
-                        firstCF.FontColor = nextCF.FontColor;
+                        mergedCF.FontColor = earlierCF.FontColor;
                     }
-                    if (firstCF.FontTintColor == null && nextCF.FontTintColor != null)
+                    if (mergedCF.FontTintColor == null && earlierCF.FontTintColor != null)
                     {
-                        firstCF.FontTintColor = nextCF.FontTintColor;
+                        mergedCF.FontTintColor = earlierCF.FontTintColor;
                     }
-                    if (firstCF.IsBold == null && nextCF.IsBold != null)
+                    if (mergedCF.IsBold == null && earlierCF.IsBold != null)
                     {
-                        firstCF.IsBold = nextCF.IsBold;
+                        mergedCF.IsBold = earlierCF.IsBold;
                     }
-                    if (firstCF.IsItalic == null && nextCF.IsItalic != null)
+                    if (mergedCF.IsItalic == null && earlierCF.IsItalic != null)
                     {
-                        firstCF.IsItalic = nextCF.IsItalic;
+                        mergedCF.IsItalic = earlierCF.IsItalic;
                     }
-                    if (firstCF.UnderLine == null && nextCF.UnderLine != null)
+                    if (mergedCF.UnderLine == null && earlierCF.UnderLine != null)
                     {
-                        firstCF.UnderLine = nextCF.UnderLine;
+                        mergedCF.UnderLine = earlierCF.UnderLine;
                     }
-                    if (firstCF.Strike == null && nextCF.Strike != null)
+                    if (mergedCF.Strike == null && earlierCF.Strike != null)
                     {
-                        firstCF.Strike = nextCF.Strike;
+                        mergedCF.Strike = earlierCF.Strike;
                     }
-                    if (firstCF.BaseLine == null && nextCF.BaseLine != null)
+                    if (mergedCF.BaseLine == null && earlierCF.BaseLine != null)
                     {
-                        firstCF.BaseLine = nextCF.BaseLine;
+                        mergedCF.BaseLine = earlierCF.BaseLine;
                     }
-                    if (firstCF.CharSet == null && nextCF.CharSet != null)
+                    if (mergedCF.CharSet == null && earlierCF.CharSet != null)
                     {
-                        firstCF.CharSet = nextCF.CharSet;
+                        mergedCF.CharSet = earlierCF.CharSet;
                     }
-                    if (firstCF.FontFamily == null && nextCF.FontFamily != null)
+                    if (mergedCF.FontFamily == null && earlierCF.FontFamily != null)
                     {
-                        firstCF.FontFamily = nextCF.FontFamily;
+                        mergedCF.FontFamily = earlierCF.FontFamily;
                     }
                 }
             }
@@ -675,30 +673,30 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             // An "off" value is cleared to null after merging so that the attribute is omitted.
             // This keeps a lower-priority "on" from being written back. The order matters:
             // clearing before the merge would let an earlier record turn the property back on.
-            if (firstCF != null)
+            if (mergedCF != null)
             {
-                if (firstCF.IsBold != null && firstCF.IsBold == "off")
+                if (mergedCF.IsBold != null && mergedCF.IsBold == "off")
                 {
-                    firstCF.IsBold = null;
+                    mergedCF.IsBold = null;
                 }
-                if (firstCF.IsItalic != null && firstCF.IsItalic == "off")
+                if (mergedCF.IsItalic != null && mergedCF.IsItalic == "off")
                 {
-                    firstCF.IsItalic = null;
+                    mergedCF.IsItalic = null;
                 }
-                if (firstCF.UnderLine != null && firstCF.UnderLine == "off")
+                if (mergedCF.UnderLine != null && mergedCF.UnderLine == "off")
                 {
-                    firstCF.UnderLine = null;
+                    mergedCF.UnderLine = null;
                 }
-                if (firstCF.Strike != null && firstCF.Strike == "off")
+                if (mergedCF.Strike != null && mergedCF.Strike == "off")
                 {
-                    firstCF.Strike = null;
+                    mergedCF.Strike = null;
                 }
-                if (firstCF.BaseLine != null && firstCF.BaseLine == "off")
+                if (mergedCF.BaseLine != null && mergedCF.BaseLine == "off")
                 {
-                    firstCF.BaseLine = null;
+                    mergedCF.BaseLine = null;
                 }
             }
-            return firstCF;
+            return mergedCF;
         }
 
         // theme color methods
@@ -869,9 +867,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 if (logicalFormat.FontColor != null)
                 {
                     string fontColor = logicalFormat.FontColor;
-                    string fonttintColor = null; 
-                    if (logicalFormat.FontTintColor != null)
-                        fonttintColor = logicalFormat.FontTintColor;
 
                     // In shape text, "windowText" means no explicit color. "window" becomes the
                     // theme color name and is flagged as a scheme color. Any other value passes
@@ -884,7 +879,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                         phyFormat.IsFontSchemeClr = true;
                     }
                     phyFormat.FontColor = fontColor;
-                    phyFormat.FontTintColor = fonttintColor;
+                    phyFormat.FontTintColor = logicalFormat.FontTintColor;
                 }
 
                 // Shape font size is 100 times the excel font size
@@ -896,7 +891,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 {
                     // Shape font sizes are in hundredths of a point, so 11 becomes "1100" and 10.5
                     // becomes "1050".
-                    size = logicalFormat.FontSize * 100;
+                    size = logicalFormat.FontSize * FactoryConst.SHAPE_FORMAT_FONTSIZE_CONV;
                     actualSize = Math.Round(size, 0);
                     phyFormat.FontSize = actualSize.ToString();
                 }
@@ -965,7 +960,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 if (logicalFormat.Spacing > 0)
                 {
                     // convert the spacing value into hundredth of a point
-                    phyFormat.Spacing = logicalFormat.Spacing * 100;
+                    phyFormat.Spacing = logicalFormat.Spacing * FactoryConst.SHAPE_FORMAT_CHAR_SPACE_CONV;
                 }
                 if (logicalFormat.BaseLineOffset != 0)
                 {
@@ -1011,9 +1006,6 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 if (logicalFormat.FontColor != null)
                 {
                     string fontColor = logicalFormat.FontColor;
-                    string fonttintColor = null;
-                    if (logicalFormat.FontTintColor != null)
-                        fonttintColor = logicalFormat.FontTintColor;
 
                     // Cell formatting writes "windowText" as "1" and "window" as "0" instead of a
                     // color value.
@@ -1022,7 +1014,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     else if (fontColor.Equals(@"window"))
                         fontColor = "0";
                     phyFormat.FontColor = fontColor;
-                    phyFormat.FontTintColor = fonttintColor;
+                    phyFormat.FontTintColor = logicalFormat.FontTintColor;
                 }
                 // Only indexed colors above 65 are copied. Values of 65 or below leave
                 // IndexedFontColor unset.
@@ -1255,9 +1247,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                         // BulletChar holds a decimal character code, which is parsed and turned
                         // into that character, so "65" becomes "A". A non-numeric value makes
                         // uint.Parse throw.
-                        uint value = uint.Parse(logicalProperty.BulletChar);
-                        String bulletChar = System.Convert.ToChar(value).ToString();
-                        physicalProperty.BulletChar = bulletChar;
+                        physicalProperty.BulletChar = System.Convert.ToChar(uint.Parse(logicalProperty.BulletChar)).ToString();
                     }
                 }
             }
@@ -1306,7 +1296,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     endParaSize = Convert.ToDouble(logicalProperty.EndParaFormatWrap.EndParaSize);
                     // The end-of-paragraph size is in hundredths of a point, so "11" becomes
                     // "1100".
-                    finalSize = endParaSize * 100;
+                    finalSize = endParaSize * FactoryConst.SHAPE_FORMAT_FONTSIZE_CONV;
                     endParaProperty.EndParaSize = finalSize.ToString();
                 }
                 physicalProperty.EndParaProp = endParaProperty;
@@ -1317,15 +1307,15 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             if (logicalProperty.Indent != 0)
             {
-                physicalProperty.Indent = logicalProperty.Indent * 914400;
+                physicalProperty.Indent = logicalProperty.Indent * FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
             }
             if (logicalProperty.LeftMargin > 0)
             {
-                physicalProperty.LeftMargin = logicalProperty.LeftMargin * 914400;
+                physicalProperty.LeftMargin = logicalProperty.LeftMargin * FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
             }
             if (logicalProperty.RightMargin > 0)
             {
-                physicalProperty.RightMargin = logicalProperty.RightMargin * 914400;
+                physicalProperty.RightMargin = logicalProperty.RightMargin * FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
             }
 
             // Levels above 1 are reduced by one, so 2 becomes 1 and 3 becomes 2. Level 1 is kept
@@ -1370,15 +1360,15 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             if (logicalProperty.SpaceAfter > 0)
             {
-                physicalProperty.SpaceAfter = logicalProperty.SpaceAfter * 100;
+                physicalProperty.SpaceAfter = logicalProperty.SpaceAfter * FactoryConst.SHAPE_FORMAT_PARA_SPC_CONV;
             }
             if (logicalProperty.SpaceBefore > 0)
             {
-                physicalProperty.SpaceBefore = logicalProperty.SpaceBefore * 100;
+                physicalProperty.SpaceBefore = logicalProperty.SpaceBefore * FactoryConst.SHAPE_FORMAT_PARA_SPC_CONV;
             }
             if (logicalProperty.TabSize > 0)
             {
-                physicalProperty.TabSize = logicalProperty.TabSize * 914400;
+                physicalProperty.TabSize = logicalProperty.TabSize * FactoryConst.SHAPE_FORMAT_PARA_MARGIN_CONV;
             }
             if (logicalProperty.VAlign != null)
             {
@@ -1422,17 +1412,17 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// <summary>
         /// Chart labels are paired by position, and a count difference rejects the document.
         /// </summary>
-        private void visitChartLabelCollection(ArrayList srcChartLabelCollection, ArrayList tgtChartLabelCollection, bool isItAxisTypeChart)
+        private void visitChartLabelCollection(ArrayList srcChartLabelCollection, ArrayList tgtChartLabelCollection, bool isAxisLabel)
         {
             if (srcChartLabelCollection.Count != tgtChartLabelCollection.Count)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             IEnumerator srcEnumerator = srcChartLabelCollection.GetEnumerator();
             IEnumerator tgtEnumerator = tgtChartLabelCollection.GetEnumerator();
             while (srcEnumerator.MoveNext() && tgtEnumerator.MoveNext())
             {
-                visitChartLabel((CChartLabelWrapper)srcEnumerator.Current, (CChartLabelWrapper)tgtEnumerator.Current, isItAxisTypeChart);
+                visitChartLabel((CChartLabelWrapper)srcEnumerator.Current, (CChartLabelWrapper)tgtEnumerator.Current, isAxisLabel);
             }
         }
 
@@ -1440,7 +1430,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// A label with no translated run or no physical object is left untouched. Otherwise its
         /// text is rebuilt completely from the target.
         /// </summary>
-        private void visitChartLabel(CChartLabelWrapper srcChartLabelWrapper, CChartLabelWrapper tgtChartLabelWrapper, bool isItAxisTypeChart)
+        private void visitChartLabel(CChartLabelWrapper srcChartLabelWrapper, CChartLabelWrapper tgtChartLabelWrapper, bool isAxisLabel)
         {
             #region Validations
             if (tgtChartLabelWrapper.Run == null)
@@ -1455,7 +1445,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             CContainerStream containerStream = new CContainerStream();
             containerStream.ParaRuns = new ArrayList();
             CCharPropertyWrapper defaultCharWrapper;
-            if (isItAxisTypeChart)
+            if (isAxisLabel)
             {
                 defaultCharWrapper = defaultChartAxisCharProp;
             }
@@ -1508,7 +1498,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             if (tgtCollectionWrapper == null)
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             collectAllDocCollection(srcCollectionWrapper);
 
@@ -1520,7 +1510,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 if (tgtCollectionWrapper.WorkSheetCollection == null)
                 {
-                    throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                    throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                 }
                 enumerateCollection(srcCollectionWrapper.WorkSheetCollection, tgtCollectionWrapper.WorkSheetCollection);
             }
@@ -1528,7 +1518,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 if (tgtCollectionWrapper.ChartSheetCollection == null)
                 {
-                    throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                    throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                 }
                 enumerateCollection(srcCollectionWrapper.ChartSheetCollection, tgtCollectionWrapper.ChartSheetCollection);
             }
@@ -1537,7 +1527,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 if (tgtCollectionWrapper.MacroSheetCollection == null)
                 {
-                    throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                    throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
                 }
                 enumerateCollection(srcCollectionWrapper.MacroSheetCollection, tgtCollectionWrapper.MacroSheetCollection);
             }
@@ -1580,7 +1570,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             if (string.IsNullOrEmpty(worksheetName))
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
 
             if (sheetSummaryCollection == null)
@@ -1596,8 +1586,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             if (!newSheetname.Equals(worksheetName))
             {
                 worksheetName = newSheetname;
-                String newWorkSheetName = Utility.ConvertHTMLEntityToXMLEntity(worksheetName);
-                ((CWorkSheetWrapper)tgtworkSheetWrapper).SheetName = newWorkSheetName;
+                ((CWorkSheetWrapper)tgtworkSheetWrapper).SheetName = Utility.ConvertHTMLEntityToXMLEntity(worksheetName);
             }
             // The key is the source name and the value is the final translated name.
             // UpdateNewSheetName uses this map once all sheets are done.
@@ -1641,18 +1630,18 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 enumerateHiddenRowCollection(((CWorkSheetWrapper)srcworkSheetWrapper).WorkSheet.RowCollection);
             }
 
-            string tgtDrawingTarget = null;
+            string sheetDrawingTarget = null;
             if (((CWorkSheetWrapper)srcworkSheetWrapper).WorkSheet.RelationsTable != null)
                 foreach (CRelation value in ((CWorkSheetWrapper)srcworkSheetWrapper).WorkSheet.RelationsTable.Values)
                 {
                     if (value.Type.Equals(@"http://schemas.openxmlformats.org/officeDocument/2006/relationships/drawing"))
                     {
-                        tgtDrawingTarget = value.Target;
+                        sheetDrawingTarget = value.Target;
 
                         //get the file name from the path
-                        if (tgtDrawingTarget != null && tgtDrawingTarget.Contains(@"/"))
-                            tgtDrawingTarget = tgtDrawingTarget.Substring(tgtDrawingTarget.LastIndexOf("/") + 1);
-                        drawingTarget = tgtDrawingTarget;
+                        if (sheetDrawingTarget != null && sheetDrawingTarget.Contains(@"/"))
+                            sheetDrawingTarget = sheetDrawingTarget.Substring(sheetDrawingTarget.LastIndexOf("/") + 1);
+                        drawingTarget = sheetDrawingTarget;
                     }
                 }
 
@@ -1672,9 +1661,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             // The sheet's own drawing is restored after shapes and charts, because VisitChart may
             // have switched drawingTarget to a chart's user-shapes drawing.
-            if (tgtDrawingTarget != null)
+            if (sheetDrawingTarget != null)
             {
-                drawingTarget = tgtDrawingTarget;
+                drawingTarget = sheetDrawingTarget;
             }
 
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: End of visitWorkSheet");
@@ -1703,13 +1692,13 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         public void VisitCell(IExcelLogicalMarkup srcCellWrapper, IExcelLogicalMarkup tgtCellWrapper)
         {
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: Start of visitCell");
-            string target = null;
+            string newRelationId = null;
             CCellWrapper srcCellWrap = (CCellWrapper)srcCellWrapper;
             if (m_relationTable != null)
             {
                 // A new relation id is reserved before anything is added, so it is one above the
                 // sheet's current maximum.
-                target = getMaxRid(m_relationTable);
+                newRelationId = getMaxRid(m_relationTable);
             }
 
             CParaWrapper tgt_ParaWrapper = null;
@@ -1727,7 +1716,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             if (tgt_HLinkWrapper != null)
             {
                 CContentWrapper targetContentWrapper = null;
-                tgt_HLinkWrapper.RId = target;
+                tgt_HLinkWrapper.RId = newRelationId;
                 tgt_HLinkWrapper.Type = ((CHlinkPropertyWrapper)((CCellWrapper)srcCellWrapper).SheetHlink).Type;
                 tgt_HLinkWrapper.CellSpan = ((CHlinkPropertyWrapper)((CCellWrapper)srcCellWrapper).SheetHlink).CellSpan;
 
@@ -1745,15 +1734,15 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     {
                         if (targetContentWrapper != null)
                         {
-                            string tgtContentWrpCon = targetContentWrapper.Content;
+                            string hyperlinkAddress = targetContentWrapper.Content;
                             Regex reg = new Regex(@"\s");
-                            tgtContentWrpCon = reg.Replace(tgtContentWrpCon, "%20");
+                            hyperlinkAddress = reg.Replace(hyperlinkAddress, "%20");
 
-                            m_relationTable.Add(target, new CRelation(tgt_HLinkWrapper.RId, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", tgtContentWrpCon, tgt_HLinkWrapper.Type));
+                            m_relationTable.Add(newRelationId, new CRelation(tgt_HLinkWrapper.RId, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", hyperlinkAddress, tgt_HLinkWrapper.Type));
                         }
                         else
                         {
-                            m_relationTable.Add(target, new CRelation(tgt_HLinkWrapper.RId, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", null, tgt_HLinkWrapper.Type));
+                            m_relationTable.Add(newRelationId, new CRelation(tgt_HLinkWrapper.RId, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", null, tgt_HLinkWrapper.Type));
 
                         }
                     }
@@ -1769,7 +1758,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 {
                     if (((CSheetHlink)m_workSheet.SheetHlinkCollection[i]).CellSpan == tgt_HLinkWrapper.CellSpan)
                     {
-                        ((CSheetHlink)m_workSheet.SheetHlinkCollection[i]).RId = target;
+                        ((CSheetHlink)m_workSheet.SheetHlinkCollection[i]).RId = newRelationId;
                         if (tgt_HLinkWrapper.ScreenTip != null)
                         {
                             ((CSheetHlink)m_workSheet.SheetHlinkCollection[i]).ScreenTip = Utility.ConvertHTMLEntityToXMLEntity(tgt_HLinkWrapper.ScreenTip.Content);
@@ -1807,7 +1796,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
 
 
-                // add these lines to update the table columns name against the Table columns data
+                // A table header cell also renames its table column.
                 if (srcCellWrap.Cell != null && srcCellWrap.Cell.RefTableColumn != null)
                 {
                     SetTranslatedTableColumnName(srcCellWrap.Cell.RefTableColumn, stream);
@@ -2233,21 +2222,21 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                             if (target != null && chartObjectCollection != null && chartObjectCollection.ContainsKey(target))
                             {
                                 CChartObject chartObj = (CChartObject)chartObjectCollection[target];
-                                ((CChartObject)chartObjectCollection[target]).ChartSummary = srcChart.ChartSummary;
+                                chartObj.ChartSummary = srcChart.ChartSummary;
                                 if (chartObj.RelationsTable != null)
                                 {
                                     foreach (CRelation value in chartObj.RelationsTable.Values)
                                     {
                                         if (value.Type != null && value.Type.Equals(@"http://schemas.openxmlformats.org/officeDocument/2006/relationships/chartUserShapes"))
                                         {
-                                            string drawingTarget_i = value.Target;
-                                            if (drawingTarget_i != null && drawingTarget_i.Contains(@"/"))
+                                            string userShapesTarget = value.Target;
+                                            if (userShapesTarget != null && userShapesTarget.Contains(@"/"))
                                             {
                                                 // drawingTarget is switched to the chart's
                                                 // user-shapes drawing, so shapes on the chart
                                                 // register hyperlinks in that drawing's table. The
                                                 // sheet's drawing is restored at the end.
-                                                drawingTarget = drawingTarget_i.Substring(drawingTarget_i.LastIndexOf("/") + 1);
+                                                drawingTarget = userShapesTarget.Substring(userShapesTarget.LastIndexOf("/") + 1);
                                             }
                                         }
                                     }
@@ -2312,14 +2301,14 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: Start of visitSmartArt");
 
-            ArrayList tempSmartArt = new ArrayList();
+            ArrayList translatedSmartArtData = new ArrayList();
             ArrayList tgt_smartArt = ((CSmartArtWrapper)tgtSmartArtWrapper).SmartArtDataWrapper;
             ArrayList src_smartArt = ((CSmartArtWrapper)srcSmarArtWrapper).SmartArtDataWrapper;
 
             for (int i = 0; i < tgt_smartArt.Count; i++)
             {
                 CSmartArtData data = new CSmartArtData();
-                ArrayList tempCollection = new ArrayList();
+                ArrayList containerStreams = new ArrayList();
                 CContainerStream stream = new CContainerStream();
                 if (stream.ParaRuns == null)
                 {
@@ -2327,13 +2316,13 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 }
                 data.ModelId = ((CSmartArtDataWrapper)src_smartArt[i]).ModelId;
                 BuildRunCollection(((CShapeWrapper)tgt_smartArt[i]).ParaCollection, stream.ParaRuns, defaultCharProp);
-                tempCollection.Add(stream);
-                data.ContainerStream = tempCollection;
-                tempSmartArt.Add(data);
+                containerStreams.Add(stream);
+                data.ContainerStream = containerStreams;
+                translatedSmartArtData.Add(data);
             }
 
 
-            ((CSmartArtWrapper)srcSmarArtWrapper).SmartArt.SmartArtData = tempSmartArt;
+            ((CSmartArtWrapper)srcSmarArtWrapper).SmartArt.SmartArtData = translatedSmartArtData;
 
             CSmartArt smartArt = ((CSmartArtWrapper)srcSmarArtWrapper).SmartArt;
 
@@ -2355,7 +2344,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                         // written with the same text.
                         if (target != null && diagramDataCollection != null && diagramDataCollection.ContainsKey(target))
                         {
-                            ((CDiagramData)diagramDataCollection[target]).CSmartArtData = tempSmartArt;
+                            ((CDiagramData)diagramDataCollection[target]).CSmartArtData = translatedSmartArtData;
                         }
                     }
                 }
@@ -2397,32 +2386,31 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: Start of visitChartSheet");
 
             drawingTarget = null;
-            string sheetName_orig = Utility.ConvertXMLEntityToHTMLEntity(((CChartSheetWrapper)tgtchartSheetWrapper).SheetName);
+            string sheetName = Utility.ConvertXMLEntityToHTMLEntity(((CChartSheetWrapper)tgtchartSheetWrapper).SheetName);
             string fileName = ((CChartSheetWrapper)srcchartSheetWrapper).FileName;
 
             string srcSheetName = ((CChartSheetWrapper)srcchartSheetWrapper).SheetName;
 
-            if (string.IsNullOrEmpty(sheetName_orig))
+            if (string.IsNullOrEmpty(sheetName))
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (sheetSummaryCollection == null)
             {
                 return;
             }
 
-            CheckSheetNameIsValid(sheetName_orig);
-            string newSheetname = CheckForSheetNameLengthExceeded(sheetName_orig, srcSheetName);
-            if (!newSheetname.Equals(sheetName_orig))
+            CheckSheetNameIsValid(sheetName);
+            string newSheetname = CheckForSheetNameLengthExceeded(sheetName, srcSheetName);
+            if (!newSheetname.Equals(sheetName))
             {
-                sheetName_orig = newSheetname;
-                String newWorkSheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName_orig);
-                ((CWorkSheetWrapper)tgtchartSheetWrapper).SheetName = newWorkSheetName;
+                sheetName = newSheetname;
+                ((CWorkSheetWrapper)tgtchartSheetWrapper).SheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName);
             }
-            sheetNameList[srcSheetName] = sheetName_orig;
+            sheetNameList[srcSheetName] = sheetName;
 
-            if (!srcSheetName.Equals(sheetName_orig) && workBookDefTable != null)
-                UpdateNewSheetName(ref workBookDefTable, srcSheetName, sheetName_orig);
+            if (!srcSheetName.Equals(sheetName) && workBookDefTable != null)
+                UpdateNewSheetName(ref workBookDefTable, srcSheetName, sheetName);
 
             ((CWorkSheetSummary)sheetSummaryCollection[fileName]).SheetName = ((CChartSheetWrapper)tgtchartSheetWrapper).SheetName;
 
@@ -2432,19 +2420,19 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 
             enumerateHeaderFooterCollection(((CChartSheetWrapper)srcchartSheetWrapper).FooterCollection, ((CChartSheetWrapper)tgtchartSheetWrapper).FooterCollection);
 
-            string tgtDrawingTarget = null;
+            string sheetDrawingTarget = null;
             if (((CChartSheetWrapper)srcchartSheetWrapper).ChartSheet.RelationsTable != null)
             {
                 foreach (CRelation value in ((CChartSheetWrapper)srcchartSheetWrapper).ChartSheet.RelationsTable.Values)
                 {
                     if (value.Type.Equals(@"http://schemas.openxmlformats.org/officeDocument/2006/relationships/drawing"))
                     {
-                        tgtDrawingTarget = value.Target;
+                        sheetDrawingTarget = value.Target;
 
                         //get the file name from the path
-                        if (tgtDrawingTarget != null && tgtDrawingTarget.Contains(@"/"))
-                            tgtDrawingTarget = tgtDrawingTarget.Substring(tgtDrawingTarget.LastIndexOf("/") + 1);
-                        drawingTarget = tgtDrawingTarget;
+                        if (sheetDrawingTarget != null && sheetDrawingTarget.Contains(@"/"))
+                            sheetDrawingTarget = sheetDrawingTarget.Substring(sheetDrawingTarget.LastIndexOf("/") + 1);
+                        drawingTarget = sheetDrawingTarget;
                     }
                 }
             }
@@ -2454,9 +2442,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             enumerateShapeCollection(((CChartSheetWrapper)srcchartSheetWrapper).ShapeCollection, ((CChartSheetWrapper)tgtchartSheetWrapper).ShapeCollection);
             // The sheet's drawing and its relation table are both restored after shapes.
-            if (tgtDrawingTarget != null)
+            if (sheetDrawingTarget != null)
             {
-                drawingTarget = tgtDrawingTarget;
+                drawingTarget = sheetDrawingTarget;
                 relationTable_Drawing = ((CDrawing)drawing[drawingTarget]).RelationsTable;
             }
 
@@ -2479,15 +2467,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             string sheetName = Utility.ConvertXMLEntityToHTMLEntity(((CMacroSheetWrapper)tgtmacroSheetWrapper).SheetName);
             if (string.IsNullOrEmpty(sheetName))
             {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
-            }
-            if (sheetSummaryCollection == null)
-            {
-                return;
-            }
-            if (string.IsNullOrEmpty(sheetName))
-            {
-                throw new Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+                throw new Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
             if (sheetSummaryCollection == null)
             {
@@ -2498,8 +2478,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             if (!newSheetname.Equals(sheetName))
             {
                 sheetName = newSheetname;
-                String newWorkSheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName);
-                ((CWorkSheetWrapper)tgtmacroSheetWrapper).SheetName = newWorkSheetName;
+                ((CWorkSheetWrapper)tgtmacroSheetWrapper).SheetName = Utility.ConvertHTMLEntityToXMLEntity(sheetName);
             }
             sheetNameList[srcSheetName] = sheetName;
             if (!srcSheetName.Equals(sheetName) && workBookDefTable != null)
@@ -2531,18 +2510,18 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 enumerateHiddenRowCollection(((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RowCollection ?? new ArrayList());
             }
 
-            string tgtDrawingTarget = null;
+            string sheetDrawingTarget = null;
             if (((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RelationsTable != null)
                 foreach (CRelation value in ((CMacroSheetWrapper)srcmacroSheetWrapper).MacroSheet.RelationsTable.Values)
                 {
                     if (value.Type.Equals(@"http://schemas.openxmlformats.org/officeDocument/2006/relationships/drawing"))
                     {
-                        tgtDrawingTarget = value.Target;
+                        sheetDrawingTarget = value.Target;
 
                         //get the file name from the path
-                        if (tgtDrawingTarget != null && tgtDrawingTarget.Contains(@"/"))
-                            tgtDrawingTarget = tgtDrawingTarget.Substring(tgtDrawingTarget.LastIndexOf("/") + 1);
-                        drawingTarget = tgtDrawingTarget;
+                        if (sheetDrawingTarget != null && sheetDrawingTarget.Contains(@"/"))
+                            sheetDrawingTarget = sheetDrawingTarget.Substring(sheetDrawingTarget.LastIndexOf("/") + 1);
+                        drawingTarget = sheetDrawingTarget;
                     }
                 }
 
@@ -2560,9 +2539,9 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 enumerateCollection(((CMacroSheetWrapper)srcmacroSheetWrapper).OleSummaryWrapperCollection, ((CMacroSheetWrapper)tgtmacroSheetWrapper).OleSummaryWrapperCollection);
             }
 
-            if (tgtDrawingTarget != null)
+            if (sheetDrawingTarget != null)
             {
-                drawingTarget = tgtDrawingTarget;
+                drawingTarget = sheetDrawingTarget;
             }
 
             Logging.LogMessageToFile(WriterImpl.isLoggingRequired, WriterImpl.logFilePath, "CExcelCopyVisitor:: End of visitMacroSheet");
@@ -2676,13 +2655,13 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             }
             //"'" is valid at any point inside the sheet name (after transaltion)
             // it should not have "'" during first/last character.
-            int indexOf_ = sheetName.LastIndexOf("'");
-            if (indexOf_ == -1)
+            int lastQuoteIndex = sheetName.LastIndexOf("'");
+            if (lastQuoteIndex == -1)
             {
                 return false;
             }
 
-            if (((sheetName.IndexOf("'") == 0) || (indexOf_ == (sheetName.Length - 1))))
+            if (((sheetName.IndexOf("'") == 0) || (lastQuoteIndex == (sheetName.Length - 1))))
             {
                 return true;
             }
@@ -2696,15 +2675,15 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// </summary>
         private String CheckForSheetNameLengthExceeded(String newSheetName, String srcsheetName)
         {
-            if (newSheetName.Length > 31)
+            if (newSheetName.Length > FactoryConst.SHEET_NAME_LENGTH)
             {
                 if (settingWrapper.TextExceedingExcelLimit.Equals("BreakConversion") || settingWrapper.TextExceedingExcelLimit.Equals("Default"))
                 {
-                    throw new Exception("The translated text length for the worksheet name(" + srcsheetName + ")is longer than the allowed 31 characters. Please change the text and try again.");
+                    throw new Exception(WriterConst.SHEET_LENGTH_EXCEED_START_EXCEPTION + srcsheetName + WriterConst.SHEET_LENGTH_EXCEED_END_EXCEPTION);
                 }
                 else if (settingWrapper.TextExceedingExcelLimit.Equals("MakeShorter"))
                 {
-                    newSheetName = newSheetName.Substring(0, 31); ;
+                    newSheetName = newSheetName.Substring(0, FactoryConst.SHEET_NAME_LENGTH);
                 }
                 else if (settingWrapper.TextExceedingExcelLimit.Equals(FactoryConst.SETTING_SKIP))
                 {
@@ -2717,11 +2696,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             if (CheckForNonAllowedCharactersInSheetName(newSheetName))
             {
-                throw new Exception("The worksheet name has invalid characters like :\\/?*[] for the following sheet: " + newSheetName);
+                throw new Exception(WriterConst.SHEET_NAME_HAS_INVALID_CHARACTER + newSheetName);
             }
             if (CheckForQuotAtBeginEndOfSheetName(newSheetName))
             {
-                throw new Exception("The worksheet name has invalid character Quot at the start or end for the following sheet: " + newSheetName);
+                throw new Exception(WriterConst.SHEET_NAME_HAS_QUOT_BEGIN_END + newSheetName);
             }
         }
         # endregion
@@ -2737,11 +2716,11 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 return;
             }
-            IDictionaryEnumerator sheetNamelistDict = sheetNameList.GetEnumerator();
-            while (sheetNamelistDict.MoveNext())
+            IDictionaryEnumerator sheetNameEnumerator = sheetNameList.GetEnumerator();
+            while (sheetNameEnumerator.MoveNext())
             {
-                string oldSheetName = Utility.ConvertXMLEntityToHTMLEntity((string)sheetNamelistDict.Key);
-                string newSheetName = (string)sheetNamelistDict.Value;
+                string oldSheetName = Utility.ConvertXMLEntityToHTMLEntity((string)sheetNameEnumerator.Key);
+                string newSheetName = (string)sheetNameEnumerator.Value;
                 if (!oldSheetName.Equals(newSheetName))
                 {
                     UpdateSheetNameInSheetNameReferenceList(oldSheetName, newSheetName);
@@ -2769,7 +2748,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 srcsheetName = srcsheetName.Substring(1);
             }
-            // #262 Macro sheet reference is getting stripped off
+            // A target with no sheet part comes back whole (entity-escaped); it refers to no sheet.
             if (srcsheetName.Equals(Utility.ConvertHTMLEntityToXMLEntity(target)))
             {
                 return false;
@@ -2852,7 +2831,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             // would otherwise lose its sheet.
             if (srcsheetName != null && string.IsNullOrEmpty(newSheetName))
             {
-                throw new Exception("The worksheet cannot be empty for the following sheet: " + srcsheetName);
+                throw new Exception(WriterConst.SHEET_NAME_EMPTY_EXCEPTION + srcsheetName);
             }
             // A cell link's location is held as the sheet gave it, so its names are plain text.
             string locationSourceName = Utility.ConvertXMLEntityToHTMLEntity(srcsheetName);
@@ -2873,14 +2852,13 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 newSheetName = newSheetName.Replace("'", "''");
             }
-            string key = srcsheetName;
-            if (!destSheetCollection.Contains(key))
+            if (!destSheetCollection.Contains(srcsheetName))
             {
                 return;
             }
-            ArrayList hyperLinkListCopy = (ArrayList)destSheetCollection[key];
+            ArrayList hyperlinkList = (ArrayList)destSheetCollection[srcsheetName];
 
-            foreach (CHlinkPropterty hlinkProp in hyperLinkListCopy)
+            foreach (CHlinkPropterty hlinkProp in hyperlinkList)
             {
                 string referenceObject = GetHyperlinkReferencedObject(hlinkProp);
                 if (referenceObject != null)
@@ -2933,7 +2911,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// <summary>
         /// Replaces the first occurrence of the source name in a hyperlink location. The name
         /// always ends up between apostrophes. For example, "Sheet1!A1" with new name "Hoja" gives
-        /// pos = 0, dividorString = "'" and formatedString2 = "'!A1", so the result is "'Hoja'!A1".
+        /// pos = 0, prefix = "'" and suffix = "'!A1", so the result is "'Hoja'!A1".
         /// "'Sheet1'!A1" gives the same result because the existing apostrophes are reused, not
         /// added again.
         /// </summary>
@@ -2944,23 +2922,23 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 return absoluteReference;
             }
-            string dividorString = "'";
-            string formatedString2 = absoluteReference.Substring(pos + srcsheetName.Length);
+            string prefix = "'";
+            string suffix = absoluteReference.Substring(pos + srcsheetName.Length);
             // When the name is not at index 0, everything before it is kept, and an apostrophe is
             // appended only if one is not already there.
             if (pos > 0)
             {
-                dividorString = absoluteReference.Substring(0, pos);
+                prefix = absoluteReference.Substring(0, pos);
             }
-            if (!dividorString.EndsWith("'"))
+            if (!prefix.EndsWith("'"))
             {
-                dividorString = dividorString + "'";
+                prefix = prefix + "'";
             }
-            if (!formatedString2.StartsWith("'"))
+            if (!suffix.StartsWith("'"))
             {
-                formatedString2 = "'" + formatedString2;
+                suffix = "'" + suffix;
             }
-            absoluteReference = dividorString + newSheetName + formatedString2;
+            absoluteReference = prefix + newSheetName + suffix;
             return absoluteReference;
         }
 
