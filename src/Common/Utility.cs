@@ -16,13 +16,13 @@ namespace Office12.Excel.Common
         /// </summary>
         public static string getFileName(string fullPath)
         {
-            string[] tempStr;
+            string[] parts;
             string fileName;
             // Only forward slashes are split on. A backslash path comes back whole.
             if (fullPath.Contains(@"/"))
             {
-                tempStr = fullPath.Split(@"/".ToCharArray());
-                fileName = tempStr[tempStr.Length - 1];
+                parts = fullPath.Split(@"/".ToCharArray());
+                fileName = parts[parts.Length - 1];
             }
             else
             {
@@ -33,7 +33,7 @@ namespace Office12.Excel.Common
 
         public static string ConvertHTMLEntityToXMLEntity( string conversionString )
         {
-            if ( String.IsNullOrEmpty(conversionString) == true )
+            if ( String.IsNullOrEmpty(conversionString) )
                 return conversionString;            
 
             // The ampersand must be escaped first, or the ampersands added by the later
@@ -52,7 +52,7 @@ namespace Office12.Excel.Common
         /// </summary>
         public static string ConvertXMLEntityToHTMLEntity( string conversionString )
         {
-            if ( String.IsNullOrEmpty(conversionString) == true )
+            if ( String.IsNullOrEmpty(conversionString) )
                 return conversionString;
 
             conversionString = conversionString.Replace("&gt;", ">");
@@ -132,7 +132,7 @@ namespace Office12.Excel.Common
                 return functionValue;
 
             // Both quotes are needed. A name quoted on one side only is returned unchanged.
-            if( ( functionValue.StartsWith("'") == false ) || ( functionValue.EndsWith("'") == false ) )
+            if( ( !functionValue.StartsWith("'") ) || ( !functionValue.EndsWith("'") ) )
                 return functionValue;
 
             return functionValue.Substring(1, functionValue.Length - 2);               

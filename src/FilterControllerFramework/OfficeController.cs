@@ -32,7 +32,7 @@ namespace Office12.Excel.FilterControllerFramework
         private ZipUtils m_zipUtil=null;
         ResourceManager.Resourcer rcManager=null;
         XsltSettings m_settings;
-        MyResolver m_resolver;
+        EmbeddedXslResolver m_resolver;
         /// <summary>
         /// This cache is static, so compiled stylesheets are shared by every controller in the
         /// process and keyed only by stylesheet name.
@@ -56,7 +56,7 @@ namespace Office12.Excel.FilterControllerFramework
             // The settings enable the document() function and embedded script in the mapping
             // stylesheets.
             m_settings = new XsltSettings(true, true);
-            m_resolver = new MyResolver();
+            m_resolver = new EmbeddedXslResolver();
 		}
 
         public void ServiceForward()
@@ -79,7 +79,7 @@ namespace Office12.Excel.FilterControllerFramework
         /// file. The data manager cursor is therefore saved and restored by those callers around
         /// the nested call.
         /// </summary>
-        private void IterateContentType(string xslFileNamesPath,bool isUpdate,string filePath, string filterStr, string targetFilePath)
+        private void IterateContentType(string xslFileNamesPath,bool isUpdate,string filePath, string filterStr, string pathAttributeName)
         {
             if(m_ConfigParser==null)
             {
@@ -95,34 +95,32 @@ namespace Office12.Excel.FilterControllerFramework
             // Stylesheets reach the data manager through the namespace urn:DataManager.
             argsList.AddExtensionObject("urn:DataManager", m_DataManager);
             XslCompiledTransform stylesheetScript=null;
-            XPathNodeIterator I2_Nodes = null;
+            XPathNodeIterator partNodes = null;
             Rule rule = null;
             string keyString=null;
-            XPathNodeIterator I1_Nodes = m_ConfigParser.Navigator.Select(xslFileNamesPath, m_ConfigParser.NsManager);
-            XPathNavigator docTypeNode;
-            foreach (XPathNavigator I1_Nav in I1_Nodes)
+            XPathNodeIterator fileMapNodes = m_ConfigParser.Navigator.Select(xslFileNamesPath, m_ConfigParser.NsManager);
+            foreach (XPathNavigator fileMap in fileMapNodes)
             {
-                docTypeNode = (XPathNavigator)I1_Nav;
                 // Each filemap adds a rule to m_ForwardRule, so the list grows on every pass and
                 // on every nested .rels pass.
-                rule = AddRules(docTypeNode);
+                rule = AddRules(fileMap);
                 // For example, the filter "ns:Types/ns:Override[@ContentType='" with type X gives
                 // "ns:Types/ns:Override[@ContentType='X']". A type containing a quote would break
                 // the XPath.
                 keyString = filterStr + rule.FileType + "']";
-                I2_Nodes = typeContentParser.Navigator.Select(keyString, typeContentParser.NsManager);
-                foreach (XPathNavigator child in I2_Nodes)
+                partNodes = typeContentParser.Navigator.Select(keyString, typeContentParser.NsManager);
+                foreach (XPathNavigator child in partNodes)
                 {
                     stylesheetScript = GetXslTransform(rule.XslFile);
                     if (!isUpdate)
-                        LoadDocumentFile(argsList, stylesheetScript, child, targetFilePath, rule.FileType);
+                        LoadDocumentFile(argsList, stylesheetScript, child, pathAttributeName, rule.FileType);
                     else
                         UpdateDocumentFile(argsList, stylesheetScript, child);
                     stylesheetScript = null;
                 }
             }
             argsList = null;
-            I1_Nodes = null;
+            fileMapNodes = null;
             typeContentParser = null;
             // A collection is forced after each pass to release the large documents loaded during
             // it.
@@ -187,19 +185,19 @@ namespace Office12.Excel.FilterControllerFramework
                     // rewrite. That file is written before the part itself.
                     if (m_DataManager.Current.RelationsTable != null)
                     {
-                        XslCompiledTransform xslTransform2 = GetXslTransform("writerelationship.xsl");
-                        string path2 = GetRelsFilePath(path);
-                        EnsureInsideZipFolder(path2);
+                        XslCompiledTransform relsTransform = GetXslTransform("writerelationship.xsl");
+                        string relsPath = GetRelsFilePath(path);
+                        EnsureInsideZipFolder(relsPath);
                         xpathDoc.PreserveWhitespace = true;
-                        xpathDoc.Load(path2);
-                        MemoryStream buffer2 = new MemoryStream();
-                        xslTransform2.Transform(xpathDoc, argsList, buffer2);
+                        xpathDoc.Load(relsPath);
+                        MemoryStream relsBuffer = new MemoryStream();
+                        relsTransform.Transform(xpathDoc, argsList, relsBuffer);
 
-                        File.Delete(path2);
-                        FileStream writer2 = File.OpenWrite(path2);
-                        writer2.Write(buffer2.ToArray(), 0, (int)buffer2.Length);
-                        writer2.Flush();
-                        writer2.Close();
+                        File.Delete(relsPath);
+                        FileStream relsWriter = File.OpenWrite(relsPath);
+                        relsWriter.Write(relsBuffer.ToArray(), 0, (int)relsBuffer.Length);
+                        relsWriter.Flush();
+                        relsWriter.Close();
 
                         // The nested backward pass over the .rels targets replaces the table that
                         // was just used for writing.
@@ -208,9 +206,9 @@ namespace Office12.Excel.FilterControllerFramework
                         writer = File.OpenWrite(path);
                         writer.Write(buffer.ToArray(), 0, (int)buffer.Length);
 
-                        buffer2.Flush();
-                        buffer2.Close();
-                        buffer2.Dispose();
+                        relsBuffer.Flush();
+                        relsBuffer.Close();
+                        relsBuffer.Dispose();
                         writer.Flush();
                         writer.Close();
 
@@ -267,11 +265,11 @@ namespace Office12.Excel.FilterControllerFramework
         /// <summary>
         /// This always throws. Its message comes from the verifier's result for the file.
         /// </summary>
-        private void CheckPasswordProtectedFile(string m_FileName)
+        private void CheckPasswordProtectedFile(string fileName)
         {
-            PasswordVerifier isPasswordProtectedFile = new PasswordVerifier();
-            PasswordVerifier.VerifierResult err = isPasswordProtectedFile.ValidateFile(m_FileName);
-            throw new Exception(isPasswordProtectedFile.GetErrorMessage(err));
+            PasswordVerifier verifier = new PasswordVerifier();
+            PasswordVerifier.VerifierResult err = verifier.ValidateFile(fileName);
+            throw new Exception(verifier.GetErrorMessage(err));
         }
 
         /// <summary>
@@ -286,7 +284,7 @@ namespace Office12.Excel.FilterControllerFramework
         }
 
         private void LoadDocumentFile(XsltArgumentList argsList, XslCompiledTransform xslTransform, XPathNavigator child, 
-                                    string targetFilePath, string fileMapType)
+                                    string pathAttributeName, string fileMapType)
         {
             StringWriter buffer = null;
             XmlDocument xpathDoc = null;
@@ -294,9 +292,9 @@ namespace Office12.Excel.FilterControllerFramework
             try
             {
                 buffer = new StringWriter();
-                string tpath = child.GetAttribute(targetFilePath, "");
+                string tpath = child.GetAttribute(pathAttributeName, "");
                 string path;
-                if (targetFilePath.Equals("PartName"))
+                if (pathAttributeName.Equals("PartName"))
                 {
                     // A PartName load records the part as the parent for relative "../" targets
                     // found in its .rels file.
@@ -375,11 +373,11 @@ namespace Office12.Excel.FilterControllerFramework
             }
             catch (XsltException)
             {
-                throw new ExcelException("Invalid File format.");
+                throw new ExcelException(ExceptionConst.INVALID_FILE_FORMAT);
             }
             catch (Exception)
             {
-                throw new ExcelException("Unable to open the file, since it is not in Microsoft Office Excel file format.");
+                throw new ExcelException(ExceptionConst.CORRUPT_FILE_FORMAT);
             }
             finally
             {
@@ -415,7 +413,7 @@ namespace Office12.Excel.FilterControllerFramework
         private void EnsureInsideZipFolder(string path)
         {
             if (!IsInsideZipFolder(path))
-                throw new ExcelException("Invalid File format.");
+                throw new ExcelException(ExceptionConst.INVALID_FILE_FORMAT);
         }
 
         /// <summary>
@@ -470,9 +468,9 @@ namespace Office12.Excel.FilterControllerFramework
 
         private Rule AddRules(XPathNavigator filemap)
         {
-            string reslease = filemap.GetAttribute("type","");
+            string fileType = filemap.GetAttribute("type","");
             string xslFileName = filemap.GetAttribute("xslt",""); 
-            Rule rule = new Rule(reslease, xslFileName);
+            Rule rule = new Rule(fileType, xslFileName);
             if (m_ForwardRule == null)
             {
                 m_ForwardRule = new ArrayList();
@@ -547,8 +545,7 @@ namespace Office12.Excel.FilterControllerFramework
         private static string GetRelsFilePath(string filePath)
         {
             int index = filePath.LastIndexOf("/");
-            string path = filePath.Insert(index, "/_rels") + ".rels";
-                return path;
+            return filePath.Insert(index, "/_rels") + ".rels";
         }
 
         #region Properties
@@ -573,7 +570,7 @@ namespace Office12.Excel.FilterControllerFramework
         }
         #endregion   
 
-        class MyResolver : XmlUrlResolver
+        class EmbeddedXslResolver : XmlUrlResolver
         {
             public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
             {

@@ -60,13 +60,13 @@ namespace Office12.Excel.Parser
             noOfItemsToBeRemoved = UpdateAbsoluteReferences(nav, "//c:multiLvlStrRef/c:f", ns, arrObj);
 
             // Updating AR inside function reference 'strRef' tag
-            noOfItemsToBeRemoved = UpdateAbsoluteReferences(nav, "//c:strRef/c:f", ns, GetNewArrayList(arrObj, noOfItemsToBeRemoved));            
+            noOfItemsToBeRemoved = UpdateAbsoluteReferences(nav, "//c:strRef/c:f", ns, RemoveLeadingItems(arrObj, noOfItemsToBeRemoved));            
 
             // Updating AR inside function reference 'numRef' tag
-           UpdateAbsoluteReferences(nav, "//c:numRef/c:f", ns, GetNewArrayList(arrObj, noOfItemsToBeRemoved));
+           UpdateAbsoluteReferences(nav, "//c:numRef/c:f", ns, RemoveLeadingItems(arrObj, noOfItemsToBeRemoved));
         }
 
-        private ArrayList GetNewArrayList(ArrayList oldList, int noOfItemsToRemove)
+        private ArrayList RemoveLeadingItems(ArrayList oldList, int noOfItemsToRemove)
         {
             if (noOfItemsToRemove == 0)
                 return oldList;
@@ -81,17 +81,17 @@ namespace Office12.Excel.Parser
         //Method to get the Namespace
         private XmlNamespaceManager GetNameSpace(XPathNavigator nav)
         {
-            XmlNamespaceManager obj = new XmlNamespaceManager(nav.NameTable);
+            XmlNamespaceManager nsManager = new XmlNamespaceManager(nav.NameTable);
             nav.MoveToFirstChild();
             // The cast relies on GetNamespacesInScope returning a Dictionary. Prefixes such as "c"
             // must be declared on the root element.
-            Dictionary<string, string> myDictionary = (Dictionary<string, string>)nav.GetNamespacesInScope(XmlNamespaceScope.All);
-            foreach (KeyValuePair<string, string> keyValuePair in myDictionary)
+            Dictionary<string, string> namespaces = (Dictionary<string, string>)nav.GetNamespacesInScope(XmlNamespaceScope.All);
+            foreach (KeyValuePair<string, string> keyValuePair in namespaces)
             {
-                obj.AddNamespace(keyValuePair.Key, keyValuePair.Value);
+                nsManager.AddNamespace(keyValuePair.Key, keyValuePair.Value);
             }
 
-            return obj;
+            return nsManager;
         }
 
         // Method to extract all the Absolute reference including the whole the worksheet            
@@ -109,7 +109,7 @@ namespace Office12.Excel.Parser
                     absoluteReferenceList = new ArrayList(); 
 
                 CSheetNameReference sheetNameReference = new CSheetNameReference();
-                sheetNameReference.Content = nodeItr.Current.Value.ToString();
+                sheetNameReference.Content = nodeItr.Current.Value;
                 absoluteReferenceList.Add(sheetNameReference);
             }
         }
@@ -133,7 +133,7 @@ namespace Office12.Excel.Parser
                 
                 // Unchanged entries still use up their position, so the node and list indices stay
                 // aligned.
-                if ((sheetNameReference == null) || (sheetNameReference.IsChanged == false))
+                if ((sheetNameReference == null) || (!sheetNameReference.IsChanged))
                     continue;
 
                 nodeItr.Current.SetValue(Utility.ConvertXMLEntityToHTMLEntity(sheetNameReference.Content));

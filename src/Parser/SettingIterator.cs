@@ -90,7 +90,7 @@ namespace Office12.Excel.Parser
         /// </summary>
         private string SetSettings(string Settingsstring)
         {
-            String tempAttb = null;
+            String settingName = null;
             string value = null;
 
             // The settings are a list of sibling elements with no root, so they are wrapped to
@@ -108,34 +108,34 @@ namespace Office12.Excel.Parser
             catch (Exception ex)
             {
                 // The parse error is replaced with a generic message, and its details are dropped.
-                throw new ExcelException("The settings could not be loaded.");
+                throw new ExcelException(ExceptionConst.INVALID_SETTINGS);
             }
 
             XPathNavigator nav = xmldoc.CreateNavigator();
             nav.MoveToFirstChild();
 
             XPathNodeIterator it = nav.SelectChildren(XPathNodeType.Element);
-            foreach (XPathNavigator toc in it)
+            foreach (XPathNavigator settingNode in it)
             {
-                tempAttb = toc.Name;
+                settingName = settingNode.Name;
 
                 //Check for MappingRules
-                if (tempAttb.Equals("FontMappingRules") == false)
+                if (!settingName.Equals("FontMappingRules"))
                 {
-                    value = toc.Value;
+                    value = settingNode.Value;
                     if (String.IsNullOrEmpty(value))
                     {
                         // Empty values get defaults: 40 for MaxFontSize and SingleSize, 20 for
                         // MinFontSize, and "Default" for anything else.
-                        if (tempAttb.Equals("MaxFontSize"))
+                        if (settingName.Equals("MaxFontSize"))
                         {
                             value = "40";
                         }
-                        else if (tempAttb.Equals("MinFontSize"))
+                        else if (settingName.Equals("MinFontSize"))
                         {
                             value = "20";
                         }
-                        else if (tempAttb.Equals("SingleSize"))
+                        else if (settingName.Equals("SingleSize"))
                         {
                             value = "40";
                         }
@@ -145,20 +145,20 @@ namespace Office12.Excel.Parser
                         }
                     }
                     // add to hashtable
-                    this.addSettings(tempAttb, value);
+                    this.addSettings(settingName, value);
                 }
                 //In Case of Mapping Rules Reading and updating hash Table accordingly
                 else
                 {
                     Hashtable FontMappingRulesTable = new Hashtable();
-                    IterateFontMappingRulesSetting(toc, FontMappingRulesTable);
+                    IterateFontMappingRulesSetting(settingNode, FontMappingRulesTable);
                     // add to hashtable
-                    this.addSettings(tempAttb, FontMappingRulesTable);
+                    this.addSettings(settingName, FontMappingRulesTable);
                 }
             }
             // Returns the last element name, or null if there are no elements. The constructor
             // ignores it.
-            return tempAttb;
+            return settingName;
         }
 
         /// <summary>
@@ -181,15 +181,15 @@ namespace Office12.Excel.Parser
             {
                 // A clone is used so that moving to the attribute does not move the loop's
                 // navigator.
-                XPathNavigator temp = fontMap.Clone();
-                if (temp.HasAttributes)
+                XPathNavigator attributeNav = fontMap.Clone();
+                if (attributeNav.HasAttributes)
                 {
                     // An element with no lcid attribute is skipped.
-                    if (!temp.MoveToAttribute("lcid", ""))
+                    if (!attributeNav.MoveToAttribute("lcid", ""))
                         continue;
 
                     // get the lcid attribute in the FontMapping tag
-                    lcidattr = temp.Value;
+                    lcidattr = attributeNav.Value;
                     if (lcidattr != null)
                     {
                         Hashtable tempFontMappingTable = new Hashtable();

@@ -1,5 +1,3 @@
-using ExcelInterop = Drarovex.Interop.Excel;
-
 namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
 {
     public partial class ExcelSheetWrapper

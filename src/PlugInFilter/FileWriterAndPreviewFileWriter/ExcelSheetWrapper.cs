@@ -13,7 +13,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         private bool m_isDual;
         private ExcelInterop.Application m_excelApp;
         private ExcelInterop.Workbook m_excelWorkbook;
-        private bool src_or_tar;
+        private bool m_isSource;
 
         /// <summary>
         /// Attaches to Excel, opens the preview sheet and sizes its window. When the attach fails,
@@ -22,7 +22,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         public bool DisplaySheet(string filePath, string sheetName, string sheetType, bool isDual, bool isSrcType)
         {
             m_isDual = isDual;
-            src_or_tar = isSrcType;
+            m_isSource = isSrcType;
             if (!AttachToInstance())
             {
                 if (m_excelApp != null)
@@ -115,7 +115,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             // The source goes in the upper half and the target in the lower half of the measured
             // area.
-            if (src_or_tar)
+            if (m_isSource)
             {
                 app.ActiveWindow.Left = left;
                 app.ActiveWindow.Top = 0d;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 using Drarovex.Interop.FilterFrameworkComApi;
 using Office12.Excel.Common;
+using Office12.Excel.PlugInFilter.Exceptions;
 using Office12.Excel.PlugInFilter.FileParser;
 using Office12.Excel.PlugInFilter.LabelPieces;
 using Office12.Excel.DataContainer.Logical;
@@ -37,7 +38,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         private bool m_bIsCursorPosition;
 
         public bool m_sheettype = false;
-        private long m_lSourceCodePage;
+        private long m_lSourceLcid;
 
         public static bool isLoggingRequired = false;
         public static string logFilePath;
@@ -71,7 +72,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 m_SettingsList = settingIterator.Settings;
 
                 if (m_SettingsList.ContainsKey("Logging"))
-                    isLoggingRequired = m_SettingsList["Logging"].ToString() == "On" ? true : false;
+                    isLoggingRequired = m_SettingsList["Logging"].ToString() == "On";
 
                 // An empty LogPath reads as "Default"; the log then goes to TEMP.
                 if (m_SettingsList.ContainsKey("LogPath"))
@@ -91,12 +92,12 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             {
                 string partialName = GetFileName(originalFileName);
                 result = CheckFileExists(lastTtxFileName, partialName);
-                if (!(result == null))
+                if (result != null)
                 {
                     return result;
                 }
                 result = CheckFileExists(mTgtFileName, partialName);
-                if (!(result == null))
+                if (result != null)
                 {
                     return result;
                 }
@@ -115,7 +116,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             try
             {
                 string theDir = GetDirectoryName(filePathForDirecotry);
-                if (!(theDir == null) && !(fileName == null))
+                if (theDir != null && fileName != null)
                 {
                     if (theDir.EndsWith("\\"))
                     {
@@ -142,8 +143,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             try
             {
-                string result = System.IO.Path.GetDirectoryName(filePath);
-                return result;
+                return System.IO.Path.GetDirectoryName(filePath);
             }
             catch (System.Exception)
             {
@@ -154,8 +154,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         {
             try
             {
-                string result = System.IO.Path.GetFileName(filePath);
-                return result;
+                return System.IO.Path.GetFileName(filePath);
             }
             catch (System.Exception)
             {
@@ -182,7 +181,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 }
             
 
-            m_lSourceCodePage = inputProperties.SourceLcid;
+            m_lSourceLcid = inputProperties.SourceLcid;
             Office12.Excel.Common.Logging.LogMessageToFile(isLoggingRequired, logFilePath, "CWriterImpl:: StartOfInput : End");
         }
 
@@ -229,21 +228,21 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
             excelBuilder.buildWrapperCollection(mContent);
 
             CDocumentCollectionWrapper wrapperCollection = excelBuilder.getWrapperCollection();
-            CDocumentExtractImpl xmlparser = new CDocumentExtractImpl();
+            CDocumentExtractImpl extractor = new CDocumentExtractImpl();
             // passing parameter before parsing the source file
             Office12.Excel.Common.Logging.LogMessageToFile(isLoggingRequired, logFilePath, "CWriterImpl:: EndOfInput : Before Initializesetting call  ");
-            xmlparser.Initialise(mSrcFileName, false, m_bPreview, _Settings, _LcID);
+            extractor.Initialise(mSrcFileName, false, m_bPreview, _Settings, _LcID);
             Office12.Excel.Common.Logging.LogMessageToFile(isLoggingRequired, logFilePath, "CWriterImpl:: EndOfInput : Before Extractor parser call  ");
             // copy visitor
             ExcelCopyVisitor visitor = new ExcelCopyVisitor();
             try
             {
-                xmlparser.parse(mSrcFileName);
+                extractor.parse(mSrcFileName);
 
                 // A mismatch between the source structure and the translated stream throws here,
                 // as may the parse, the read-only check and the update below; the parser is tidied
                 // before the exception is passed on.
-                visitor.VisitWrapperCollection((CDocumentCollectionWrapper)xmlparser.getWrapper(), (CDocumentCollectionWrapper)wrapperCollection);
+                visitor.VisitWrapperCollection((CDocumentCollectionWrapper)extractor.getWrapper(), wrapperCollection);
 
                 //check whether the file is read only or not
                 if (mSrcFileName == mTgtFileName)
@@ -251,7 +250,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     FileAttributes attributes = System.IO.File.GetAttributes(mTgtFileName);
                     if ((attributes & FileAttributes.ReadOnly) != 0)
                     {
-                        throw new ApplicationException("The file could not be accessed because it is read-only.");
+                        throw new ApplicationException(ExceptionConst.MSG_CMPUTIL_FILEREADONLY);
                     }
                 }
                 // The target gets the source's extension when its own differs, e.g. "out" plus ".xlsx"
@@ -262,26 +261,26 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 CFontMappingProcessor fontMappingProcessor = new CFontMappingProcessor();
                 // Font mapping changes the parsed source styles, so it must run before Update writes
                 // the target.
-                Hashtable rules = GetFontMappingRule((CDocumentCollectionWrapper)xmlparser.getWrapper());
-                CStyle style = GetStyleFromDocumentCollection((CDocumentCollection)xmlparser.GetPhysicalCollection());
+                Hashtable rules = GetFontMappingRule((CDocumentCollectionWrapper)extractor.getWrapper());
+                CStyle style = GetStyleFromDocumentCollection((CDocumentCollection)extractor.GetPhysicalCollection());
 
                 fontMappingProcessor.UpdateStyles(rules, style);
             
-                xmlparser.Update((CDocumentCollection)xmlparser.GetPhysicalCollection(), mSrcFileName, mTgtFileName);
+                extractor.Update((CDocumentCollection)extractor.GetPhysicalCollection(), mSrcFileName, mTgtFileName);
             }
             catch (Exception exception)
             {
-                if (xmlparser != null)
-                    xmlparser.tidyUp();
+                if (extractor != null)
+                    extractor.tidyUp();
                 throw exception;                
             }
-            if (xmlparser != null)
-                xmlparser.tidyUp();
+            if (extractor != null)
+                extractor.tidyUp();
 
            if(m_bPreview)
             {    
-               ExcelSheetWrapper excelApp=new ExcelSheetWrapper();
-                    excelApp.DisplaySheet(mTgtFileName,visitor.SheetNameForPreview,visitor.SheetType,m_bIsDualPreview,bIsSource);
+               ExcelSheetWrapper sheetWrapper=new ExcelSheetWrapper();
+                    sheetWrapper.DisplaySheet(mTgtFileName,visitor.SheetNameForPreview,visitor.SheetType,m_bIsDualPreview,bIsSource);
             } 
             
         }
@@ -292,7 +291,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
         /// </summary>
         private bool IsSource()
         {
-            if (_LcID == m_lSourceCodePage)
+            if (_LcID == m_lSourceLcid)
             {
                 return true;
             }
@@ -312,7 +311,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                 FileAttributes attributes=System.IO.File.GetAttributes(sTargetFilePath);
                 if ((attributes & FileAttributes.ReadOnly)!= 0)
                 {
-                    throw new ApplicationException("The file could not be accessed because it is read-only.");
+                    throw new ApplicationException(ExceptionConst.MSG_CMPUTIL_FILEREADONLY);
                 }
             }
             // The comparison ignores case because both extensions were lowercased.

@@ -23,14 +23,14 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
 			// CDocumentCollectionWrapper is rejected too.
 			if(parentObj.GetType().Name.Equals("CDocumentCollectionWrapper"))
 			{
-				CDocumentCollectionWrapper docObj = (CDocumentCollectionWrapper)(object)parentObj;
+				CDocumentCollectionWrapper docObj = (CDocumentCollectionWrapper)parentObj;
 				// The collection is created lazily on the first macro sheet, so it stays null when
 				// the document has none.
 				if(docObj.MacroSheetCollection == null)
                 {
 					docObj.MacroSheetCollection = new System.Collections.ArrayList();
                 }
-				CMacroSheetWrapper macrosheetObj = (CMacroSheetWrapper)(object)factory.getWrapper("CMacroSheetWrapper");
+				CMacroSheetWrapper macrosheetObj = (CMacroSheetWrapper)factory.getWrapper("CMacroSheetWrapper");
 				// Children are built before the sheet is added, so a failure while iterating
 				// leaves the collection without a partial sheet.
 				IterateComponentList(macrosheetObj,navObj,factory);
@@ -40,7 +40,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter.BCParserApi
             {
 				// Raised when a macro sheet element appears under anything other than the document
 				// collection.
-				throw new System.Exception("The target document cannot be created because a mismatch with the source document has been detected.");
+				throw new System.Exception(WriterConst.COPYVISITOR_MISMATCH_EXCEPTION);
             }
 		}
 	}
