@@ -292,7 +292,10 @@ namespace Office12.Excel.PhysicalToLogical
                 // A link to a place in the workbook: its drawing is the one whose relation it names.
                 foreach (DictionaryEntry entry in documentCollection.Drawing)
                 {
-                    hlink.SourceURL = entry.Value == drawing ? (string)entry.Key : hlink.SourceURL;
+                    if (entry.Value == drawing)
+                    {
+                        hlink.SourceURL = (string)entry.Key;
+                    }
                 }
                 documentCollection.AddSheetNameReferencedHyperLink(hlink, relation.Target.Substring(1));
             }
@@ -444,7 +447,10 @@ namespace Office12.Excel.PhysicalToLogical
                     cellWrapper.CellContent = GetParagraph(stringObject.ContentStreamCollection);
                     foreach (CSheetHlink hlink in (sheet == null ? null : sheet.SheetHlinkCollection) ?? new ArrayList())
                     {
-                        cellWrapper.SheetHlink = hlink.CellSpan == cell.CellId ? GetHlink(hlink) : cellWrapper.SheetHlink;
+                        if (hlink.CellSpan == cell.CellId)
+                        {
+                            cellWrapper.SheetHlink = GetHlink(hlink);
+                        }
                     }
                     cellWrapper.CommentWrapper = GetComment(comments, cell.CellId);
                     cellCollection = Utility.AddToList(cellCollection, cellWrapper);

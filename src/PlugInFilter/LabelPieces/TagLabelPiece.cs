@@ -118,8 +118,7 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
         {
             //For Correction if the tag string is :- "<row r="12" ht="17.25" customHeight="1">"
             string tagStr = m_strTagContent;
-            this.m_strDisplayText = tagStr;
-            this.m_strDisplayText = m_strDisplayText.Remove(0, 1);
+            this.m_strDisplayText = tagStr.Remove(0, 1);
             if (this.m_strDisplayText.IndexOf("/") == 0)
             {
                 this.m_strDisplayText = this.m_strDisplayText.Remove(0, 1);
@@ -369,8 +368,7 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
                 }
                 if (!string.IsNullOrEmpty(colorHexValue))
                 {
-                    uint colour = uint.Parse(colorHexValue, System.Globalization.NumberStyles.HexNumber);
-                    tagproperties.Formatting.Colour = colour;
+                    tagproperties.Formatting.Colour = uint.Parse(colorHexValue, System.Globalization.NumberStyles.HexNumber);
                 }
             }
             catch (System.Exception ex)
@@ -430,13 +428,12 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
             this.m_strDisplayText = displayText;
 
             //Based on the type set the properties.
-            TagConst.TagType type = (TagConst.TagType)tagType;
-            switch (type)
+            switch ((TagConst.TagType)tagType)
             {
                 case TagConst.TagType.TAG_EXTERNAL_OPEN:
                     tagproperties.StartEdge = ffTagEdge.ffTagEdgeOpen;
                     tagproperties.EndEdge = ffTagEdge.ffTagEdgeClose;
-                    tagproperties.TagHandling = tagproperties.TagHandling = ffTagHandling.ffTagExternal;
+                    tagproperties.TagHandling = ffTagHandling.ffTagExternal;
                     break;
                 case TagConst.TagType.TAG_EXTERNAL_CLOSE:
                     tagproperties.StartEdge = ffTagEdge.ffTagEdgeClose;
@@ -497,8 +494,6 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
             uint newGreen = 0;
             uint newBlue = 0;
 
-            string darkenedColor = "";
-
             // The lower-bound checks are always true for uint. Only the 128 threshold decides the
             // outcome.
             if ((red >= 0) && (red < 128))
@@ -519,8 +514,7 @@ namespace Office12.Excel.PlugInFilter.LabelPieces
             string ghex = string.Format("{0:x2}", newGreen); //return hex lowercase representation
             string bhex = string.Format("{0:x2}", newBlue); //return hex lowercase representation
 
-            darkenedColor = rhex + ghex + bhex;
-            return darkenedColor;
+            return rhex + ghex + bhex;
         }
 
         private static uint getRed(uint fontColor)

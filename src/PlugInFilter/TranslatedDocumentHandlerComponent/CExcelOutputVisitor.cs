@@ -213,11 +213,11 @@ namespace Office12.Excel.PlugInFilter.TranslatedDocumentHandlerComponent
             if (hlink.Target != null && hlink.Target.Content != null)
             {
                 string address = hlink.Target.Content;
-                int subject = address.StartsWith("mailto:") ? address.IndexOf(FactoryConst.HLINK_EMAIL_SUBJECT) : -1;
-                AddSegment(WriterConst.ADDRESS, subject < 0 ? address : address.Substring(0, subject));
-                if (subject >= 0)
+                int subjectIndex = address.StartsWith("mailto:") ? address.IndexOf(FactoryConst.HLINK_EMAIL_SUBJECT) : -1;
+                AddSegment(WriterConst.ADDRESS, subjectIndex < 0 ? address : address.Substring(0, subjectIndex));
+                if (subjectIndex >= 0)
                 {
-                    AddSegment(WriterConst.EMAIL, address.Substring(subject + FactoryConst.HLINK_EMAIL_SUBJECT.Length));
+                    AddSegment(WriterConst.EMAIL, address.Substring(subjectIndex + FactoryConst.HLINK_EMAIL_SUBJECT.Length));
                 }
             }
             if (hlink.ScreenTip != null)

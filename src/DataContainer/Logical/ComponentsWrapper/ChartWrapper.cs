@@ -54,7 +54,7 @@ namespace Office12.Excel.DataContainer.Logical.ComponentsWrapper
         {
             if (wrapperVisitor != null)
             {
-                wrapperVisitor.VisitChart((IExcelLogicalMarkup)this);
+                wrapperVisitor.VisitChart(this);
             }
         }
 

@@ -37,7 +37,7 @@ namespace Office12.Excel.DataContainer.Phyical.Components
             //dummy
         }
 
-        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objPPtResource)
+        public override void Accept(IPhysicalToLogicalConversionVisitor plVisitor, AResourceWrapper objResource)
         {
             //dummy
         }

@@ -56,16 +56,16 @@ namespace Office12.Excel.DataContainer.Phyical.FileSystem
             mContextObj = value;
         }
 
-        public override void setContextTable(string listName, System.Collections.Hashtable tblValue)
+        public override void setContextTable(string tblName, System.Collections.Hashtable tblValue)
         {
-            if (string.IsNullOrEmpty(listName))
+            if (string.IsNullOrEmpty(tblName))
             {
                 return;
             }
 
             // Column tables all go into one shared table, created on first use. Any other name
             // uses the caller's table.
-            if (listName.Equals("TABLE_COLUMN_COLLECTION"))
+            if (tblName.Equals("TABLE_COLUMN_COLLECTION"))
             {
                 if (this.tableColumns == null)
                 {
