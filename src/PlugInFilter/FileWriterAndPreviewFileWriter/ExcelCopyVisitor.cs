@@ -1349,7 +1349,7 @@ namespace Office12.Excel.PlugInFilter.FileWriterAndPreviewFileWriter
                     else
                     {
                         double lineSpace = Convert.ToDouble(logicalProperty.LineSpacing);
-                        lineSpace = lineSpace * 1000;
+                        lineSpace = lineSpace * FactoryConst.SHAPE_FORMAT_PARA_LNSPC_CONV_BACKWARD;
                         physicalProperty.LineSpacing = lineSpace.ToString();
                         physicalProperty.LineSpacingType = logicalProperty.LineSpacingType;
                     }
