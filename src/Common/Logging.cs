@@ -8,6 +8,9 @@ namespace Office12.Excel.Common
     /// </summary>
     public class Logging
     {
+        // A log path may separate its folders with backslashes or slashes.
+        private static readonly char[] PathSeparators = { '\\', '/' };
+
         /// <summary>
         /// Logs a given message to the given file, or to the Temp folder
         /// </summary>
@@ -59,13 +62,13 @@ namespace Office12.Excel.Common
 
         private static bool CheckDirectoryExists(string filePath)
         {
-            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(new char[] { '\\', '/' })));
+            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(PathSeparators)));
             return (Directory.Exists(directoryPath));
         }
 
         private static string CheckAccessRightToPath(string filePath)
         {
-            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(new char[] { '\\', '/' })));
+            string directoryPath = filePath.Substring(0, System.Math.Max(0, filePath.LastIndexOfAny(PathSeparators)));
             DirectoryInfo dirInfo = new DirectoryInfo(directoryPath);
             // This is an exact comparison, so a folder with ReadOnly plus any other attribute is
             // not redirected.
@@ -89,7 +92,7 @@ namespace Office12.Excel.Common
 
             // Keeps only the file name. For "D:\logs\a.txt" under TEMP "C:\Temp" this gives
             // "C:\Temp\a.txt".
-            tempFilePath += filePath.Substring(filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            tempFilePath += filePath.Substring(filePath.LastIndexOfAny(PathSeparators) + 1);
             return tempFilePath;
         }
     }
