@@ -16,7 +16,7 @@ namespace ExcelFilter.Tests
     [Collection("Pipeline")]
     public class ChartTests : IDisposable
     {
-        private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
+        private const string Tag = WorksheetTests.Tag;
         private readonly WorksheetTests pipeline = new WorksheetTests();
         private string source = WorksheetTests.Source("Charts.xlsx");
 

@@ -13,7 +13,7 @@ namespace ExcelFilter.Tests
     [Collection("Pipeline")]
     public class SheetObjectsTests : IDisposable
     {
-        private const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
+        private const string Tag = WorksheetTests.Tag;
         private readonly WorksheetTests pipeline = new WorksheetTests();
         private readonly string source = WorksheetTests.Source("SheetObjects.xlsx");
 

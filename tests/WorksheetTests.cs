@@ -16,6 +16,10 @@ namespace ExcelFilter.Tests
     public class WorksheetTests : IDisposable
     {
         internal readonly string folder = Path.Combine(Path.GetTempPath(), "xlsxtest" + Guid.NewGuid().ToString("N"));
+        /// <summary>
+        /// The start of an external open tag's line in a stored stream.
+        /// </summary>
+        internal const string Tag = "TAG\tffTagEdgeOpen\tffTagEdgeClose\tffTagExternal\t";
         internal static readonly string Defaults = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSettings.xml"));
 
         public WorksheetTests()
